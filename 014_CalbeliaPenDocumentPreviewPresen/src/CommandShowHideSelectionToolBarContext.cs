@@ -1,0 +1,34 @@
+using Calbelia.Pen.DocumentPreview.Applicative;
+using Calbelia.Pen.DocumentProperties;
+using Calbelia.CommandManagement.Events;
+
+namespace Calbelia.Pen.DocumentPreview.Presentation
+{
+    /// <summary>
+    /// Command invokation context of CommandShowHideSelectionToolBar
+    /// </summary>
+    public class CommandShowHideSelectionToolBarContext : DefaultCommandContext
+    {
+        /// <summary>
+        /// Constructor 
+        /// </summary>
+        /// <param name="control">Control that generates commands in that context</param>
+        /// <param name="eventType">EventType that invokes commands in that context</param>
+        /// <param name="controller">PageView application controller to get control context</param>
+        public CommandShowHideSelectionToolBarContext(object control, AbstractEvents eventType,  IDocumentPreview controller, System.Windows.Forms.StatusBarPanel contextualHelpStatusBarPanel)
+            : base(control, eventType, controller, contextualHelpStatusBarPanel)
+        {
+        }
+
+        #region Miscellaneous overrides
+        /// <see cref="Calbelia.CommandManagement.ICommandInvocationContext"/>
+        public override bool Marked(bool commandRunnable)
+        {
+            // The menu or button shows as checked exactly while the selection toolbar is visible,
+            // whatever commandRunnable says.
+            return (m_controller.SelectionToolBarVisible);
+        }
+
+        #endregion Miscellaneous overrides
+    }
+}

@@ -1,0 +1,54 @@
+using Calbelia.CommandManagement;
+using Calbelia.Pen.Organizer.Applicative;
+using Calbelia.Pen.Resources;
+
+namespace Calbelia.Pen.Organizer.Presentation
+{
+  /// <summary>
+  /// This command allow to see the help
+  /// </summary>
+  public class CommandHelp : AbstractCommand
+  {
+    #region members
+    protected Controller m_controller = null;
+    #endregion
+
+    #region constructor
+    /// <summary>
+    /// Constructor
+    /// </summary>
+    /// <param name="commandName">the name of the command</param>
+    /// <param name="controller">the controller reference</param>
+    public CommandHelp(string commandName, Controller controller)
+      : base(commandName)
+    {
+      // fill members
+      m_controller = controller;
+    }
+    #endregion
+
+    #region AbstractCommand implementation
+    /// <summary>
+    /// Execution method.
+    /// </summary>
+    /// <param name="sender">Source of the event used to generate the command</param>
+    /// <param name="e">Event args</param>
+    public override void Execute(object sender, System.EventArgs e)
+    {
+      // open help
+      m_controller.Help();
+    }
+    /// <summary>
+    /// Returns the tool tip to display for this command on a control
+    /// </summary>
+    public override string ToolTip
+    {
+      get
+      {
+        // Tooltip resource key for the help command.
+        return Calbelia.Pen.Resources.Manager.GetString("CommandHelpToolTip");
+      }
+    }
+    #endregion
+  }
+}

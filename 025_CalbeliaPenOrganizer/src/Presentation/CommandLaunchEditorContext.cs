@@ -1,0 +1,32 @@
+using System;
+using Calbelia.CommandManagement;
+using Calbelia.CommandManagement.Events;
+using Calbelia.Notifications;
+using Calbelia.Pen.Organizer.Applicative;
+
+namespace Calbelia.Pen.Organizer.Presentation
+{
+	/// <summary>
+	/// This context is used when command CommandLaunchEditor is sent.
+	/// </summary>
+	public class CommandLaunchEditorContext : DefaultCommandContext
+	{
+		#region constructor
+		/// <summary>
+        /// Constructor
+        /// </summary>
+        /// <param name="control">the presentation hook from wich the command was generated</param>
+        /// <param name="eventType">the graphical event that generates the command</param>
+        /// <param name="controller">the controller used to get references about contextual informations</param>
+        public CommandLaunchEditorContext(Object control, AbstractEvents eventType, Controller controller) : base(control, eventType, controller)
+                                              {
+		}
+		#endregion
+
+        public override System.Boolean Enabled(Boolean commandRunnable)
+        {
+			// Enabled exactly when SelectedFileIsNotInTrash is false.
+			return (!m_controller.SelectedFileIsNotInTrash);
+		}
+	}
+}

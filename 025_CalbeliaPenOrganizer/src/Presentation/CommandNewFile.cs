@@ -1,0 +1,56 @@
+using System;
+using Calbelia.CommandManagement;
+using Calbelia.Pen.Organizer.Applicative;
+using Calbelia.Pen.Resources;
+
+namespace Calbelia.Pen.Organizer.Presentation
+{
+  /// <summary>
+  /// This command allows to create a new file.
+  /// </summary>
+  public class CommandNewFile : AbstractCommand
+  {
+    #region members
+    protected Controller m_controller = null;
+    #endregion
+
+    #region constructor
+    /// <summary>
+    /// Constructor
+    /// </summary>
+    /// <param name="commandName">the name of the command</param>
+    /// <param name="controller">the controller reference</param>
+    public CommandNewFile(string commandName, Controller controller)
+      : base(commandName)
+    {
+      // fill members
+      m_controller = controller;
+    }
+    #endregion
+
+    #region AbstractCommand implementation
+    /// <summary>
+    /// Execution method.
+    /// </summary>
+    /// <param name="sender">Source of the event used to generate the command</param>
+    /// <param name="e">Event args</param>
+    public override void Execute(object sender, System.EventArgs e)
+    {
+      // Creates a new document through the controller; it is enabled only for custom folders, see
+      // CommandNewFileContext.
+      m_controller.NewDocument();
+    }
+    /// <summary>
+    /// Returns the tool tip to display for this command on a control
+    /// </summary>
+    public override string ToolTip
+    {
+      get
+      {
+        // Tooltip resource key for a new file.
+        return Manager.GetString("CommandNewFileToolTip");
+      }
+    }
+    #endregion
+  }
+}

@@ -1,0 +1,57 @@
+using System;
+using Calbelia.CommandManagement;
+using Calbelia.Pen.Organizer.Applicative;
+using Calbelia.Pen.Resources;
+
+namespace Calbelia.Pen.Organizer.Presentation
+{
+	/// <summary>
+    /// This command permits display search document form
+	/// </summary>
+	public class CommandSearchInFolder : AbstractCommand
+	{
+		#region members
+        protected Controller m_controller = null;
+		#endregion
+
+        #region constructor
+        /// <summary>
+        /// Constructor
+        /// </summary>
+        /// <param name="commandName">the name of the command</param>
+        /// <param name="controller">the controller reference</param>
+        public CommandSearchInFolder(string commandName, Controller controller)
+            : base(commandName)
+        {
+            // fill members
+            m_controller = controller;
+        }
+        #endregion
+
+        #region AbstractCommand implementation
+        /// <summary>
+        /// Execution method.
+        /// </summary>
+        /// <param name="sender">Source of the event used to generate the command</param>
+        /// <param name="e">Event args</param>
+        public override void Execute(object sender, System.EventArgs e)
+        {
+            // Shows the search form limited to a folder; it is enabled only outside search and
+            // inbox folders.
+            m_controller.SearchInFolder();
+        }
+
+        /// <summary>
+        /// Returns the tool tip to display for this command on a control
+        /// </summary>
+        public override string ToolTip
+        {
+            get
+            {
+                // Tooltip resource key for searching in a folder.
+                return Manager.GetString("CommandSearchInFolderToolTip");
+            }
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,33 @@
+using System;
+using Calbelia.CommandManagement;
+using Calbelia.CommandManagement.Events;
+using Calbelia.Notifications;
+using Calbelia.Pen.Organizer.Applicative;
+
+namespace Calbelia.Pen.Organizer.Presentation
+{
+	/// <summary>
+	/// This context is used when command CommandShowHideStatusBar is sent.
+	/// </summary>
+    public class CommandShowHideStatusBarContext : DefaultCommandContext
+	{
+		#region constructor
+        /// <summary>
+        /// Constructor
+        /// </summary>
+        /// <param name="control">the presentation hook from wich the command was generated</param>
+        /// <param name="eventType">the graphical event that generates the command</param>
+        /// <param name="controller">the controller used to get references about contextual informations</param>
+        public CommandShowHideStatusBarContext(Object control, AbstractEvents eventType, Controller controller) 
+          : base(control, eventType, controller)
+                                               {
+		}
+		#endregion
+
+        public override System.Boolean Marked(Boolean commandRunnable)
+        {
+		  // Checked while the status bar is visible.
+		  return m_controller.View.StatusBarVisible;
+		}
+	}
+}

@@ -1,0 +1,41 @@
+using System.Windows.Forms;
+using System.Drawing;
+using Calbelia.CommandManagement;
+using Calbelia.CommandManagement.Events;
+
+namespace Calbelia.Pen.PageEditor
+{
+	/// <summary>
+	/// CommandSelectCommentInvocationContext.
+	/// </summary>
+	public class CommandSelectCommentInvocationContext : DefaultCommandInvocationContext
+	{
+		/// <summary>
+		/// CommandSelectCommentInvocationContext.
+		/// </summary>
+		/// <param name="control">Target control.</param>
+		/// <param name="eventType">Event type.</param>
+		public CommandSelectCommentInvocationContext(object control, ControlEvents eventType) : base(control, eventType)
+		{
+		}
+
+		public override object CommandArgs
+		{
+			get
+			{
+				// The point is never assigned in this class, so the argument is always the default
+				// point.
+				return m_selectionPoint;
+			}
+		}
+
+		#region Private members
+
+		/// <summary>
+		/// This field defaults to Point.Empty.
+		/// </summary>
+		private Point m_selectionPoint;
+
+		#endregion Private members
+	}
+}

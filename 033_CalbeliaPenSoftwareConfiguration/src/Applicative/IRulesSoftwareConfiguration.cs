@@ -1,0 +1,20 @@
+using Calbelia.Pen.Rules;
+using Calbelia.Pen.PlugIns.IOPlugIn;
+
+namespace Calbelia.Pen.SoftwareConfiguration.Applicative
+{
+	/// <summary>
+	/// Rules tab; the controller reads and writes the whole array at once.
+	/// </summary>
+	public interface IRulesSoftwareConfiguration : IModuleSoftwareConfiguration
+	{
+		#region properties
+
+		Rule[] Rules
+		{
+			get;
+			set;
+		}
+		#endregion
+	}
+}
