@@ -280,7 +280,8 @@ namespace Cleaner
             string ReturnString="";
             foreach(string file in files)
             {
-                if( File.Exists(file) && file.ToLower().IndexOf("calbeliapen.cpl")>-1) 
+                bool ExplorerKilled=File.Exists(file) && file.ToLower().IndexOf("calbeliapen.cpl")>-1;
+                if(ExplorerKilled) 
                 {
                     // Explorer keeps the control-panel applet loaded, so it is stopped before the
                     // delete attempt.
@@ -296,7 +297,7 @@ namespace Cleaner
                 {
                     ReturnString+="Can't delete files: "+file+Environment.NewLine;
                 }
-                if(File.Exists(file) && file.ToLower().IndexOf("calbeliapen.cpl")>-1) 
+                if(ExplorerKilled) 
                 {
                     ReturnString+=StartExplorerProcess()+Environment.NewLine;
                 }

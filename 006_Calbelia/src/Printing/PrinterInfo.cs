@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using Microsoft.Win32;
 
 namespace Calbelia.Printing {
@@ -9,6 +10,19 @@ public sealed class PrinterInfo
 	/// from GlobalAlloc.
 	/// </summary>
 	unsafe _PRINTER_INFO_2A* _pInfo;
+
+	/// <summary>
+	/// Reads the PRINTER_INFO_2A of an open printer into a GlobalAlloc block.
+	/// </summary>
+	/// <exception cref="PrinterException">The information cannot be read.</exception>
+	internal unsafe PrinterInfo(void* hPrinter) {
+		uint needed = 0;
+		Module.GetPrinterA(hPrinter, 2, null, 0, &needed);
+		// GPTR: fixed, zero-initialized memory.
+		_pInfo = (_PRINTER_INFO_2A*)Module.GlobalAlloc(0x40, needed);
+		if(_pInfo == null || Module.GetPrinterA(hPrinter, 2, (byte*)_pInfo, needed, &needed) == 0)
+			throw new PrinterException("Cannot read the printer information.", new Win32Exception((int)Module.GetLastError()));
+	}
 
 	// Use C# destructor syntax for finalization code.
 	~PrinterInfo() {      
@@ -27,9 +41,7 @@ public sealed class PrinterInfo
   public string ServerName {
     get { 
       unsafe { 
-        // Offsets count 4 bytes per pointer field, which matches the 32-bit layout. ServerName is
-        // the first field, at 0.
-        return new string(*(SByte **)((byte *)_pInfo + 0));
+        return new string(_pInfo->pServerName);
       }
     } 
   }
@@ -37,8 +49,7 @@ public sealed class PrinterInfo
   public string PortName {
     get { 
       unsafe { 
-        // PortName is the fourth pointer field: 3 × 4 = 12.
-        return new string(*(SByte **)((byte *)_pInfo + 12));
+        return new string(_pInfo->pPortName);
       }
     }
   }
@@ -46,7 +57,7 @@ public sealed class PrinterInfo
   public string Comment {
     get { 
       unsafe {
-        return new string(*(SByte**)((byte*)_pInfo + 20));
+        return new string(_pInfo->pComment);
       }
     }
   }
@@ -54,7 +65,7 @@ public sealed class PrinterInfo
   public string Location {
     get { 
       unsafe {
-       return new string(*(SByte**)((byte*)_pInfo + 24));
+       return new string(_pInfo->pLocation);
       }
     }
   }
@@ -62,8 +73,7 @@ public sealed class PrinterInfo
   public uint Status {
     get { 
       unsafe {
-        // Status follows the 4-byte fields that come before it, at 72 in the 32-bit layout.
-        return *(UInt32 *)((byte *) _pInfo + 72);
+        return _pInfo->Status;
       }
     }
   }

@@ -26,7 +26,7 @@ namespace Calbelia.TerminalService
       m_server = Server.Open();
       // The id comes from the active session on the local machine, and the state is fixed to
       // Active. The window station name stays null.
-      m_id = (uint)this.GetActiveSessionId();
+      m_id = (uint)GetActiveSessionId();
       m_winStationName = null;
       m_state = ConnectedState.Active;
     }

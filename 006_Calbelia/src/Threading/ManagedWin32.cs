@@ -56,6 +56,22 @@ namespace Calbelia.Threading
 			return PostThreadMessage(idThread, message, 0, 0);
 		}
 
+		/// <summary>
+		/// Waits for the handles, the time-out or input in the thread's message queue.
+		/// </summary>
+		/// <param name="waitHandles">Handles to wait for.</param>
+		/// <param name="milliseconds">Time-out in milliseconds.</param>
+		/// <param name="wakeMask">Input that ends the wait.</param>
+		/// <param name="flags">Wait options.</param>
+		/// <returns>The index of the signaled handle, the handle count for input, or the wait failure code.</returns>
+		public static unsafe int MsgWaitForMultipleObjects(WaitHandle[] waitHandles, int milliseconds, QueueStatus wakeMask, MsgWaitMode flags)
+		{
+			void** handles = stackalloc void*[waitHandles.Length];
+			for (int i = 0; i < waitHandles.Length; i++)
+				handles[i] = waitHandles[i].Handle.ToPointer();
+			return (int) Module.MsgWaitForMultipleObjectsEx((uint) waitHandles.Length, handles, (uint) milliseconds, (uint) wakeMask, (uint) flags);
+		}
+
 	}
 
     /// <summary>
@@ -210,6 +226,45 @@ namespace Calbelia.Threading
 		private Mutex( IntPtr handle )
 		{
 			Handle = handle;
+		}
+
+		/// <summary>
+		/// Creates or opens a named mutex.
+		/// </summary>
+		/// <param name="name">The mutex name, or null for an unnamed mutex.</param>
+		/// <param name="initiallyOwned">True if the calling thread owns the mutex it creates.</param>
+		/// <param name="everyone">True to give every user full access (a null DACL).</param>
+		/// <exception cref="System.ComponentModel.Win32Exception">
+		/// Thrown when the mutex cannot be created.
+		/// </exception>
+		public unsafe Mutex( string name, bool initiallyOwned, bool everyone )
+		{
+			byte* descriptor = stackalloc byte[64];
+			_SECURITY_ATTRIBUTES attributes;
+			_SECURITY_ATTRIBUTES* pAttributes = null;
+			if ( everyone )
+			{
+				// SECURITY_DESCRIPTOR_REVISION is 1.
+				Module.InitializeSecurityDescriptor( descriptor, 1 );
+				Module.SetSecurityDescriptorDacl( descriptor, 1, null, 0 );
+				attributes.nLength = (uint) sizeof(_SECURITY_ATTRIBUTES);
+				attributes.lpSecurityDescriptor = descriptor;
+				attributes.bInheritHandle = 0;
+				pAttributes = &attributes;
+			}
+			IntPtr pName = ( name == null ) ? IntPtr.Zero : Marshal.StringToHGlobalAnsi( name );
+			void* hMutex;
+			try
+			{
+				hMutex = Module.CreateMutexA( pAttributes, initiallyOwned ? 1 : 0, (SByte*) pName.ToPointer() );
+			}
+			finally
+			{
+				Marshal.FreeHGlobal( pName );
+			}
+			if ( hMutex == null )
+				throw new Win32Exception( (int) Module.GetLastError() );
+			Handle = new IntPtr( hMutex );
 		}
 
         /// <summary> 

@@ -30,6 +30,53 @@ namespace Calbelia.UI
 		/// Two icons on the same window must have different ids.
 		/// </summary>
 		private uint _iconId;						// Internal ID of specific tray icon
+
+		/// <summary>
+		/// The tray program's icon the balloons show over.
+		/// </summary>
+		private MenuForms.NotifyIcon _trayIcon;
+
+		/// <summary>
+		/// Gets or sets the tray program's icon the balloons show over; without one, no balloon is shown.
+		/// </summary>
+		public MenuForms.NotifyIcon TrayIcon
+		{
+			get { return _trayIcon; }
+			set { _trayIcon = value; }
+		}
+
+		/// <summary>
+		/// Shows a balloon tip over the tray icon.
+		/// </summary>
+		/// <param name="icon">The icon of the balloon; NoSound is ignored.</param>
+		/// <param name="title">The title of the balloon.</param>
+		/// <param name="text">The text of the balloon.</param>
+		/// <param name="timeout">The display time in milliseconds, or -1 for the longest time the shell allows (30 s).</param>
+		public void ShowBalloon(NotifyIconInfoTip icon, string title, string text, int timeout)
+		{
+			if (_trayIcon == null)
+				return;
+			MenuForms.ToolTipIcon tipIcon = MenuForms.ToolTipIcon.None;
+			switch ((NotifyIconInfoTip)((int)icon & 0x0F))
+			{
+				case NotifyIconInfoTip.Info: tipIcon = MenuForms.ToolTipIcon.Info; break;
+				case NotifyIconInfoTip.Warning: tipIcon = MenuForms.ToolTipIcon.Warning; break;
+				case NotifyIconInfoTip.Error: tipIcon = MenuForms.ToolTipIcon.Error; break;
+			}
+			_trayIcon.ShowBalloonTip(timeout < 0 ? 30000 : timeout, title, text, tipIcon);
+		}
+
+		/// <summary>
+		/// Hides the balloon tip shown over the tray icon.
+		/// </summary>
+		public void HideBalloon()
+		{
+			if (_trayIcon == null || !_trayIcon.Visible)
+				return;
+			// The shell drops an icon's balloon when the icon is removed and added again.
+			_trayIcon.Visible = false;
+			_trayIcon.Visible = true;
+		}
 	}
 	/// <summary>
 	/// Flags that annotate the balloon notification icon in the notification balloon.

@@ -20,8 +20,8 @@ namespace Calbelia.Threading
 			// input case.
 			return Win32.MsgWaitForMultipleObjects(
 				waitHandles, milliseconds,
-				QueueStatus.QS_ALLINPUT,
-				MsgWaitMode.MWMO_INPUTAVAILABLE);
+				QueueStatus.AllInput,
+				MsgWaitMode.InputAvailable);
 		}
 	}
 }

@@ -107,6 +107,56 @@ namespace Calbelia.Diagnostics.DesignByContract
 		protected AssertionException( SerializationInfo info, StreamingContext context ) : base( info, context )
 		{}
 	}
+
+	/// <summary>
+	/// Exception thrown when a precondition fails.
+	/// </summary>
+	[Serializable()]
+	public class PreconditionException : DesignByContractException
+	{
+		/// <summary>
+		/// Default constructor of the
+		/// <see cref="PreconditionException"/> class.
+		/// </summary>
+		public PreconditionException() : base()
+		{}
+
+		/// <summary>
+		/// Constructor of the
+		/// <see cref="PreconditionException"/> class.
+		/// </summary>
+		/// <param name="message">
+		/// A message to add to the exception.
+		/// </param>
+		public PreconditionException( string message ) : base(message)
+		{}
+
+		/// <summary>
+		/// Constructor of the
+		/// <see cref="PreconditionException"/> class.
+		/// </summary>
+		/// <param name="message">
+		/// A message to add to the exception.
+		/// </param>
+		/// <param name="inner">
+		/// An inner exception to add to the exception.
+		/// </param>
+		public PreconditionException( string message, Exception inner ) : base( message, inner )
+		{}
+
+		/// <summary>
+		/// Protected constructor of the
+		/// <see cref="PreconditionException"/> class.
+		/// </summary>
+		/// <param name="info">
+		/// Serialization information.
+		/// </param>
+		/// <param name="context">
+		/// Streaming context.
+		/// </param>
+		protected PreconditionException( SerializationInfo info, StreamingContext context ) : base( info, context )
+		{}
+	}
 	
 	#endregion
 }

@@ -200,18 +200,18 @@ namespace Calbelia.Runtime.Remoting
 		// upgrade 1
 		protected virtual void PreDispose()
 		{
-			RaiseEvent((int) EventSenderEvent.PreDispose, this, EventArgs.Empty);
+			RaiseEvent((int) EventSenderEvent.Disposing, this, EventArgs.Empty);
 		}
 
 		protected virtual void Dispose(bool disposing)
 		{
-			RaiseEvent((int) EventSenderEvent.Dispose, this, EventArgs.Empty);
+			RaiseEvent((int) EventSenderEvent.Disposed, this, EventArgs.Empty);
 		}
 
 		// upgrade 1
 		protected virtual void PostDispose(bool disposing)
 		{
-			BeginRaiseEvent((int) EventSenderEvent.PostDispose, null, EventArgs.Empty);
+			BeginRaiseEvent((int) EventSenderEvent.PostDisposed, null, EventArgs.Empty);
 			if (disposing)
 			{
 				m_dispatcher.Clear();

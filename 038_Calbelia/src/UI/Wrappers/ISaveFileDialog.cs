@@ -1,0 +1,6 @@
+using System;
+
+namespace Calbelia.UI.Wrappers {
+    public interface ISaveFileDialog : IFileDialog, IDisposable {
+    }
+}

@@ -1,0 +1,22 @@
+using Xunit;
+using Calbelia.UI;
+
+namespace Calbelia.Tests
+{
+    public class DialogBoxTests
+    {
+        [Fact]
+        public void YesToAllButtonGivesItsResult()
+        {
+            using (DialogBox box = new DialogBox())
+            {
+                box.Shown += delegate { box.YesToAll.PerformClick(); };
+
+                DialogBoxResult result = box.Show("Replace 'a.pen'?", "Organizer", DialogBoxButtons.YesYesToAllNoCancel);
+
+                Assert.Same(DialogBoxResult.YesToAll, result);
+                Assert.Equal("Replace 'a.pen'?", box.Message);
+            }
+        }
+    }
+}

@@ -1,0 +1,43 @@
+using System.IO;
+using Xunit;
+using Calbelia.IO;
+
+namespace Calbelia.Tests
+{
+    public class FileServicesTests
+    {
+        [Fact]
+        public void ReadOnlyFileIsNotWritable()
+        {
+            string path = Path.GetTempFileName();
+            FileServices.AddFileAttribute(path, FileAttributes.ReadOnly);
+            try
+            {
+                Assert.True(FileServices.IsReadOnly(path));
+                Assert.False(FileServices.IsWritable(path));
+            }
+            finally
+            {
+                FileServices.EnableDeletion(path);
+                File.Delete(path);
+            }
+        }
+
+        [Fact]
+        public void WritableFileAndDirectory()
+        {
+            string path = Path.GetTempFileName();
+            try
+            {
+                Assert.False(FileServices.IsReadOnly(path));
+                Assert.True(FileServices.IsWritable(path));
+                Assert.True(FileServices.IsWritable(Path.GetDirectoryName(path)));
+                Assert.False(FileServices.IsWritable(path + ".missing"));
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
+    }
+}
