@@ -50,6 +50,8 @@ namespace Calbelia.Pen
 			public const string HasPenFileSupport	= Download + "HasPenFileSupport";
 			public const string HideDownloadWarning	= Download + @"HideDownloadWarning\";
 			public const string HideAllDownloadWarning	= HideDownloadWarning + "All";
+			public const string EplsHost			= Download + "EplsHost";
+			public const string DocumentSet			= Download + "DocumentSet";
 
 			public const string SoftwareConfiguration	= @"SoftwareConfiguration\";
 
@@ -86,6 +88,10 @@ namespace Calbelia.Pen
 
 			public const string Organizer			= @"Organizer\";
 
+			public const string TransactionLog		= @"TransactionLog\";
+			public const string DisplayMode			= TransactionLog + "DisplayMode";
+			public const string MaxURL				= TransactionLog + "MaxURL";
+
 			public const string LocalGuid			= "Calbelia.Pen.IOLocalGUID\\CLSID"; // In HKEY_CLASSES_ROOT instead of "Software\\Calbelia\\ioSoftware\\2.0\\"
 
 			public const string LdmPen = @"LGT_Pen_";
@@ -112,20 +118,19 @@ namespace Calbelia.Pen
 
 			static Constants()
 			{
-				// The trailing backslash lets file names be appended by plain concatenation, as
+				// The trailing separator lets file names be appended by plain concatenation, as
 				// the *Path properties do.
-				DefaultProductDir = Path.GetDirectoryName (Assembly.GetExecutingAssembly().Location) + '\\';
+				DefaultProductDir = Path.GetDirectoryName (Assembly.GetExecutingAssembly().Location) + Path.DirectorySeparatorChar;
 				DefaultLocalApplicationDataDir = Environment.GetFolderPath (Environment.SpecialFolder.LocalApplicationData) + IoDirSuffix;
-				DefaultDocumentsDir = Environment.GetFolderPath (Environment.SpecialFolder.MyDocuments) + '\\' + Resources.MyIoDocuments + '\\';
+				DefaultDocumentsDir = Environment.GetFolderPath (Environment.SpecialFolder.MyDocuments) + Path.DirectorySeparatorChar + Resources.MyIoDocuments + Path.DirectorySeparatorChar;
 			}
 		}
 
 		/// <summary>
-		/// Two managers over the same product root: one in the current user hive and one in the
+		/// The manager over the product root in the current user hive; its reads fall back to the
 		/// local machine hive.
 		/// </summary>
 		private static ApplicationRegistryManager m_registry = new ApplicationRegistryManager( Registry.CurrentUser, Constants.ProductRoot );
-		private static ApplicationRegistryManager m_LMregistry = new ApplicationRegistryManager( Registry.LocalMachine, Constants.ProductRoot );
 
 		private const bool ADVERTISE_DEFAULT = true;
 		private const double STROKE_WIDTH_EXPORT_EMF_DEFAULT = 1.6;
@@ -326,9 +331,10 @@ namespace Calbelia.Pen
 		{
 			get
 			{
-				// Read from the local machine hive. Falls back to the executing assembly's version
-				// when no value is stored there.
-				return m_LMregistry.GetString( Constants.Version, Assembly.GetExecutingAssembly().GetName().Version.ToString() );
+				// Read from the current user hive, where RegisterVersion writes it, then from the
+				// local machine hive. Falls back to the executing assembly's version when no value
+				// is stored there.
+				return m_registry.GetString( Constants.Version, Assembly.GetExecutingAssembly().GetName().Version.ToString() );
 			}
 		}
 
@@ -352,7 +358,6 @@ namespace Calbelia.Pen
 
         internal static void RegisterVersion()
         {
-            // Writes through the current-user manager, not the local machine one read by Version.
             m_registry.SetString( Constants.Version, Assembly.GetExecutingAssembly().GetName().Version.ToString() );
         }
 
@@ -446,15 +451,30 @@ namespace Calbelia.Pen
 				}
 			}
 
-			public static int FileNaming
+			public static Calbelia.Pen.Synchronizer.FileNamingMode FileNaming
 			{
 				get
 				{
-					return m_registry.GetInteger( Constants.FileNaming, 2 );
+					return (Calbelia.Pen.Synchronizer.FileNamingMode) m_registry.GetInteger( Constants.FileNaming, 2 );
 				}
 				set
 				{
-					m_registry.SetInteger( Constants.FileNaming, value );
+					m_registry.SetInteger( Constants.FileNaming, (int)value );
+				}
+			}
+
+			/// <summary>
+			/// Address of the enterprise service, set by the control panel's installer.
+			/// </summary>
+			public static string EplsHost
+			{
+				get
+				{
+					return m_registry.GetString( Constants.EplsHost, String.Empty );
+				}
+				set
+				{
+					m_registry.SetString( Constants.EplsHost, value );
 				}
 			}
 
@@ -519,6 +539,51 @@ namespace Calbelia.Pen
 
 		}
 		
+		/// <summary>
+		/// The serialized set of the documents of the last download; null when none was saved.
+		/// </summary>
+		public static byte[] DocumentSet
+		{
+			get
+			{
+				return (byte[]) m_registry.GetObject( Constants.DocumentSet, null );
+			}
+			set
+			{
+				m_registry.SetObject( Constants.DocumentSet, value );
+			}
+		}
+
+		public class TransactionLog
+		{
+			public static global::Calbelia.Pen.TransactionLog.DisplayMode DisplayMode
+			{
+				get
+				{
+					return (global::Calbelia.Pen.TransactionLog.DisplayMode) m_registry.GetInteger( Constants.DisplayMode, (int)global::Calbelia.Pen.TransactionLog.DisplayMode.IfRequired );
+				}
+				set
+				{
+					m_registry.SetInteger( Constants.DisplayMode, (int)value );
+				}
+			}
+
+			/// <summary>
+			/// Largest number of addresses the transaction log keeps.
+			/// </summary>
+			public static int MaxURL
+			{
+				get
+				{
+					return m_registry.GetInteger( Constants.MaxURL, 1 );
+				}
+				set
+				{
+					m_registry.SetInteger( Constants.MaxURL, value );
+				}
+			}
+		}
+
 		public class SoftwareConfiguration
 		{
 			protected static readonly string SHORTCUTS_PATH = Constants.SoftwareConfiguration + @"Shortcuts\";

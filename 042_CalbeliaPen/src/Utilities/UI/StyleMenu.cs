@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using Calbelia.Core;
-using Calbelia.Pen.Utilities.Configuration;
 
 namespace Calbelia.Pen.Utilities.UI {
   /// <summary>
