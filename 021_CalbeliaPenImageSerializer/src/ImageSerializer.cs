@@ -24,24 +24,35 @@ namespace Calbelia.Pen.ImageSerializer
 			UserControl	userCtrl = new UserControl();
 			Graphics tempGraphic = userCtrl.CreateGraphics();
 			IntPtr hdc = tempGraphic.GetHdc();
+			FileStream fs = null;
 
 			try
 			{
-				FileStream fs	= new FileStream(saveFile,FileMode.OpenOrCreate);
+				fs	= new FileStream(saveFile,FileMode.OpenOrCreate);
 				Metafile wmfFile = new Metafile(fs, hdc,new Rectangle(0, 0, metaFileImage.Width, metaFileImage.Height), MetafileFrameUnit.Pixel, EmfType.EmfPlusDual);
 				// The control's device context is only the reference for creating the metafile, so
 				// it is released before drawing into it.
 				tempGraphic.ReleaseHdc(hdc);
+				hdc = IntPtr.Zero;
 				tempGraphic.Dispose();
 				tempGraphic = Graphics.FromImage(wmfFile);
 				tempGraphic.DrawImage(metaFileImage, 0, 0);
 				tempGraphic.Dispose();
+				wmfFile.Dispose();
 				fs.Close();
 			}
 			catch(Exception ex)
 			{
-				tempGraphic.ReleaseHdc(hdc);
+				if (hdc != IntPtr.Zero)
+				{
+					tempGraphic.ReleaseHdc(hdc);
+				}
 				tempGraphic.Dispose();
+				if (fs != null)
+				{
+					fs.Close();
+				}
+				userCtrl.Dispose();
 				throw new SaveImageException("Unable to Save Image", ex);
 			}
 

@@ -243,7 +243,7 @@ namespace Calbelia.Pen.PageEditor
         #region Fields
         private int m_low;
         private int m_high;
-        private System.Collections.ArrayList m_backgroundFile;
+        private BackgroundFile[] m_backgroundFile;
         #endregion
         #region Properties
         [XmlAttribute("low")]
@@ -279,13 +279,13 @@ namespace Calbelia.Pen.PageEditor
         {
             set
             {
-                // Passing null throws ArgumentNullException.
-                m_backgroundFile = new System.Collections.ArrayList(value);
+                // The array itself is kept, so that its elements can be filled in after it is set.
+                m_backgroundFile = value;
             }
 
             get
             {
-                return (BackgroundFile[])m_backgroundFile.ToArray(typeof(BackgroundFile));
+                return m_backgroundFile;
             }
         }
 
@@ -301,7 +301,7 @@ namespace Calbelia.Pen.PageEditor
         {
             m_low = low;
             m_high = high;
-            m_backgroundFile = new System.Collections.ArrayList(3);
+            m_backgroundFile = new BackgroundFile[0];
         }
 
         #endregion
@@ -309,7 +309,10 @@ namespace Calbelia.Pen.PageEditor
 
         public void Add(BackgroundFile b)
         {
-            m_backgroundFile.Add(b);
+            BackgroundFile[] files = new BackgroundFile[m_backgroundFile.Length + 1];
+            m_backgroundFile.CopyTo(files, 0);
+            files[m_backgroundFile.Length] = b;
+            m_backgroundFile = files;
         }
 
         #endregion

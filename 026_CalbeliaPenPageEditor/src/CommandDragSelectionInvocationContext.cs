@@ -19,11 +19,25 @@ namespace Calbelia.Pen.PageEditor
 		}
 
 		/// <summary>
+		/// Keeps the point of the mouse event, returned as the command's argument. A drag starts
+		/// only when the mouse moves with the left button down.
+		/// </summary>
+		public override bool Activated(object sender, System.EventArgs args)
+		{
+			MouseEventArgs mouseEventArgs = args as MouseEventArgs;
+			if (mouseEventArgs == null || mouseEventArgs.Button != MouseButtons.Left)
+			{
+				return false;
+			}
+			m_dragPoint = new Point(mouseEventArgs.X, mouseEventArgs.Y);
+			return base.Activated(sender, args);
+		}
+
+		/// <summary>
 		/// The parameter to pass to the method to invoke
 		/// </summary>
 		public override Object CommandArgs
 		{
-			// Always returns the default Point, as nothing in this class assigns m_dragPoint.
 			get
 			{
 				return m_dragPoint;

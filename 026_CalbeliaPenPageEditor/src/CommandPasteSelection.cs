@@ -26,9 +26,10 @@ namespace Calbelia.Pen.PageEditor
 				{
 					return false;
 				}
-				// Read again on every query because the clipboard can change at any time.
+				// Read again on every query because the clipboard can change at any time. An empty
+				// clipboard may give no data object at all.
 				IDataObject ClipboardData = Clipboard.GetDataObject();
-				return ClipboardData.GetDataPresent( typeof( DraggedSelection ) );
+				return ClipboardData != null && ClipboardData.GetDataPresent( typeof( DraggedSelection ) );
 			}
 		}
 		
@@ -68,7 +69,7 @@ namespace Calbelia.Pen.PageEditor
 				// Area bounds are in drawing coordinates; they are moved to the screen frame that
 				// Drop expects.
 				Rectangle areaBounds = RectangleEx.Transform( area.Bounds, m_pageControl.DrawingManager.GetTransformationMatrix() );
-				if( area.GetEnumType() == Area.AreaType.DrawingArea )
+				if( area.GetEnumType() == Area.AreaType.Drawing )
 				{
 					// Only the first matching drawing area receives the paste; the loop stops
 					// there.

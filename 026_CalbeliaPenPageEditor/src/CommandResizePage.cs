@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using System.Drawing;
 using Calbelia.CommandManagement;
 using Calbelia.CommandManagement.Events;
-using Calbelia.CommandManagement.Commands;
 using Calbelia.Pen.HandwrittenData.Business;
 
 namespace Calbelia.Pen.PageEditor
@@ -83,6 +82,15 @@ namespace Calbelia.Pen.PageEditor
         public override void Undo()
         {
             m_pageControl.Size = m_previousSize;
+        }
+
+        public override object Clone()
+        {
+            CommandResizePage clone = new CommandResizePage(CommandName, m_pageControl);
+            clone.m_size = m_size;
+            clone.m_previousSize = m_previousSize;
+            CopyTo(clone);
+            return clone;
         }
 
         #endregion base class overrides

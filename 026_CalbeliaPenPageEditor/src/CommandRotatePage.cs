@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using System.Drawing;
 using Calbelia.CommandManagement;
 using Calbelia.CommandManagement.Events;
-using Calbelia.CommandManagement.Commands;
 using Calbelia.Pen.HandwrittenData.Business;
 
 namespace Calbelia.Pen.PageEditor
@@ -113,6 +112,17 @@ namespace Calbelia.Pen.PageEditor
             m_pageControl.RotationAngle = m_previousRotationAngle;
             m_pageControl.DrawingManager.GraphicsPage.Page.EditableDocumentInformation.Orientation = m_previousRotationAngle;
             m_pageControl.Size = m_previousSize;
+        }
+
+        public override object Clone()
+        {
+            CommandRotateResizePage clone = new CommandRotateResizePage(CommandName, m_pageControl);
+            clone.m_rotationAngle = m_rotationAngle;
+            clone.m_previousRotationAngle = m_previousRotationAngle;
+            clone.m_size = m_size;
+            clone.m_previousSize = m_previousSize;
+            CopyTo(clone);
+            return clone;
         }
 
         #endregion base class overrides

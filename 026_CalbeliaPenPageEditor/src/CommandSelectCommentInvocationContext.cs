@@ -19,12 +19,23 @@ namespace Calbelia.Pen.PageEditor
 		{
 		}
 
+		/// <summary>
+		/// Keeps the point of the mouse event, returned as the command's argument.
+		/// </summary>
+		public override bool Activated(object sender, System.EventArgs args)
+		{
+			if (args is MouseEventArgs)
+			{
+				MouseEventArgs mouseEventArgs = (MouseEventArgs) args;
+				m_selectionPoint = new Point(mouseEventArgs.X, mouseEventArgs.Y);
+			}
+			return base.Activated(sender, args);
+		}
+
 		public override object CommandArgs
 		{
 			get
 			{
-				// The point is never assigned in this class, so the argument is always the default
-				// point.
 				return m_selectionPoint;
 			}
 		}

@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using Calbelia.CommandManagement;
 using Calbelia.CommandManagement.Events;
-using Calbelia.CommandManagement.Commands;
 using Calbelia.Pen.HandwrittenData.Business;
 
 namespace Calbelia.Pen.PageEditor

@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using Calbelia.CommandManagement;
 using Calbelia.CommandManagement.Events;
-using Calbelia.CommandManagement.Commands;
 using Calbelia.Pen.HandwrittenData.Business;
 
 namespace Calbelia.Pen.PageEditor

@@ -1,7 +1,6 @@
 using System;
 using Calbelia.CommandManagement;
 using Calbelia.CommandManagement.Events;
-using Calbelia.CommandManagement.Commands;
 using Calbelia.Pen.HandwrittenData.Business;
 
 namespace Calbelia.Pen.PageEditor

@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using System.Drawing;
 using Calbelia.CommandManagement;
 using Calbelia.CommandManagement.Events;
-using Calbelia.CommandManagement.Commands;
 using Calbelia.Pen.HandwrittenData.Business;
 
 namespace Calbelia.Pen.PageEditor
@@ -76,6 +75,16 @@ namespace Calbelia.Pen.PageEditor
             ChangeSettings(settings);
             // The cloned selection is reinstated after the old filter is back.
             m_pageControl.DrawingManager.Selection = m_previousSelection;
+        }
+
+        public override object Clone()
+        {
+            CommandSetAreaFilter clone = new CommandSetAreaFilter(CommandName, m_pageControl);
+            clone.m_setAreaFilterParam = m_setAreaFilterParam;
+            clone.m_previousAreaFilter = m_previousAreaFilter;
+            clone.m_previousSelection = m_previousSelection.Clone();
+            CopyTo(clone);
+            return clone;
         }
 
         protected void ChangeSettings(GraphicsPageSettings settings)

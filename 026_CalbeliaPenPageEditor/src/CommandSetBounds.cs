@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using System.Drawing;
 using Calbelia.CommandManagement;
 using Calbelia.CommandManagement.Events;
-using Calbelia.CommandManagement.Commands;
 using Calbelia.Pen.HandwrittenData.Business;
 
 namespace Calbelia.Pen.PageEditor
@@ -63,6 +62,15 @@ namespace Calbelia.Pen.PageEditor
         public override void Undo()
         {
             ChangeBounds(m_previousBounds);
+        }
+
+        public override object Clone()
+        {
+            CommandSetBounds clone = new CommandSetBounds(CommandName, m_pageControl);
+            clone.m_setBoundsParam = m_setBoundsParam;
+            clone.m_previousBounds = m_previousBounds;
+            CopyTo(clone);
+            return clone;
         }
 
         protected void ChangeBounds(DrawingContext.BoundsType bounds)

@@ -1,5 +1,7 @@
 using Calbelia.CommandManagement;
+using System;
 using System.Drawing;
+using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 
 namespace Calbelia.Pen.PageEditor
@@ -50,6 +52,55 @@ namespace Calbelia.Pen.PageEditor
 			}
 			// The flag is stored even when the argument is ignored.
 			m_previouslySynchronizable = m_pageControl.DrawingManager.GraphicsPage.Page.Synchronizable;
+		}
+
+		/// <summary>
+		/// Moves the selected strokes and comments by the translation, given in client pixels.
+		/// </summary>
+		public override void Execute(object sender, EventArgs e)
+		{
+			if (m_translation.IsEmpty)
+			{
+				Reversible = false;
+				return;
+			}
+			Translate(m_translation.X, m_translation.Y);
+			m_pageControl.DrawingManager.GraphicsPage.Page.Synchronizable = false;
+		}
+
+		public override void Redo()
+		{
+			Translate(m_translation.X, m_translation.Y);
+			m_pageControl.DrawingManager.GraphicsPage.Page.Synchronizable = false;
+		}
+
+		public override void Undo()
+		{
+			Translate(-m_translation.X, -m_translation.Y);
+			m_pageControl.DrawingManager.GraphicsPage.Page.Synchronizable = m_previouslySynchronizable;
+		}
+
+		public override object Clone()
+		{
+			CommandTranslateSelection clone = new CommandTranslateSelection(CommandName, m_pageControl);
+			clone.m_translation = m_translation;
+			clone.m_previouslySynchronizable = m_previouslySynchronizable;
+			CopyTo(clone);
+			return clone;
+		}
+
+		/// <summary>
+		/// Client pixels are brought back to page units through the drawing's transformation.
+		/// </summary>
+		protected void Translate(float dx, float dy)
+		{
+			Matrix clientToPage = m_pageControl.DrawingManager.GetTransformationMatrix();
+			clientToPage.Invert();
+			PointF[] vector = { new PointF(dx, dy) };
+			clientToPage.TransformVectors(vector);
+			m_pageControl.DrawingManager.Selection.Translate(vector[0].X, vector[0].Y);
+			m_pageControl.UpdateSize();
+			m_pageControl.Invalidate();
 		}
 	}
 }

@@ -320,14 +320,14 @@ namespace Calbelia.Pen.PageEditor
 				UpdateDrawingRectangle();
 				switch (this.DrawingContext.RotationAngle)
 				{
-					case Page.OrientationType.Clockwise:
-					case Page.OrientationType.AntiClockwise:
+					case Page.OrientationType.Angle_90:
+					case Page.OrientationType.Angle_270:
 						// A quarter turn swaps width and height; a 400 x 300 drawing rectangle
 						// becomes 300 x 400.
 						return new Size(this.m_drawingRect.Height, this.m_drawingRect.Width);
 
-					case Page.OrientationType.Normal:
-					case Page.OrientationType.Inverse:
+					case Page.OrientationType.Angle_0:
+					case Page.OrientationType.Angle_180:
 					default:
 						return new Size(this.m_drawingRect.Width, this.m_drawingRect.Height);
 				}
@@ -361,6 +361,11 @@ namespace Calbelia.Pen.PageEditor
             set
             {
                 this.m_backgroundImage = value;
+                // The image is laid on the page from its origin, at its own resolution: one Anoto
+                // dot is 0.3 mm, 84.6667 dots per inch.
+                this.m_backgroundImageAnotoDotSize = (value == null) ? SizeF.Empty : new SizeF(
+                    value.Width / value.HorizontalResolution * ANOTO_DOTS_PER_INCH,
+                    value.Height / value.VerticalResolution * ANOTO_DOTS_PER_INCH);
             }
 		}
 
@@ -398,6 +403,10 @@ namespace Calbelia.Pen.PageEditor
 		{
             get
             {
+                // The physical page (the pad bounds when a pad file exists, otherwise the page
+                // rectangle) as it lies in the drawing.
+                RectangleF pageRect = this.GraphicsPage.Page.PadFileProvided ? (RectangleF) this.GraphicsPage.Page.Bounds : (RectangleF) this.m_pageRect;
+                this.m_physicalPageRect = RectangleEx.Transform(pageRect, GetTransformationMatrix());
                 return this.m_physicalPageRect;
             }
 		}
@@ -733,6 +742,107 @@ namespace Calbelia.Pen.PageEditor
 		}
 
 		/// <summary>
+		/// Draws the background, the strokes that pass the filter (selected ones highlighted)
+		/// and the comments, with the current drawing context.
+		/// </summary>
+		public void Draw(Graphics graphics, Extractor.StrokesFilterType strokesFilter)
+		{
+			GraphicsState drawingState = graphics.Save();
+			graphics.SmoothingMode = this.m_smoothingMode;
+			graphics.PixelOffsetMode = this.m_pixelOffsetMode;
+			Size size = CurrentDrawingSize;
+			graphics.FillRectangle(this.m_backgroundBrush, 0, 0, size.Width * this.Scale, size.Height * this.Scale);
+
+			Matrix matrix = GetTransformationMatrix();
+			graphics.MultiplyTransform(matrix);
+			if (this.m_backgroundImage != null)
+			{
+				graphics.DrawImage(this.m_backgroundImage, new RectangleF(PointF.Empty, this.m_backgroundImageAnotoDotSize));
+			}
+
+			GraphicsStrokeReader reader = new GraphicsStrokeReader(this, strokesFilter);
+			Stroke stroke;
+			while (reader.ReadStroke(out stroke))
+			{
+				((StrokeGraphicsFeatures) stroke.Features).Draw(graphics, this.m_selection.Contains(stroke));
+			}
+
+			foreach (Comment comment in this.GraphicsPage.Page.Comments)
+			{
+				bool selected = this.m_selection.Contains(comment);
+				if ((strokesFilter == Extractor.StrokesFilterType.NoStroke)
+					|| (strokesFilter == Extractor.StrokesFilterType.SelectedStrokes && !selected)
+					|| (strokesFilter == Extractor.StrokesFilterType.NotSelectedStrokes && selected))
+				{
+					continue;
+				}
+				GraphicsState state = graphics.Save();
+				Matrix commentMatrix = new Matrix();
+				commentMatrix.RotateAt(comment.Orientation, comment.Bounds.Location);
+				graphics.MultiplyTransform(commentMatrix);
+				using (Brush brush = new SolidBrush(Color.FromArgb(comment.Color)))
+				{
+					graphics.DrawString(comment.Text, comment.CommentFont, brush, comment.Bounds);
+				}
+				graphics.Restore(state);
+			}
+			graphics.Restore(drawingState);
+		}
+
+		/// <summary>
+		/// A copy working on a copy of the page, with the same context, background and selection.
+		/// </summary>
+		public DrawingManager Clone()
+		{
+			GraphicsPage graphicsPage = new GraphicsPage(this.GraphicsPage.Page.Clone(), this.GraphicsPage.Settings.Clone());
+			DrawingManager clone = new DrawingManager(graphicsPage, this.m_drawingContext, this.m_backgroundImage);
+			clone.m_backgroundBrush = (Brush) this.m_backgroundBrush.Clone();
+			clone.m_smoothingMode = this.m_smoothingMode;
+			clone.m_pixelOffsetMode = this.m_pixelOffsetMode;
+			clone.m_editionLayerId = this.m_editionLayerId;
+			clone.m_selection = this.m_selection.GetCopy(graphicsPage.Page);
+			return clone;
+		}
+
+		/// <summary>
+		/// Adds the strokes and comments of a dragged selection to the page. dropMatrix maps the
+		/// dragged page to the picture that was dragged, and point is where that picture lies in
+		/// the client reference. The strokes go into the drawing area, on the edition layer.
+		/// </summary>
+		public void Drop(DraggedSelection draggedSelection, Matrix dropMatrix, Point point)
+		{
+			Area drawingArea = this.GraphicsPage.Page.DrawingArea;
+			if (drawingArea == null)
+			{
+				return;
+			}
+			Matrix clientToPage = GetTransformationMatrix();
+			clientToPage.Invert();
+			Matrix matrix = dropMatrix.Clone();
+			matrix.Translate(point.X, point.Y, MatrixOrder.Append);
+			matrix.Multiply(clientToPage, MatrixOrder.Append);
+
+			ArrayList comments = new ArrayList(draggedSelection.Page.Comments);
+			foreach (Comment comment in comments)
+			{
+				PointF[] location = { comment.Bounds.Location };
+				matrix.TransformPoints(location);
+				comment.Bounds = new RectangleF(location[0], comment.Bounds.Size);
+			}
+			this.GraphicsPage.AddComments(comments);
+
+			// Stroke points are relative to the drawing area.
+			matrix.Translate(-drawingArea.Bounds.X, -drawingArea.Bounds.Y, MatrixOrder.Append);
+			ArrayList strokes = new ArrayList(draggedSelection.Page.Strokes);
+			foreach (Stroke stroke in strokes)
+			{
+				stroke.Features = null;
+				stroke.Transform(matrix);
+			}
+			this.GraphicsPage.AddStrokes(strokes, drawingArea, this.m_editionLayerId);
+		}
+
+		/// <summary>
 		/// Return a string representation of the current DrawingManager
 		/// </summary>
 		/// <returns></returns>
@@ -889,8 +999,8 @@ namespace Calbelia.Pen.PageEditor
 			// Matrix transformation for rotating in a rectangle region
 			float dx = 0;
 			float dy = 0;
-			if (this.DrawingContext.RotationAngle == Page.OrientationType.Clockwise
-				|| this.DrawingContext.RotationAngle == Page.OrientationType.AntiClockwise)
+			if (this.DrawingContext.RotationAngle == Page.OrientationType.Angle_90
+				|| this.DrawingContext.RotationAngle == Page.OrientationType.Angle_270)
 			{
 				// The integer division truncates. For a 400 x 300 rectangle, dx is -50 and dy is
 				// 50, which moves the rotated content back to the origin of a 300 x 400 frame.
@@ -974,6 +1084,11 @@ namespace Calbelia.Pen.PageEditor
 		#endregion
 
         #region Member Data
+
+		/// <summary>
+		/// Anoto dots per inch (one dot is 0.3 mm).
+		/// </summary>
+		protected const float ANOTO_DOTS_PER_INCH = 84.6667f;
 
 		/// <summary>
 		/// Defines the logging object to be utilized

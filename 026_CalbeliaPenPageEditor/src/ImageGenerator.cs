@@ -42,6 +42,7 @@ namespace Calbelia.Pen.PageEditor
 		public ImageGenerator(DrawingManager drawingManager)
 		{
 			Check.Require.IsTrue( (null != drawingManager), "Failed to build an ImageGenerator with a null DrawingManager");
+			InitializeComponent();
             // Keep a ref
             m_originalDrawingManager = drawingManager;
             // Both fields start as the same manager. Each settings-taking Get call rebuilds

@@ -160,7 +160,7 @@ namespace Calbelia.Pen.PageEditor {
 
         public Point SelectionPoint {
             get { return m_selectionPoint; }
-            protected set { m_selectionPoint = value; }
+            set { m_selectionPoint = value; }
         }
 
         public Brush RectSelectionBrush {
@@ -191,6 +191,7 @@ namespace Calbelia.Pen.PageEditor {
 
         public PointF DragOffset {
             get { return m_dragOffset; }
+            set { m_dragOffset = value; }
         }
 
         public Image DraggedImage {
@@ -200,6 +201,7 @@ namespace Calbelia.Pen.PageEditor {
 
         public Point DraggingPoint {
             get { return m_draggingPoint; }
+            set { m_draggingPoint = value; }
         }
 
         public bool DropOccured {
@@ -226,7 +228,7 @@ namespace Calbelia.Pen.PageEditor {
         }
 
         /// <summary>
-        /// With no drawing manager, the angle reads as Portrait, and setting it only logs a
+        /// With no drawing manager, the angle reads as Angle_0, and setting it only logs a
         /// warning.
         /// </summary>
         public Page.OrientationType RotationAngle {
@@ -234,7 +236,7 @@ namespace Calbelia.Pen.PageEditor {
                 try {
                     return this.DrawingManager.RotationAngle;
                 } catch {
-                    return Page.OrientationType.Portrait;
+                    return Page.OrientationType.Angle_0;
                 }
             }
             set {
@@ -794,13 +796,13 @@ namespace Calbelia.Pen.PageEditor {
                     this.Cursor = Cursors.SizeAll;
                     break;
                 case SelectionToolEnum.Lasso:
-                    this.Cursor = Resources.LassoCursor;
+                    this.Cursor = Calbelia.Pen.Resources.LassoCursor;
                     break;
                 case SelectionToolEnum.Pen:
-                    this.Cursor = Resources.StrokeCursor;
+                    this.Cursor = Calbelia.Pen.Resources.StrokeCursor;
                     break;
                 case SelectionToolEnum.Line:
-                    this.Cursor = Resources.LineCursor;
+                    this.Cursor = Calbelia.Pen.Resources.LineCursor;
                     break;
                 case SelectionToolEnum.Rectangle:
                 case SelectionToolEnum.Text:
@@ -810,7 +812,7 @@ namespace Calbelia.Pen.PageEditor {
                     this.Cursor = Cursors.Arrow;
                     break;
                 case SelectionToolEnum.EditComment:
-                    this.Cursor = Resources.TextCursor;
+                    this.Cursor = Calbelia.Pen.Resources.TextCursor;
                     break;
                 case SelectionToolEnum.None:
                 case SelectionToolEnum.TimeLine:

@@ -8,6 +8,7 @@ using Calbelia.Pen.HandwrittenData.Business ;
 using Calbelia.Pen.Utilities;
 using Calbelia.Diagnostics.Traces;
 using Calbelia.Diagnostics.DesignByContract;
+using Require = Calbelia.Diagnostics.DesignByContract.Check.Require;
 
 namespace Calbelia.Pen.PageEditor
 {

@@ -95,9 +95,9 @@ namespace Calbelia.Pen.Preview
       Image image = null;
       DrawingManager drawer = new DrawingManager(page);
       drawer.BackgroundBrush = Brushes.White;
-      // Pages without a pad file are limited to the spyglass bounds; others keep the bounds the
+      // Pages without a pad file are limited to the area bounds; others keep the bounds the
       // drawing manager already has.
-      drawer.Bounds = drawer.GraphicsPage.Page.PadFileProvided ? drawer.Bounds : DrawingContext.BoundsType.SpyglassLimits;
+      drawer.Bounds = drawer.GraphicsPage.Page.PadFileProvided ? drawer.Bounds : DrawingContext.BoundsType.AreasBounds;
       drawer.Rescale(new Size(THUMBNAIL_EFFECTIVE_WIDTH, THUMBNAIL_EFFECTIVE_HEIGHT));
       
       ImageGenerator imageGenerate = new ImageGenerator(drawer);
@@ -135,7 +135,7 @@ namespace Calbelia.Pen.Preview
         }
       }
 
-      drawer.Bounds = drawer.GraphicsPage.Page.PadFileProvided ? drawer.Bounds : DrawingContext.BoundsType.SpyglassLimits;
+      drawer.Bounds = drawer.GraphicsPage.Page.PadFileProvided ? drawer.Bounds : DrawingContext.BoundsType.AreasBounds;
 
       drawer.Rescale(pageImageSize);
 
@@ -172,7 +172,7 @@ namespace Calbelia.Pen.Preview
 
       // Bounds are set on the generator's drawing context rather than on the clone, and the size
       // is passed to GetBitmap instead of rescaling the drawer.
-      imageGenerate.ImageSettings.DrawingContext.Bounds = drawingManager.GraphicsPage.Page.PadFileProvided ? drawingManager.Bounds : DrawingContext.BoundsType.SpyglassLimits;
+      imageGenerate.ImageSettings.DrawingContext.Bounds = drawingManager.GraphicsPage.Page.PadFileProvided ? drawingManager.Bounds : DrawingContext.BoundsType.AreasBounds;
 
       Image pageImage = imageGenerate.GetBitmap(imageGenerate.ImageSettings, pageImageSize);
       imageGenerate.Dispose();
@@ -234,7 +234,7 @@ namespace Calbelia.Pen.Preview
       for (int index = 0; index < Math.Min(document.Pages.Length, PAGES_PER_COMPOSITE_THUMBNAIL); index++)
       {
         drawer = new DrawingManager(document.Pages[index]);
-        drawer.Bounds = drawer.GraphicsPage.Page.PadFileProvided ? drawer.Bounds : DrawingContext.BoundsType.SpyglassLimits;
+        drawer.Bounds = drawer.GraphicsPage.Page.PadFileProvided ? drawer.Bounds : DrawingContext.BoundsType.AreasBounds;
         // Each page is rendered at 175 x 175 and then drawn scaled down into its 55 x 70 cell.
         drawer.Rescale(new Size(COMPOSITE_THUMBNAIL_GENERATION_WIDTH, COMPOSITE_THUMBNAIL_GENERATION_HEIGHT));
 

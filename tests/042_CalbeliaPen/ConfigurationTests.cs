@@ -62,6 +62,10 @@ namespace Calbelia.Tests
         [Fact]
         public void VersionRegisteredBySetupIsReadAndTheMachineValueIsTheFallback()
         {
+            PenInstaller installer = new PenInstaller();
+            installer.Context = new InstallContext();
+            Hashtable state = new Hashtable();
+            installer.Uninstall(state);
             using (RegistryKey key = Registry.LocalMachine.CreateSubKey(Root + "Settings"))
             {
                 key.SetValue("CurrentVersion", "1.0.0.0");
@@ -70,9 +74,6 @@ namespace Calbelia.Tests
             {
                 Assert.Equal("1.0.0.0", PenConfiguration.Version);
 
-                PenInstaller installer = new PenInstaller();
-                installer.Context = new InstallContext();
-                Hashtable state = new Hashtable();
                 installer.Install(state);
                 Assert.Equal(ProductInfo.Version, PenConfiguration.Version);
 
@@ -82,7 +83,7 @@ namespace Calbelia.Tests
             finally
             {
                 RemoveValue(Registry.LocalMachine, "Settings", "CurrentVersion");
-                RemoveValue(Registry.CurrentUser, "Settings", "CurrentVersion");
+                installer.Install(state);
             }
         }
 

@@ -7,7 +7,6 @@ namespace Calbelia.CommandManagement.Executors
 	using Calbelia.CommandManagement.Events;
 	using Calbelia.CommandManagement.Executors;
 	using Calbelia.Diagnostics.DesignByContract;
-	using Calbelia.Diagnostics.Tracing;
 	using Calbelia.Collections;
 
     /// <summary>

@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using Calbelia.CommandManagement.Events;
 using Calbelia.Diagnostics.DesignByContract;
-using Calbelia.CommandManagement.Casters;
 
 namespace Calbelia.CommandManagement.Executors
 {

@@ -48,6 +48,16 @@ namespace Calbelia.Pen.HandwrittenData.Business
 			m_orientation = orientation;
 		}
 
+		/// <summary>
+		/// Copy of the comment with its own font.
+		/// </summary>
+		public Comment Clone()
+		{
+			Comment clone = (Comment) MemberwiseClone();
+			clone.m_font = (m_font == null) ? null : (Font) m_font.Clone();
+			return clone;
+		}
+
 		public int CommentID
 		{
 			get{ return(m_commentID);}

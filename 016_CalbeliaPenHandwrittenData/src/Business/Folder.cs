@@ -90,7 +90,7 @@ namespace Calbelia.Pen.HandwrittenData.Business
 			{
 				// Folder names come from the localised resources, so comparisons against them
 				// depend on the current UI culture.
-				return Resources.Manager.GetString(TRASH_FOLDER_NAME_ID);
+				return Utilities.Resources.Manager.GetString(TRASH_FOLDER_NAME_ID);
 			}
 		}
 
@@ -102,7 +102,7 @@ namespace Calbelia.Pen.HandwrittenData.Business
 		{
 			get
 			{
-				return Resources.Manager.GetString(SAMPLES_FOLDER_NAME_ID);
+				return Utilities.Resources.Manager.GetString(SAMPLES_FOLDER_NAME_ID);
 			}
 		}
 

@@ -231,7 +231,7 @@ namespace Calbelia.Pen.HandwrittenData.Business
 		{
 			get
 			{
-				return Resources.Manager.GetString(INBOX_FOLDER_NAME_ID);
+				return Utilities.Resources.Manager.GetString(INBOX_FOLDER_NAME_ID);
 			}
 		}
 
@@ -243,7 +243,7 @@ namespace Calbelia.Pen.HandwrittenData.Business
 		{
 			get
 			{
-				return Resources.Manager.GetString(ALL_FOLDER_NAME_ID);
+				return Utilities.Resources.Manager.GetString(ALL_FOLDER_NAME_ID);
 			}
 		}
 
@@ -255,7 +255,7 @@ namespace Calbelia.Pen.HandwrittenData.Business
 		{
 			get
 			{
-				return Resources.Manager.GetString(SEARCH_FOLDER_NAME_ID);
+				return Utilities.Resources.Manager.GetString(SEARCH_FOLDER_NAME_ID);
 			}
 		}
 
@@ -267,7 +267,7 @@ namespace Calbelia.Pen.HandwrittenData.Business
 		{
 			get
 			{
-				return Resources.Manager.GetString(UNFILED_FOLDER_NAME_ID);
+				return Utilities.Resources.Manager.GetString(UNFILED_FOLDER_NAME_ID);
 			}
 		}
 
@@ -279,7 +279,7 @@ namespace Calbelia.Pen.HandwrittenData.Business
 		{
 			get
 			{
-				return Resources.Manager.GetString(TRASH_FOLDER_NAME_ID);
+				return Utilities.Resources.Manager.GetString(TRASH_FOLDER_NAME_ID);
 			}
 		}
 		#endregion FolderView Names

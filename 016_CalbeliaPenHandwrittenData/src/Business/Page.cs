@@ -43,6 +43,52 @@ namespace Calbelia.Pen.HandwrittenData.Business
         }
 
         /// <summary>
+        /// Deep copy of a page: its areas (with their layers, attributes and recognition segment),
+        /// layers, strokes, comments, attributes, identity, document information and history.
+        /// </summary>
+        public Page(Page page)
+        {
+            Init();
+            foreach (Area area in page.Areas)
+            {
+                Area areaCopy = new Area(area.Name, area.Type, area.Bounds);
+                foreach (Layer layer in area.Layers)
+                    areaCopy.Layers.Add(layer.Clone());
+                foreach (DictionaryEntry attribute in area.CustomAttributes)
+                    areaCopy.CustomAttributes.Add(attribute.Key, attribute.Value);
+                areaCopy.Segment = (area.Segment == null) ? null : area.Segment.Clone();
+                areaCopy.Features = area.Features;
+                Areas.Add(areaCopy);
+            }
+            foreach (Layer layer in page.Layers)
+                Layers.Add(layer.Clone());
+            foreach (Stroke stroke in page.Strokes)
+            {
+                Stroke strokeCopy = new Stroke(stroke.StrokeID, (PointF[]) stroke.Points.Clone(), (byte[]) stroke.Forces.Clone(),
+                    stroke.StartS, stroke.StartMS, stroke.Duration, stroke.Color, stroke.Width);
+                strokeCopy.Features = (stroke.Features == null) ? null : (ICloneable) stroke.Features.Clone();
+                Strokes.Add(strokeCopy);
+            }
+            foreach (Comment comment in page.Comments)
+                Comments.Add(comment.Clone());
+            foreach (DictionaryEntry attribute in page.CustomAttributes)
+                CustomAttributes.Add(attribute.Key, attribute.Value);
+
+            m_bounds = page.m_bounds;
+            m_address = page.m_address;
+            m_penId = page.m_penId;
+            m_ioLocalGuid = page.m_ioLocalGuid;
+            m_copyNumber = page.m_copyNumber;
+            m_padFileProvided = page.m_padFileProvided;
+            m_synchronizable = page.m_synchronizable;
+            m_features = page.m_features;
+            m_editableDocumentInformation = page.m_editableDocumentInformation.Clone();
+            m_history = page.m_history.Clone();
+            m_model = page.m_model;
+            m_isCompressed = page.m_isCompressed;
+        }
+
+        /// <summary>
         /// The collections are left null here and are created on first access by their getters.
         /// </summary>
         protected void Init()

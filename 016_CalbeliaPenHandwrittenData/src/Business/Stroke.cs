@@ -6,7 +6,6 @@ using System.Collections;
 using Calbelia.Diagnostics.DesignByContract;
 using Calbelia.Diagnostics.Traces;
 
-using Calbelia.Pen.HandwrittenData.Business.Features;
 
 namespace Calbelia.Pen.HandwrittenData.Business
 {

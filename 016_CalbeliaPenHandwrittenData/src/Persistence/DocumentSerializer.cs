@@ -1,7 +1,6 @@
 using System.Xml;
 using System.Xml.Serialization;
 
-using Core = Calbelia.Pen.HandwrittenData.Business;
 using Persist = Calbelia.Pen.HandwrittenData.Persistence;
 using System.Resources;
 using System.Windows.Forms;
@@ -11,6 +10,8 @@ using Calbelia.Pen.HandwrittenData.Business;
 
 namespace Calbelia.Pen.HandwrittenData.Persistence
 {
+	using Core = Calbelia.Pen.HandwrittenData.Business;
+
 	/// <summary>
 	/// A serializer of a Document object to an XML file (It uses XMLDocumenSerializer class implementing the low level behaviour based on System.Xml.Serialization).
 	/// </summary>

@@ -1,6 +1,5 @@
 using System.Drawing;
 
-using Core = Calbelia.Pen.HandwrittenData.Business;
 using Persist = Calbelia.Pen.HandwrittenData.Persistence;
 using Calbelia.Diagnostics.DesignByContract;
 using Calbelia.Pen.HandwrittenData.Business;
@@ -8,6 +7,8 @@ using Calbelia.Diagnostics.Traces;
 
 namespace Calbelia.Pen.HandwrittenData.Persistence
 {
+	using Core = Calbelia.Pen.HandwrittenData.Business;
+
 	/// <summary>
 	/// Visitor loading each visited Document from its XML file with the requested model.
 	/// </summary>

@@ -49,7 +49,7 @@ namespace Calbelia.Pen.HandwrittenData.Persistence
                     path = str2 + PathServices.MakeValidFileName(string.Format(Resources.Manager.GetString("DownloadFileNameFormatSubjectAndPage"), subject, pageNb), '-') + ".pen";
                     break;
 
-                case FileNamingMode.UntiteledAndDate:
+                case FileNamingMode.UntitledAndDate:
                     path = str2 + PathServices.MakeValidFileName(string.Format(Resources.Manager.GetString("DownloadFileNameFormatUntitledAndDate"), date), '-') + ".pen";
                     break;
 
@@ -91,7 +91,7 @@ namespace Calbelia.Pen.HandwrittenData.Persistence
                     str = Resources.Manager.GetString("DownloadFileNamePatternSubjectAndPage");
                     break;
 
-                case FileNamingMode.UntiteledAndDate:
+                case FileNamingMode.UntitledAndDate:
                     str = Resources.Manager.GetString("DownloadFileNamePatternUntitledAndDate");
                     break;
 
@@ -135,7 +135,7 @@ namespace Calbelia.Pen.HandwrittenData.Persistence
             string str2 = ExtractDirectoryPath(doc.Name);
             switch (mode)
             {
-                case Calbelia.Pen.Organizer.FileNamingMode.DocNameAndDateAndPage:
+                case Calbelia.Pen.Organizer.FileNamingMode.DocNameAndUngroupDateAndPage:
                     path = str2 + PathServices.MakeValidFileName(string.Format(Resources.Manager.GetString("UngroupFileNameFormatDocNameAndDateAndPage"), Path.GetFileNameWithoutExtension(doc.Name), ungroupDate, 1 + pageIndex), '-') + ".pen";
                     break;
 
@@ -143,7 +143,7 @@ namespace Calbelia.Pen.HandwrittenData.Persistence
                     path = str2 + PathServices.MakeValidFileName(string.Format(Resources.Manager.GetString("UngroupFileNameFormatDocNameAndPage"), Path.GetFileNameWithoutExtension(doc.Name), 1 + pageIndex), '-') + ".pen";
                     break;
 
-                case Calbelia.Pen.Organizer.FileNamingMode.DocNameAndPageAndDate:
+                case Calbelia.Pen.Organizer.FileNamingMode.DocNameAndPageAndUngroupDate:
                     path = str2 + PathServices.MakeValidFileName(string.Format(Resources.Manager.GetString("UngroupFileNameFormatDocNameAndPageAndDate"), Path.GetFileNameWithoutExtension(doc.Name), 1 + pageIndex, ungroupDate), '-') + ".pen";
                     break;
 
@@ -151,7 +151,7 @@ namespace Calbelia.Pen.HandwrittenData.Persistence
                     path = str2 + PathServices.MakeValidFileName(string.Format(Resources.Manager.GetString("UngroupFileNameFormatPageAndDocName"), 1 + pageIndex, Path.GetFileNameWithoutExtension(doc.Name)), '-') + ".pen";
                     break;
 
-                case Calbelia.Pen.Organizer.FileNamingMode.PageAndDocNameAndDate:
+                case Calbelia.Pen.Organizer.FileNamingMode.PageAndDocNameAndUngroupDate:
                     path = str2 + PathServices.MakeValidFileName(string.Format(Resources.Manager.GetString("UngroupFileNameFormatPageAndDocNameAndDate"), 1 + pageIndex, Path.GetFileNameWithoutExtension(doc.Name), ungroupDate), '-') + ".pen";
                     break;
 
@@ -179,7 +179,7 @@ namespace Calbelia.Pen.HandwrittenData.Persistence
             string str = string.Empty;
             switch (mode)
             {
-                case Calbelia.Pen.Organizer.FileNamingMode.DocNameAndDateAndPage:
+                case Calbelia.Pen.Organizer.FileNamingMode.DocNameAndUngroupDateAndPage:
                     str = Resources.Manager.GetString("UngroupFileNamePatternDocNameAndDateAndPage");
                     break;
 
@@ -187,7 +187,7 @@ namespace Calbelia.Pen.HandwrittenData.Persistence
                     str = Resources.Manager.GetString("UngroupFileNamePatternDocNameAndPage");
                     break;
 
-                case Calbelia.Pen.Organizer.FileNamingMode.DocNameAndPageAndDate:
+                case Calbelia.Pen.Organizer.FileNamingMode.DocNameAndPageAndUngroupDate:
                     str = Resources.Manager.GetString("UngroupFileNamePatternDocNameAndPageAndDate");
                     break;
 
@@ -195,7 +195,7 @@ namespace Calbelia.Pen.HandwrittenData.Persistence
                     str = Resources.Manager.GetString("UngroupFileNamePatternPageAndDocName");
                     break;
 
-                case Calbelia.Pen.Organizer.FileNamingMode.PageAndDocNameAndDate:
+                case Calbelia.Pen.Organizer.FileNamingMode.PageAndDocNameAndUngroupDate:
                     str = Resources.Manager.GetString("UngroupFileNamePatternPageAndDocNameAndDate");
                     break;
 

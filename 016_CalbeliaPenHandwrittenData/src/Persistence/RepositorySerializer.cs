@@ -5,7 +5,6 @@ namespace Calbelia.Pen.HandwrittenData.Persistence
     using System.Text;
     using System.Windows.Forms;
     using Calbelia;
-    using Calbelia.Configuration.Store;
     using Calbelia.Diagnostics.Traces;
     using Calbelia.OS;
     using Calbelia.Pen.HandwrittenData.Business;

@@ -84,7 +84,7 @@ namespace Calbelia.Pen.HandwrittenData.Persistence
 			{
 				switch( m_reader.Name )
 				{
-					case XmlStrokeSerializer.XmlTags.StrokeNode.Name :
+					case XmlStrokeSerializer_1_0.XmlTags.StrokeNode.Name :
 						if( m_reader.NodeType == XmlNodeType.Element )
 						{
                             Stroke stroke = this.CreateStrokeReader().Read();

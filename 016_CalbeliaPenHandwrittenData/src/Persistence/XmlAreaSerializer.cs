@@ -3,7 +3,6 @@ namespace Calbelia.Pen.HandwrittenData.Persistence
     using System.Drawing;
     using System.Xml;
     using Calbelia.Pen.HandwrittenData.Business;
-    using Calbelia.Pen.HandwrittenData.Business.Comparers;
     using Calbelia.Pen.HandwrittenData.Utilities;
 
     /// <summary>

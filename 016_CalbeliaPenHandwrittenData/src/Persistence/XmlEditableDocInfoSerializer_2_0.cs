@@ -3,7 +3,7 @@ using System.Xml;
 using System.Globalization;
 
 using Calbelia.Pen.HandwrittenData.Business;
-using Calbelia.Pen.HandwrittenData.Business.Page;
+using static Calbelia.Pen.HandwrittenData.Business.Page;
 using Calbelia.Diagnostics.Traces;
 using Calbelia.Diagnostics.DesignByContract;
 

@@ -7,6 +7,7 @@ namespace Calbelia.Pen.HandwrittenData.Persistence
     using System.IO;
     using System.Text;
     using Calbelia.Compression.Ansi;
+    using Convert = System.Convert;
 
     /// <summary>Serialize and deserialize Layers objects to and from an XML document.</summary>
     ///

@@ -1,7 +1,6 @@
 using System.Drawing;
 using System.Xml;
 
-using Calbelia.Utilities.Trace;
 using Calbelia.Pen.HandwrittenData.Business;
 
 namespace Calbelia.Pen.HandwrittenData.Persistence

@@ -3,10 +3,8 @@ using System.Xml;
 using System.Globalization;
 using System.Drawing;
 
-using Calbelia.Utilities.Trace;
 using Calbelia.Diagnostics.Traces;
 using Calbelia.Pen.HandwrittenData.Business;
-using Calbelia.Utilities;
 
 namespace Calbelia.Pen.HandwrittenData.Persistence
 {

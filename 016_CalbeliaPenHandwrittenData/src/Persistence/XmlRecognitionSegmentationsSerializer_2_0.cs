@@ -3,7 +3,6 @@ using System.Xml;
 using System.Globalization;
 using System.Drawing;
 
-using Calbelia.Utilities.Trace;
 using Calbelia.Pen.HandwrittenData.Business;
 
 namespace Calbelia.Pen.HandwrittenData.Persistence

@@ -3,7 +3,6 @@ using System.Xml;
 using System.Globalization;
 using System.Drawing;
 
-using Calbelia.Utilities.Trace;
 using Calbelia.Diagnostics.Traces;
 using Calbelia.Pen.HandwrittenData.Business;
 
@@ -41,6 +40,80 @@ namespace Calbelia.Pen.HandwrittenData.Persistence
 		public XmlStrokeSerializer_1_0(XmlTextWriter writer) : base(writer) { }
 
 		#region reading
+		/// <summary>
+		/// Read a Stroke node from a XML file. The reader stays on the Stroke end tag. A stroke
+		/// without points, or whose X, Y and F lists differ in length, is reported and read as null.
+		/// </summary>
+		public override Stroke Read()
+		{
+			Calbelia.Diagnostics.DesignByContract.Check.Require.IsTrue(m_reader != null);
+			Calbelia.Diagnostics.DesignByContract.Check.Require.AreEqual(XmlTags.StrokeNode.Name, m_reader.Name);
+			Calbelia.Diagnostics.DesignByContract.Check.Require.AreEqual(XmlNodeType.Element, m_reader.NodeType);
+
+			int startS = 0;
+			int startMS = 0;
+			int duration = DefaultDuration;
+			int color = DefaultColor;
+			float width = DefaultWidth;
+			ReadAttributes(ref startS, ref startMS, ref duration, ref color, ref width);
+
+			float[] xPoints = DefaultCoordinates;
+			float[] yPoints = DefaultCoordinates;
+			byte[] forces = DefaultForceValues;
+			bool lookForMoreNodes = !m_reader.IsEmptyElement;
+			while (lookForMoreNodes && m_reader.Read())
+			{
+				if (m_reader.NodeType == XmlNodeType.EndElement)
+				{
+					lookForMoreNodes = (m_reader.Name != XmlTags.StrokeNode.Name);
+					continue;
+				}
+				if (m_reader.NodeType != XmlNodeType.Element)
+					continue;
+				switch (m_reader.Name)
+				{
+					case XmlTags.StrokeNode.StartSNode.Name:
+						startS = Convert.ToInt32(m_reader.ReadString(), m_formatProvider);
+						break;
+					case XmlTags.StrokeNode.StartMSNode.Name:
+						startMS = Convert.ToInt32(m_reader.ReadString(), m_formatProvider);
+						break;
+					case XmlTags.StrokeNode.DurationNode.Name:
+						duration = Convert.ToInt32(m_reader.ReadString(), m_formatProvider);
+						break;
+					case XmlTags.StrokeNode.FNode.Name:
+						forces = ReadForceValuesNode();
+						break;
+					case XmlTags.StrokeNode.XNode.Name:
+						xPoints = ReadXCoordinatesNode();
+						break;
+					case XmlTags.StrokeNode.YNode.Name:
+						yPoints = ReadYCoordinatesNode();
+						break;
+				}
+			}
+
+			if ((xPoints.Length == 0) || (xPoints.Length != yPoints.Length) || (xPoints.Length != forces.Length))
+			{
+				t.Error("Failed to read '{0}' node: {1} X, {2} Y and {3} F values", XmlTags.StrokeNode.Name, xPoints.Length, yPoints.Length, forces.Length);
+				return null;
+			}
+			PointF[] points = new PointF[xPoints.Length];
+			for (int i = 0; i < points.Length; i++)
+			{
+				points[i] = new PointF(xPoints[i], yPoints[i]);
+			}
+			return new Stroke(0, points, forces, startS, startMS, duration, color, width);
+		}
+
+		/// <summary>
+		/// Version 1.0 has no Stroke attributes: the start and duration are child nodes and the
+		/// colour and width keep their defaults.
+		/// </summary>
+		protected virtual void ReadAttributes(ref int startS, ref int startMS, ref int duration, ref int color, ref float width)
+		{
+		}
+
 		/// <summary>
 		/// Read the X node and return a table of data.
 		/// If the Stroke file is incorrect, a default value is used.

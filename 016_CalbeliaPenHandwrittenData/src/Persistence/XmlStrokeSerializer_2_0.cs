@@ -25,6 +25,29 @@ namespace Calbelia.Pen.HandwrittenData.Persistence
 			m_formatProvider = CultureInfo.InvariantCulture;
 		}
 
+		#region reading
+		/// <summary>
+		/// Reads the width, color, start ("s.mmm") and duration attributes of the Stroke node; a
+		/// missing attribute keeps its default.
+		/// </summary>
+		protected override void ReadAttributes(ref int startS, ref int startMS, ref int duration, ref int color, ref float width)
+		{
+			if (m_reader.MoveToAttribute(XmlTags.StrokeNode.WidthAttribute.NAME))
+				width = Convert.ToSingle(m_reader.Value, m_formatProvider);
+			if (m_reader.MoveToAttribute(XmlTags.StrokeNode.ColorAttribute.NAME))
+				color = Convert.ToInt32(m_reader.Value, m_formatProvider);
+			if (m_reader.MoveToAttribute(XmlTags.StrokeNode.StartAttribute.NAME))
+			{
+				Decimal value = Convert.ToDecimal(m_reader.Value, m_formatProvider);
+				startS = (int)Decimal.Truncate(value);
+				startMS = (int)Decimal.Round((value - startS) * 1000);
+			}
+			if (m_reader.MoveToAttribute(XmlTags.StrokeNode.DurationAttribute.NAME))
+				duration = Convert.ToInt32(m_reader.Value, m_formatProvider);
+			m_reader.MoveToElement();
+		}
+		#endregion
+
 		#region writing
 		/// <summary>
 		/// Write a Stroke node in a XML file

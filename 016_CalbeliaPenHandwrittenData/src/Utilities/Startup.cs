@@ -3,7 +3,7 @@ using System.IO;
 using Calbelia.Pen.HandwrittenData.Business;
 using Calbelia.Pen.HandwrittenData.Persistence;
 using Calbelia.Diagnostics.Traces;
-using Configuration=Calbelia.Pen.HandwrittenData.Business.Configuration;
+using Configuration=Calbelia.Pen.Configuration;
 
 namespace Calbelia.Pen.HandwrittenData.Utilities
 {
@@ -17,7 +17,7 @@ namespace Calbelia.Pen.HandwrittenData.Utilities
 		#region constructors to make dll as customAction compatible
 		//required by winInstaller extensibility
 		public Startup()
-			:base(Calbelia.Pen.HandwrittenData.Business.Configuration.ProductRootKey+"HandWrittenData\\")
+			:base(Configuration.ProductRootKey+"HandWrittenData\\")
 		{
 
 		}
@@ -33,19 +33,19 @@ namespace Calbelia.Pen.HandwrittenData.Utilities
 		protected override void OnRegularLaunch()
 		{			
 			TRACE.MethodEntry();
-			BuildRepositoryIfNeeded(Calbelia.Pen.HandwrittenData.Business.Configuration.DocumentsDir);
+			BuildRepositoryIfNeeded(Configuration.DocumentsDir);
 		}
 
 		protected override void OnFirstLaunchAfterReinstall()
 		{
 			TRACE.MethodEntry();
-			BuildRepositoryIfNeeded(Calbelia.Pen.HandwrittenData.Business.Configuration.DocumentsDir);
+			BuildRepositoryIfNeeded(Configuration.DocumentsDir);
 		}
 
 		protected override void OnFirstLaunchAfterInstall()
 		{
 			TRACE.MethodEntry();
-			BuildRepositoryIfNeeded(Calbelia.Pen.HandwrittenData.Business.Configuration.DocumentsDir);
+			BuildRepositoryIfNeeded(Configuration.DocumentsDir);
 		}
 		#endregion
 		
@@ -64,7 +64,7 @@ namespace Calbelia.Pen.HandwrittenData.Utilities
 			}
 			set
 			{
-				Calbelia.Pen.HandwrittenData.Business.Configuration.DocumentsDir = value;
+				Configuration.DocumentsDir = value;
 			}
 		}		
 		#region private methods

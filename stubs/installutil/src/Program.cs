@@ -1,9 +1,12 @@
 // Stand-in for the .NET Framework's InstallUtil.exe, the setup tool that runs an assembly's
-// [RunInstaller] classes. Mono's own installutil never gives the installers their Context, which
-// the project's installers log through; System.Configuration.Install.AssemblyInstaller does.
+// [RunInstaller(true)] classes. Mono's own installutil never gives the installers their Context,
+// which the project's installers log through.
 using System;
 using System.Collections;
+using System.ComponentModel;
 using System.Configuration.Install;
+using System.IO;
+using System.Reflection;
 
 namespace InstallUtil
 {
@@ -16,17 +19,25 @@ namespace InstallUtil
             {
                 try
                 {
-                    AssemblyInstaller installer = new AssemblyInstaller(path, new string[] { "/LogToConsole=false" });
-                    installer.UseNewContext = true;
-                    Hashtable state = new Hashtable();
-                    if (uninstall)
+                    foreach (Type type in Assembly.LoadFrom(Path.GetFullPath(path)).GetExportedTypes())
                     {
-                        installer.Uninstall(state);
-                    }
-                    else
-                    {
-                        installer.Install(state);
-                        installer.Commit(state);
+                        RunInstallerAttribute run = (RunInstallerAttribute) Attribute.GetCustomAttribute(type, typeof(RunInstallerAttribute));
+                        if (run == null || !run.RunInstaller || !typeof(Installer).IsAssignableFrom(type))
+                        {
+                            continue;
+                        }
+                        Installer installer = (Installer) Activator.CreateInstance(type);
+                        installer.Context = new InstallContext(null, new string[0]);
+                        Hashtable state = new Hashtable();
+                        if (uninstall)
+                        {
+                            installer.Uninstall(state);
+                        }
+                        else
+                        {
+                            installer.Install(state);
+                            installer.Commit(state);
+                        }
                     }
                 }
                 catch (Exception e)
