@@ -69,6 +69,7 @@ namespace Calbelia.Pen.Pal
         /// </summary>
         NoRawDataDispatch = 1,
         NoStatusPolling = 2,
+        All = 0,
     }
 
     public enum RequestRecipient : int

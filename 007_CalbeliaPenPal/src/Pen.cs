@@ -354,9 +354,9 @@ namespace Calbelia.Pen.Pal
         }
 
         /// <summary>
-        /// No member writes these fields, so a default instance reads as zero.
+        /// A default instance reads as zero; the pen builds its ranges with the constructor.
         /// </summary>
-        public struct Range
+        public partial struct Range
         {
             private ushort _min;
             private ushort _max;

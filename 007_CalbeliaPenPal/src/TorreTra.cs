@@ -435,7 +435,7 @@ namespace Calbelia.Pen.Pal
             // Finalization is suppressed before the explicit Finalize call, so the cleanup runs
             // once here and not again on the finalizer thread.
             GC.SuppressFinalize(this);
-            this.Finalize();
+            Free();
         }
     }
     

@@ -8,6 +8,7 @@ namespace Calbelia.Pen.Lpls
 	/// <summary>
 	/// LPLS COM interface implementation methods. Each method is short enough not to need comments.
 	/// </summary>
+	[System.Runtime.InteropServices.ProgId("Calbelia.Pen.LplsHost.Directors.1")]
 	public class LocalApplication : StorageHandlerLib.ILocalApplication
 	{
 		private Synchronization Synchro(string penId) 

@@ -57,6 +57,7 @@ namespace Calbelia.Pen.Device
 		DateTime TimeStamp { get; }
 		string Url { get; }
 		bool Clicked { get; set; }
+		bool Processed { get; }
 		void Process();
 		void Remove();
 	}

@@ -52,7 +52,7 @@ namespace Calbelia.Pen.Device
 		{
 			m_engine = (IEngine)Client.CreateObject(typeof(IEngine));
 
-			EventReceiver.Get(m_engine).AddEvent((int)Event.Disposing, new EventHandler(OnEngineDisposing));
+			EventReceiver.Get(m_engine).AddEvent((int)EventSenderEvent.Disposing, new EventHandler(OnEngineDisposing));
 		}
 
 		private void OnEngineDisposing(System.Object sender, System.EventArgs args)

@@ -3,7 +3,6 @@ using System.Collections;
 
 using Calbelia.Core;
 
-using Lpls;
 using Calbelia.Pen.Device;
 
 namespace Calbelia.Pen.Device

@@ -706,7 +706,7 @@ namespace Calbelia.Pen.Device
                     this.Close();
                 }
             }
-            catch (Calbelia.Pen.InvalidPasswordException exception)
+            catch (InvalidPasswordException exception)
             {
                 // i18n issue
                 // The form of messages that can easily translate produced by .NET
@@ -716,7 +716,7 @@ namespace Calbelia.Pen.Device
                 m_errorProvider.SetIconAlignment(m_textBoxCurrentPassword, ErrorIconAlignment.MiddleLeft);
                 m_errorProvider.SetError(m_textBoxCurrentPassword, exception.Message);
             }
-            catch (Calbelia.Pen.PasswordChangeException exception)
+            catch (PasswordChangeException exception)
             {
                 //
                 // The form of messages that can easily translate produced by .NET
@@ -726,7 +726,7 @@ namespace Calbelia.Pen.Device
                 m_errorProvider.SetIconAlignment(m_textBoxNewPassword, ErrorIconAlignment.MiddleLeft);
                 m_errorProvider.SetError(m_textBoxNewPassword, exception.Message);
             }
-            catch (Calbelia.Pen.PasswordRemoveException exception)
+            catch (PasswordRemoveException exception)
             {
                 //
                 // The form of messages that can easily translate produced by .NET
@@ -783,7 +783,7 @@ namespace Calbelia.Pen.Device
             // PEN DOCKED
             //
             er.SubscribeEvent(
-                (int) PenEvent.DOCKED,
+                (int) PenEvent.Docked,
                 new EventHandler(OnPenDocked),
                 true,
                 this);
@@ -792,7 +792,7 @@ namespace Calbelia.Pen.Device
             // PEN UNDOCKING
             //
             er.SubscribeEvent(
-                (int) PenEvent.UNDOCKING,
+                (int) PenEvent.Undocking,
                 new EventHandler(OnPenUndocking),
                 true,
                 this);

@@ -5,7 +5,6 @@ using System.ComponentModel;
 using System.Diagnostics;
 using System.Threading;
 using System.Globalization;
-using Calbelia.Logging;
 using Calbelia.Pen.Utilities;
 using Calbelia.Pen.Utilities.UI;
 using Calbelia.Runtime.Remoting;
@@ -130,7 +129,7 @@ namespace Calbelia.Pen.Device
 		{
 			IOutbox outbox = (IOutbox)sender;
 			EventReceiver owner = EventReceiver.Get(outbox);
-			owner.AddEvent((int)OutboxEvent.Disposing, new EventHandler(OnOutboxDisposing), this);
+			owner.AddEvent((int)EventSenderEvent.Disposing, new EventHandler(OnOutboxDisposing), this);
 			owner.AddEvent((int)OutboxEvent.ItemChanged, new EventHandler(OnOutboxItemChanged), this);
 			owner.AddEvent((int)OutboxEvent.ItemRemoving, new EventHandler(OnOutboxItemRemoving), this);
 		}

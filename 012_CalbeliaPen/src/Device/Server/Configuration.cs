@@ -44,14 +44,14 @@ namespace Calbelia.Pen.Device.Server
 			set { m_registry.SetDouble(Constants.PurgePensDays, value); }
 		}
 
-		public static Server.PenTransferMode TransferMode
+		public static PenTransferMode TransferMode
 		{
-			get { return (Server.PenTransferMode)m_registry.GetInteger(Constants.TransferMode, (int)Server.PenTransferMode.Automatic); }
+			get { return (PenTransferMode)m_registry.GetInteger(Constants.TransferMode, (int)PenTransferMode.Copy); }
 		}
 
-		public static Server.PenSynchronizeWhen SynchronizeWhen
+		public static PenSynchronizeWhen SynchronizeWhen
 		{
-			get { return (Server.PenSynchronizeWhen)m_registry.GetInteger(Constants.SynchronizeWhen, (int)Server.PenSynchronizeWhen.Immediately); }
+			get { return (PenSynchronizeWhen)m_registry.GetInteger(Constants.SynchronizeWhen, (int)PenSynchronizeWhen.Now); }
 		}
 
 		public static bool OpenServiceEnabled

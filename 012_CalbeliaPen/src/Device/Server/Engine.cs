@@ -2,7 +2,7 @@ namespace Calbelia.Pen.Device.Server
 {
     using System;
 
-    public class Engine : Runtime.Remoting.PublishedObject, Client.IEngine
+    public class Engine : Runtime.Remoting.PublishedObject, Device.IEngine
     {
         private static Engine m_engine = null;
         private Synchronizer m_synchronizer;
@@ -74,7 +74,7 @@ namespace Calbelia.Pen.Device.Server
                         if (m_engine == null)
                         {
                             m_engine = (Engine)Runtime.Remoting.PublishedObject.Create(typeof(Engine),
-                                typeof(Client.IEngine), true);
+                                typeof(Device.IEngine), true);
                         }
                     }
                 }

@@ -45,10 +45,10 @@ namespace Calbelia.Pen.Device.Server
 		{
 			Context.LogMessage ("Information: " + ToString() + string.Format(".Install()"));
 			string baseDir = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
-			string exe = baseDir + @"\Calbelia.Pen.LplsHost.exe";
+			string exe = Path.Combine(baseDir, "Calbelia.Pen.LplsHost.exe");
 			// Registers the host executable next to this assembly as the local server for IEngine.
-			LocalServer.Register(typeof(Client.IEngine), exe);
-			Context.LogMessage ("Information: " + string.Format("  LocalServer.Register({0},{1})", typeof(Client.IEngine).ToString(), exe));
+			LocalServer.Register(typeof(Device.IEngine), exe);
+			Context.LogMessage ("Information: " + string.Format("  LocalServer.Register({0},{1})", typeof(Device.IEngine).ToString(), exe));
 
 			base.Install(stateSaver);
 		}
@@ -60,16 +60,16 @@ namespace Calbelia.Pen.Device.Server
 		public override void Rollback(IDictionary savedState) 
 		{
 			Context.LogMessage ("Information: " + ToString() + string.Format(".Rollback()"));
-			Context.LogMessage ("Information: " + string.Format("  LocalServer.Unregister({0})", typeof(Client.IEngine).ToString()));
+			Context.LogMessage ("Information: " + string.Format("  LocalServer.Unregister({0})", typeof(Device.IEngine).ToString()));
 			// Rollback and Uninstall both undo the registration made in Install.
-			LocalServer.Unregister(typeof(Client.IEngine));
+			LocalServer.Unregister(typeof(Device.IEngine));
 			base.Rollback(savedState);
 		}
 		public override void Uninstall(IDictionary savedState) 
 		{
 			Context.LogMessage ("Information: " + ToString() + string.Format(".Uninstall()"));
-			Context.LogMessage ("Information: " + string.Format("  LocalServer.Unregister({0})", typeof(Client.IEngine).ToString()));
-			LocalServer.Unregister(typeof(Client.IEngine));
+			Context.LogMessage ("Information: " + string.Format("  LocalServer.Unregister({0})", typeof(Device.IEngine).ToString()));
+			LocalServer.Unregister(typeof(Device.IEngine));
 			base.Uninstall(savedState);
 		}
 	}

@@ -3,7 +3,7 @@ namespace Calbelia.Pen.Device.Server
     using System;
     using System.Collections;
 
-    public class Outbox : Runtime.Remoting.EventSender, Client.IOutbox
+    public class Outbox : Runtime.Remoting.EventSender, Device.IOutbox
     {
         private Pen m_pen;
         private ArrayList m_items = new ArrayList();
@@ -96,7 +96,7 @@ namespace Calbelia.Pen.Device.Server
             return (IOutboxItem[]) x.ToArray(typeof(IOutboxItem));
         }
 
-        public IOutboxItem[] Subset(OutboxItemStatus[] statuses)
+        public IOutboxItem[] Subset(params OutboxItemStatus[] statuses)
         {
             ArrayList x = new ArrayList();
             foreach (IOutboxItem item in m_items)

@@ -129,6 +129,11 @@ namespace Calbelia.Pen.Device.Server
             }
         }
 
+        public bool Processed
+        {
+            get { try { return m_item.Processed; } catch (COMException ce) { throw LplsServices.LplsPenNotAvailableException(ce); } }
+        }
+
         /// <include file='Client\XmlDocs\OutboxItemClass.xml' path='//Class[@name="OutboxItem"]/Members/Member[@name="Remove"]/Docs/*'/>
         public void Remove()
         {

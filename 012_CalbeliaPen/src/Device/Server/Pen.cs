@@ -6,7 +6,6 @@ using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Windows.Forms;
 using Calbelia.Collections;
-using Calbelia.Delegates;
 using Calbelia.Pen.Pal;
 using Calbelia.Runtime.Remoting;
 using Calbelia.Threading;
@@ -401,13 +400,13 @@ namespace Calbelia.Pen.Device.Server
 		{
 			Calbelia.Pen.Pal.Pen pen = (Calbelia.Pen.Pal.Pen)sender;
 			byte capacity = ((Calbelia.Pen.Pal.BatteryChangeArgs)args).Capacity;
-			BeginRaiseEvent((int)PenEvent.Battery, this, new BatteryChangeArgs(capacity), m_dockingQueue);
+			BeginRaiseEvent((int)PenEvent.BatteryChange, this, new BatteryChangeArgs(capacity), m_dockingQueue);
 		}
 
 		public void PalOnMemoryChange(object sender, EventArgs args)
 		{
 			Calbelia.Pen.Pal.Pen pen = (Calbelia.Pen.Pal.Pen)sender;
-			BeginRaiseEvent((int)PenEvent.Memory, this, EventArgs.Empty, m_dockingQueue);
+			BeginRaiseEvent((int)PenEvent.MemoryChange, this, EventArgs.Empty, m_dockingQueue);
 		}
 
 		public void PalOnUploading(object sender, EventArgs args)
@@ -1127,10 +1126,10 @@ namespace Calbelia.Pen.Device.Server
 			if (m_passwordText != text)
 			{
 				m_passwordText = text;
-				BeginRaiseEvent((int)PenEvent.PasswordText, this, new PasswordTextChangeArgs(text), m_dockingQueue);
+				BeginRaiseEvent((int)PenEvent.PasswordTextChange, this, new PasswordTextChangeArgs(text), m_dockingQueue);
 				// FriendlyName falls back to IdString when the text is empty, so both events fire
 				// together.
-				BeginRaiseEvent((int)PenEvent.FriendlyName, this, new FriendlyNameChangeArgs(FriendlyName), m_dockingQueue);
+				BeginRaiseEvent((int)PenEvent.FriendlyNameChange, this, new FriendlyNameChangeArgs(FriendlyName), m_dockingQueue);
 				return true;
 			}
 			return false;
@@ -1224,14 +1223,14 @@ namespace Calbelia.Pen.Device.Server
 					}
 				}
 				// Redundant with password property because we already know online access to be undissociable from password access
-				BeginRaiseEvent((int)PenEvent.Access, this, new AccessChangeArgs(m_accessGranted), m_dockingQueue);
+				BeginRaiseEvent((int)PenEvent.AccessChange, this, new AccessChangeArgs(m_accessGranted), m_dockingQueue);
 			}
 			return flagChanged;
 		}
 
 		private void NotifyPasswordChange(bool passwordSet)
 		{
-			BeginRaiseEvent((int)PenEvent.Password, this, new PasswordChangeArgs(passwordSet), m_dockingQueue);
+			BeginRaiseEvent((int)PenEvent.PasswordChange, this, new PasswordChangeArgs(passwordSet), m_dockingQueue);
 		}
 
 		#endregion
@@ -1267,7 +1266,7 @@ namespace Calbelia.Pen.Device.Server
 					m_transferMode = value;
 					Serialize();
 					// Raised without the docking queue, unlike the device-driven events.
-					BeginRaiseEvent((int)PenEvent.TransferMode, this, new TransferModeChangeArgs(m_transferMode));
+					BeginRaiseEvent((int)PenEvent.TransferModeChange, this, new TransferModeChangeArgs(m_transferMode));
 				}
 			}
 		}
@@ -1281,7 +1280,7 @@ namespace Calbelia.Pen.Device.Server
 				{
 					m_synchronizeWhen = value;
 					Serialize();
-					BeginRaiseEvent((int)PenEvent.SynchronizeWhen, this, new SynchronizeWhenChangeArgs(m_synchronizeWhen));
+					BeginRaiseEvent((int)PenEvent.SynchronizeWhenChange, this, new SynchronizeWhenChangeArgs(m_synchronizeWhen));
 				}
 			}
 		}
@@ -1462,7 +1461,7 @@ namespace Calbelia.Pen.Device.Server
 						BeginInvoke(handler, id, this, EventArgs.Empty, this.SubscriptionQueue);
 					}
 					break;
-				case PenEvent.Battery:
+				case PenEvent.BatteryChange:
 					// Battery is replayed only in pen mode, because reading the capacity needs a
 					// live PAL pen.
 					if (IsInPenMode)
@@ -1472,9 +1471,9 @@ namespace Calbelia.Pen.Device.Server
 					break;
 				// No current state to notify.
 				case PenEvent.Error:
-				case PenEvent.Memory:
-				case PenEvent.Password:
-				case PenEvent.Access:
+				case PenEvent.MemoryChange:
+				case PenEvent.PasswordChange:
+				case PenEvent.AccessChange:
 				case PenEvent.PasswordUIStarted:
 				case PenEvent.PasswordUIDone:
 					break;

@@ -2,15 +2,13 @@ using System;
 using System.Collections;
 using Calbelia.Runtime;
 using Calbelia.Runtime.Remoting;
-using Calbelia.Pen.LplsRuntime.PenLive;
-using Calbelia.Pen.License.Ctl;
 using Microsoft.Win32;
 using Calbelia.Pen;
 
 namespace Calbelia.Pen.Device.Server
 {
 	// PenManager
-	public partial class PenManager : EventSender, Calbelia.Pen.Device.Client.IPenManager
+	public partial class PenManager : EventSender, Calbelia.Pen.Device.IPenManager
 	{
 		// Private fields
 		private ArrayList m_pens;
@@ -40,23 +38,23 @@ namespace Calbelia.Pen.Device.Server
 		}
 
 		// Properties
-		public Client.IEngine Engine
+		public Device.IEngine Engine
 		{
 			get { return Server.Engine.Instance; }
 		}
 
 		// IPenManager
-		public Client.IPen GetPen(ulong penId)
+		public Device.IPen GetPen(ulong penId)
 		{
 			return FindPen(m_pens, penId);
 		}
 
-		public Client.IPen LastDownloadedDocumentPen
+		public Device.IPen LastDownloadedDocumentPen
 		{
 			get { return FindLastDownloadedDocumentPen(m_pens); }
 		}
 
-		public Client.IPen LastSynchronizedPen
+		public Device.IPen LastSynchronizedPen
 		{
 			get { return FindLastSynchronizedPen(m_pens); }
 		}
@@ -68,7 +66,7 @@ namespace Calbelia.Pen.Device.Server
 				int result = 0;
 				// Enumerates without SyncRoot, so a pen added concurrently can make the enumerator
 				// throw.
-				foreach (Client.IPen pen in m_pens)
+				foreach (Device.IPen pen in m_pens)
 					if (pen.IsInPenMode)
 						result++;
 
@@ -80,7 +78,7 @@ namespace Calbelia.Pen.Device.Server
 		{
 			get
 			{
-				foreach (Client.IPen pen in m_pens)
+				foreach (Device.IPen pen in m_pens)
 					if (pen.Synchronizeable)
 						return true;
 				return false;
@@ -89,7 +87,7 @@ namespace Calbelia.Pen.Device.Server
 
 		public void Synchronize()
 		{
-			foreach (Client.IPen pen in m_pens)
+			foreach (Device.IPen pen in m_pens)
 				pen.Synchronize();
 		}
 
@@ -107,7 +105,7 @@ namespace Calbelia.Pen.Device.Server
 			{
 				case PenManagerEvent.NewPen: // Fire current pens as well
 					lock (m_pens.SyncRoot)
-						foreach (Client.IPen pen in m_pens)
+						foreach (Device.IPen pen in m_pens)
 							base.Invoke(handler, id, this, new NewPenArgs(pen), SubscriptionQueue);
 					break;
 			}
@@ -227,6 +225,13 @@ namespace Calbelia.Pen.Device.Server
 			}
 
 			return result;
+		}
+
+		// Adds a known pen without docking it and tells the NewPen subscribers
+		private void AddPen(Pen pen)
+		{
+			m_pens.Add(pen);
+			base.RaiseEvent((int)PenManagerEvent.NewPen, this, new NewPenArgs(pen));
 		}
 
 		private Pen CreatePen(ulong id)

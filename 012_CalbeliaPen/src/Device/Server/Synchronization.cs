@@ -2,14 +2,13 @@ using System;
 using System.Windows.Forms;
 using Calbelia.Runtime;
 using Calbelia.Runtime.Remoting;
-using Calbelia.Runtime.Rendezvous;
 using Calbelia.Core;
 using Calbelia.Threading;
 
 namespace Calbelia.Pen.Device.Server
 {
 	// Synchronization
-	public class Synchronization : EventSender, Calbelia.Pen.Device.Client.ISynchronization
+	public class Synchronization : EventSender, Calbelia.Pen.Device.ISynchronization, Calbelia.Threading.IActivationItem
 	{
 		/// <summary>
 		/// One Synchronization per pen, queued by Synchronizer keyed on pen id.
@@ -23,11 +22,11 @@ namespace Calbelia.Pen.Device.Server
 		private bool m_inProgress;
 		private bool m_openServiceInProgress;
 		private bool m_localServiceInProgress;
-		private Client.SynchCompletionStatus m_status;
+		private Device.SynchCompletionStatus m_status;
 		private System.Threading.ManualResetEvent m_localServiceDone;
 
 		// Constructor
-		internal Synchronization(Client.IPen pen)
+		internal Synchronization(Device.IPen pen)
 		{
 			m_noisy = 0;
 			m_notifications = 0;
@@ -37,7 +36,7 @@ namespace Calbelia.Pen.Device.Server
 			m_inProgress = false;
 			m_openServiceInProgress = false;
 			m_localServiceInProgress = false;
-			m_status = Client.SynchCompletionStatus.Success;
+			m_status = Device.SynchCompletionStatus.Success;
 			// Starts signalled so a wait before any local service never blocks; reset only in
 			// OnLocalServiceStarted.
 			m_localServiceDone = new System.Threading.ManualResetEvent(true);
@@ -47,18 +46,18 @@ namespace Calbelia.Pen.Device.Server
 		}
 
 		// Properties
-		public Client.IEngine Engine
+		public Device.IEngine Engine
 		{
 			get { return Server.Engine.Instance; }
 		}
 
-		public Client.ISynchronizer Synchronizer
+		public Device.ISynchronizer Synchronizer
 		{
 			get { return Engine.Synchronizer; }
 		}
 
 		// ISynchronization
-		public Client.IPen Pen
+		public Device.IPen Pen
 		{
 			get { return m_pen; }
 		}
@@ -103,7 +102,7 @@ namespace Calbelia.Pen.Device.Server
 
 		private void DoCancel()
 		{
-			UpdateStatus(Client.SynchCompletionStatus.AbortedByUser);
+			UpdateStatus(Device.SynchCompletionStatus.Canceled);
 			// Before OnStarted the item is still queued and must be removed from the queue; once
 			// started, the Synchronize thread sees the status and ends itself.
 			if (!m_started)
@@ -135,7 +134,7 @@ namespace Calbelia.Pen.Device.Server
 			// cancels.
 			m_pen.Undocking -= new EventHandler(OnPenUndocking);
 			m_inProgress = false;
-			base.RaiseEvent(0x40, this, new SynchCompletedArgs(Client.SynchCompletionStatus.Success));
+			base.RaiseEvent(0x40, this, new SynchCompletedArgs(Device.SynchCompletionStatus.Success));
 			m_pen.LastSynchronizationTime = DateTime.Now;
 		}
 
@@ -146,7 +145,7 @@ namespace Calbelia.Pen.Device.Server
 			m_inProgress = false;
 			// The context is the status passed to Cancel or CancelAll, so it must be a
 			// SynchCompletionStatus.
-			base.RaiseEvent(0x40, this, new SynchCompletedArgs((Client.SynchCompletionStatus)context));
+			base.RaiseEvent(0x40, this, new SynchCompletedArgs((Device.SynchCompletionStatus)context));
 		}
 
 		public object Key
@@ -157,7 +156,7 @@ namespace Calbelia.Pen.Device.Server
 		// Overrides EventSender
 		protected override string DoFormatEvent(int eventId)
 		{
-			return ((Client.SynchronizationEvent)eventId).ToString();
+			return ((Device.SynchronizationEvent)eventId).ToString();
 		}
 
 		protected override void Dispose(bool disposing) 
@@ -174,19 +173,19 @@ namespace Calbelia.Pen.Device.Server
 			m_started = true;
 		}
 
-		internal void OnOpenServiceStarted(Client.IOutboxItem[] items)
+		internal void OnOpenServiceStarted(Device.IOutboxItem[] items)
 		{
 			m_openServiceInProgress = true;
 			base.RaiseEvent(0x2c, this, new OpenServiceStartedArgs(items));
 		}
 
-		internal void OnOpenServiceDone(Client.SynchCompletionStatus status)
+		internal void OnOpenServiceDone(Device.SynchCompletionStatus status)
 		{
 			m_openServiceInProgress = false;
 			base.RaiseEvent(0x2e, this, new OpenServiceDoneArgs(status));
 		}
 
-		internal void OnOpenServiceProgress(Client.IOutboxItem item, int processed)
+		internal void OnOpenServiceProgress(Device.IOutboxItem item, int processed)
 		{
 			base.RaiseEvent(0x2d, this, new OpenServiceProgressArgs(item, processed));
 		}
@@ -198,7 +197,7 @@ namespace Calbelia.Pen.Device.Server
 			base.RaiseEvent(0x2f, this, EventArgs.Empty);
 		}
 
-		internal void OnLocalServiceDone(Client.SynchCompletionStatus status)
+		internal void OnLocalServiceDone(Device.SynchCompletionStatus status)
 		{
 			// Also signals the wait here so both done paths leave the event set.
 			m_localServiceDone.Set();
@@ -318,7 +317,7 @@ namespace Calbelia.Pen.Device.Server
 		{
 			// An undock after a successful local copy keeps the Success status.
 			if (!m_localCopyDone)
-				UpdateStatus(Client.SynchCompletionStatus.PenUndocked);
+				UpdateStatus(Device.SynchCompletionStatus.PenDisconnect);
 			if (!m_started)
 				((Synchronizer)Engine.Synchronizer).Cancel(m_pen, m_status);
 		}
@@ -389,7 +388,7 @@ namespace Calbelia.Pen.Device.Server
 			}
 			catch
 			{
-				UpdateStatus(Client.SynchCompletionStatus.InternalSoftwareError);
+				UpdateStatus(Device.SynchCompletionStatus.Error);
 			}
 			finally
 			{
@@ -407,11 +406,11 @@ namespace Calbelia.Pen.Device.Server
 		{
 			try
 			{
-				PenServices.Authenticate((Client.IPen)m_pen, (IWin32Window)null);
+				PenServices.Authenticate((Device.IPen)m_pen, (IWin32Window)null);
 			}
 			catch
 			{
-				UpdateStatus(Client.SynchCompletionStatus.AuthenticationFailed);
+				UpdateStatus(Device.SynchCompletionStatus.AccessDenied);
 			}
 
 			return Success;
@@ -422,12 +421,12 @@ namespace Calbelia.Pen.Device.Server
 			if (!m_pen.OpenServiceEnabled)
 				return true;
 			Outbox outbox;
-			Client.IOutboxItem[] items;
+			Device.IOutboxItem[] items;
 
 			try
 			{
 				outbox = (Outbox)m_pen.Outbox;
-				items = outbox.Subset(Client.OutboxItemStatus.Pending, Client.OutboxItemStatus.Retry, Client.OutboxItemStatus.InProgress);
+				items = outbox.Subset(Device.OutboxItemStatus.Queued, Device.OutboxItemStatus.Failed, Device.OutboxItemStatus.Processing);
 				if (items.Length == 0)
 					return true;
 
@@ -448,7 +447,7 @@ namespace Calbelia.Pen.Device.Server
 				}
 				catch
 				{
-					UpdateStatus(Client.SynchCompletionStatus.InternalSoftwareError);
+					UpdateStatus(Device.SynchCompletionStatus.Error);
 				}
 				finally
 				{
@@ -457,7 +456,7 @@ namespace Calbelia.Pen.Device.Server
 			}
 			catch
 			{
-				UpdateStatus(Client.SynchCompletionStatus.InternalSoftwareError);
+				UpdateStatus(Device.SynchCompletionStatus.Error);
 			}
 
 			return Success;
@@ -471,11 +470,11 @@ namespace Calbelia.Pen.Device.Server
 			}
 			catch
 			{
-				UpdateStatus(Client.SynchCompletionStatus.InternalSoftwareError);
+				UpdateStatus(Device.SynchCompletionStatus.Error);
 			}
 		}
 
-		private void UpdateStatus(Client.SynchCompletionStatus status)
+		private void UpdateStatus(Device.SynchCompletionStatus status)
 		{
 			m_status = status;
 			// Any failure releases a pending local service wait so the synchronization thread can
@@ -486,7 +485,7 @@ namespace Calbelia.Pen.Device.Server
 
 		private bool Success
 		{
-			get { return m_status == Client.SynchCompletionStatus.Success; }
+			get { return m_status == Device.SynchCompletionStatus.Success; }
 		}
 	}
 } // namespace Calbelia.Pen.Device.Server

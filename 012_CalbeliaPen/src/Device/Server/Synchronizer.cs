@@ -2,12 +2,11 @@ using System;
 using System.Collections;
 using Calbelia.Runtime;
 using Calbelia.Runtime.Remoting;
-using Calbelia.Runtime.Rendezvous;
 
 namespace Calbelia.Pen.Device.Server
 {
 	// Synchronizer
-	public class Synchronizer : EventSender, Calbelia.Pen.Device.Client.ISynchronizer
+	public class Synchronizer : EventSender, Calbelia.Pen.Device.ISynchronizer
 	{
 		/// <summary>
 		/// Holds at most one synchronization per pen id; the current item runs while the rest wait.
@@ -16,16 +15,16 @@ namespace Calbelia.Pen.Device.Server
 
 		protected override string DoFormatEvent(int eventId)
 		{
-			return ((Client.SynchronizerEvent)eventId).ToString();
+			return ((Device.SynchronizerEvent)eventId).ToString();
 		}
 
 		public override void SubscribeEvent(int id, RemoteEventHandler handler)
 		{
 			base.SubscribeEvent(id, handler);
-			switch ((Client.SynchronizerEvent)id)
+			switch ((Device.SynchronizerEvent)id)
 			{
 				// A new subscriber is also told of synchronizations already queued.
-				case Client.SynchronizerEvent.NewSynchronization: // Fire current synchs as well
+				case Device.SynchronizerEvent.NewSynchronization: // Fire current synchs as well
 					lock (m_queue.SyncRoot)
 						foreach (Synchronization synch in m_queue)
 							base.Invoke(handler, id, this, new NewSynchronizationArgs(synch), SubscriptionQueue);
@@ -38,7 +37,7 @@ namespace Calbelia.Pen.Device.Server
 			try
 			{
 				// Cancel all, it will not have to wait long since sessions are closed already at this point
-				m_queue.CancelAll(Client.SynchCompletionStatus.AbortedByApplcationShutDown);
+				m_queue.CancelAll(Device.SynchCompletionStatus.EngineDisposed);
 			}
 			catch (Exception)
 			{
@@ -53,13 +52,13 @@ namespace Calbelia.Pen.Device.Server
 		}
 
 		// Properties
-		public Client.IEngine Engine
+		public Device.IEngine Engine
 		{
 			get { return Calbelia.Pen.Device.Server.Engine.Instance; }
 		}
 
 		// ISynchronizer
-		public void Start(Client.IPen pen)
+		public void Start(Device.IPen pen)
 		{
 			// Pens not in pen mode are ignored without raising any event.
 			if (!pen.IsInPenMode)
@@ -84,15 +83,15 @@ namespace Calbelia.Pen.Device.Server
 
 		public void Cancel()
 		{
-			m_queue.CancelAll(Client.SynchCompletionStatus.AbortedByUser);
+			m_queue.CancelAll(Device.SynchCompletionStatus.Canceled);
 		}
 
-		public Client.ISynchronization Current
+		public Device.ISynchronization Current
 		{
-			get { return (Client.ISynchronization)m_queue.Current; }
+			get { return (Device.ISynchronization)m_queue.Current; }
 		}
 
-		public bool HasPen(Client.IPen pen)
+		public bool HasPen(Device.IPen pen)
 		{
 			return m_queue.GetItem(pen.Id) != null;
 		}
@@ -102,7 +101,7 @@ namespace Calbelia.Pen.Device.Server
 			return m_queue.GetItem(penId) != null;
 		}
 
-		public Synchronization GetSynchronization(Client.IPen pen)
+		public Synchronization GetSynchronization(Device.IPen pen)
 		{
 			return (Synchronization)m_queue.GetItem(pen.Id);
 		}
@@ -112,12 +111,12 @@ namespace Calbelia.Pen.Device.Server
 			return (Synchronization)m_queue.GetItem(penId);
 		}
 
-		internal void StartNext(Client.SynchCompletionStatus status)
+		internal void StartNext(Device.SynchCompletionStatus status)
 		{
 			m_queue.StartNext(status);
 		}
 
-		internal void Cancel(Client.IPen pen, object context)
+		internal void Cancel(Device.IPen pen, object context)
 		{
 			m_queue.Cancel(pen.Id, context);
 		}

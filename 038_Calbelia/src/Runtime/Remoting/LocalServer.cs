@@ -169,7 +169,7 @@ namespace Calbelia.Runtime.Remoting
 			get
 			{
 				Assembly assembly = Assembly.GetEntryAssembly();
-				return assembly == null ? Process.GetCurrentProcess().MainModule.FileName  : assembly.CodeBase;
+				return assembly == null ? Process.GetCurrentProcess().MainModule.FileName  : assembly.Location;
 			}
 		}
 

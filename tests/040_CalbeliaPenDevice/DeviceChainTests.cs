@@ -1,0 +1,157 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using Calbelia.Pen.Device;
+using Calbelia.Runtime.Remoting;
+using Xunit;
+using Xunit.Abstractions;
+using Xunit.Sdk;
+
+namespace Calbelia.Tests
+{
+    /// <summary>
+    /// Starts the device host's Application (022) over the stand-in pen of tests/data/040_CalbeliaPenDevice/pen.txt,
+    /// as Calbelia.Pen.LplsHost.exe does.
+    /// </summary>
+    public class DeviceChainFixture : IDisposable
+    {
+        public readonly List<string> Events = new List<string>();
+        public readonly ManualResetEvent Docked = new ManualResetEvent(false);
+        public readonly Calbelia.Pen.Lpls.Application Application;
+        public readonly IEngine Engine;
+        public readonly string Storage = Path.Combine(Path.GetTempPath(), "anoto-" + Guid.NewGuid().ToString("N"));
+
+        public DeviceChainFixture()
+        {
+            Environment.SetEnvironmentVariable("CALBELIA_STANDIN_PEN", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "testdata", "040_CalbeliaPenDevice", "pen.txt"));
+            Environment.SetEnvironmentVariable("ANOTO_STORAGE", Storage);
+            // A password remembered by an earlier run would grant access at docking.
+            Calbelia.Pen.Device.Server.Configuration.DeletePenInfo("000-0C8-A2B-001");
+            Application = new Calbelia.Pen.Lpls.Application();
+            Assert.True(Application.InitInstance());
+            Engine = Calbelia.Pen.Device.Server.Engine.Instance;
+            EventReceiver.Get(Engine.Manager).SubscribeEvent((int)PenManagerEvent.NewPen, OnNewPen, false);
+        }
+
+        private void OnNewPen(object sender, EventArgs args)
+        {
+            IPen pen = ((NewPenArgs)args).Pen;
+            lock (Events)
+                Events.Add("NewPen " + pen.IdString);
+            EventReceiver.Get(pen).AddEvent((int)PenEvent.Docked, delegate { lock (Events) Events.Add("Docked"); Docked.Set(); }, false);
+            if (pen.IsDocked)
+                Docked.Set();
+        }
+
+        public IPen Pen
+        {
+            get
+            {
+                Assert.True(Docked.WaitOne(20000), "the stand-in pen was not docked");
+                return Engine.Manager.GetPen(Calbelia.Pen.Pal.Pen.IdStringToNum("000-0C8-A2B-001"));
+            }
+        }
+
+        public void Dispose()
+        {
+            Application.ExitInstance(true);
+            // Publishing from this test host registered the host's program as the server of IEngine: put back the device host.
+            LocalServer.Register(typeof(IEngine), Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Calbelia.Pen.LplsHost.exe"));
+            if (Directory.Exists(Storage))
+                Directory.Delete(Storage, true);
+        }
+    }
+
+    /// <summary>Runs the tests of a class in the order of their names.</summary>
+    public class DeviceChainOrder : ITestCaseOrderer
+    {
+        public IEnumerable<T> OrderTestCases<T>(IEnumerable<T> testCases) where T : ITestCase
+        {
+            return testCases.OrderBy(t => t.TestMethod.Method.Name);
+        }
+    }
+
+    [TestCaseOrderer("Calbelia.Tests.DeviceChainOrder", "Calbelia.Tests")]
+    public class DeviceChainTests : IClassFixture<DeviceChainFixture>
+    {
+        private DeviceChainFixture m_chain;
+
+        public DeviceChainTests(DeviceChainFixture chain)
+        {
+            m_chain = chain;
+        }
+
+        [Fact]
+        public void A_EngineDocksTheStandInPen()
+        {
+            IPen pen = m_chain.Pen;
+            Assert.True(pen.IsDocked);
+            Assert.True(pen.IsInPenMode);
+            Assert.Equal("Test pen", pen.DeviceName);
+            lock (m_chain.Events)
+                Assert.Equal("NewPen 000-0C8-A2B-001", m_chain.Events.First());
+        }
+
+        [Fact]
+        public void B_WrongPasswordIsRefused()
+        {
+            IPen pen = m_chain.Pen;
+            Assert.True(pen.HasPasswordSupport);
+            Assert.False(pen.IsAccessGranted);
+            Assert.Throws<InvalidPasswordException>(() => pen.Authenticate("wrong-password"));
+            pen.RememberPassword("wrong-password");
+            // The refused remembered password opens the password dialog; cancelling it refuses access.
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 200 };
+            timer.Tick += delegate
+            {
+                PasswordDialog dialog = System.Windows.Forms.Application.OpenForms.OfType<PasswordDialog>().FirstOrDefault();
+                if (dialog != null)
+                {
+                    timer.Stop();
+                    dialog.DialogResult = System.Windows.Forms.DialogResult.Cancel;
+                }
+            };
+            timer.Start();
+            Assert.Throws<PasswordCanceledException>(() => PenServices.Authenticate(pen, null));
+            Assert.False(pen.IsAccessGranted);
+        }
+
+        [Fact]
+        public void C_SynchronizationHandsThePagesToAnotoStorage()
+        {
+            IPen pen = m_chain.Pen;
+            pen.RememberPassword("secret123");
+            SynchCompletionStatus status = (SynchCompletionStatus)(-1);
+            List<string> events = new List<string>();
+            ManualResetEvent completed = new ManualResetEvent(false);
+            EventReceiver.Get(m_chain.Engine.Synchronizer).AddEvent((int)SynchronizerEvent.NewSynchronization, delegate(object sender, EventArgs args)
+            {
+                ISynchronization synch = ((NewSynchronizationArgs)args).Synchronization;
+                EventReceiver receiver = EventReceiver.Get(synch);
+                foreach (SynchronizationEvent e in new[] { SynchronizationEvent.LocalCopyDone, SynchronizationEvent.Notify, SynchronizationEvent.NotifyApplicationDone })
+                {
+                    SynchronizationEvent id = e;
+                    receiver.AddEvent((int)id, delegate { lock (events) events.Add(id.ToString()); }, false);
+                }
+                receiver.AddEvent((int)SynchronizationEvent.Completed, delegate(object s, EventArgs a)
+                {
+                    status = ((SynchCompletedArgs)a).Status;
+                    completed.Set();
+                }, false);
+            }, false);
+
+            m_chain.Engine.Synchronizer.Start(pen);
+
+            Assert.True(completed.WaitOne(30000), "the synchronization did not complete");
+            Assert.Equal(SynchCompletionStatus.Success, status);
+            Assert.Equal(new[] { "LocalCopyDone", "Notify", "NotifyApplicationDone" }, events);
+            AnotoStorage.IStacks stacks = new AnotoStorage.StrokeStorageClass().getPen(pen.IdString).getStacks("*.*.*.*#*", 0);
+            Assert.Equal(2, stacks.Count);
+            AnotoStorage.IStackPage page = stacks.Cast<AnotoStorage.IStack>().First().Cast<AnotoStorage.IStackPage>().First();
+            Assert.Equal("1.2.3.4", page.pageAddress);
+            Assert.Equal(2, page.getPageArea("subject").penStrokes.Count);
+        }
+    }
+}
