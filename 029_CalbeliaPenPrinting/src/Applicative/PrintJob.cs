@@ -390,7 +390,7 @@ namespace Calbelia.Pen.Printing.Applicative
         ///        m_ppd = new PrintPreviewDialog();
         ///        m_ppd.Document = m_prnDoc;
         ///
-        ///        ToolBar toolBarUsed = (ToolBar)m_ppd.Controls[1];
+        ///        ToolBar toolBarUsed = (ToolBar)m_ppd.Controls[0];
         ///        toolBarUsed.Buttons[0].Tag = "PrintButton";
         ///        toolBarUsed.ButtonClick += new ToolBarButtonClickEventHandler(OnToolBarPrintButtonClick);
         ///        m_ppd.ShowDialog();
@@ -408,10 +408,10 @@ namespace Calbelia.Pen.Printing.Applicative
             m_ppd = new PrintPreviewDialog();
             m_ppd.Document = m_prnDoc;
 
-            // Relies on the PrintPreviewDialog's toolbar being child control 1 and its first
-            // button being the print button; a different dialog layout breaks this cast or tags
-            // the wrong button.
-            ToolBar toolBarUsed = (ToolBar)m_ppd.Controls[1];
+            // Relies on the PrintPreviewDialog's toolbar being child control 0 (as in Mono) and its
+            // first button being the print button; a different dialog layout breaks this cast or
+            // tags the wrong button.
+            ToolBar toolBarUsed = (ToolBar)m_ppd.Controls[0];
             toolBarUsed.Buttons[0].Tag = "PrintButton";
             // Replaces the dialog's own print with Print(), so printing from preview goes through
             // the configured controller and threading rather than the preview controller.
@@ -604,13 +604,13 @@ namespace Calbelia.Pen.Printing.Applicative
                     {
                         // Without background only comment strokes are drawn, and bounds shrink to
                         // those strokes so the thumbnail fills its slot with ink only.
-                        printDraw.GraphicsPage.Settings = new GraphicsPageSettings(Calbelia.Pen.PageEditor.Strokes.StrokeCategory.Comment);
-                        printDraw.DrawingContext.Bounds = DrawingContext.BoundsType.FromStrokes;
+                        printDraw.GraphicsPage.Settings = new GraphicsPageSettings((int) Area.AreaType.Drawing);
+                        printDraw.DrawingContext.Bounds = DrawingContext.BoundsType.StrokesBounds;
                         printDraw.CalculateBounds();
                     }
                     else
                     {
-                        printDraw.DrawingContext.Bounds = DrawingContext.BoundsType.FromGraphicsPage;
+                        printDraw.DrawingContext.Bounds = DrawingContext.BoundsType.PageBounds;
                     }
                     // Applies the page's stored orientation so the thumbnail is drawn the same way
                     // round as in the editor.
@@ -626,14 +626,14 @@ namespace Calbelia.Pen.Printing.Applicative
                     {
                         // This fallback changes the bounds type, which also affects the bounds
                         // check that follows.
-                        printDraw.DrawingContext.Bounds = DrawingContext.BoundsType.FromGraphicsPage;
+                        printDraw.DrawingContext.Bounds = DrawingContext.BoundsType.PageBounds;
                         ImageGenerator saveImageGen = new ImageGenerator(printDraw);
                         metaFile = saveImageGen.GetMetafile();
                     }
                     // If the strokes do not lie within the physical page bounds,
                     // ask the user whether to crop to the page or to expand.
                     if (!printDraw.GraphicsPage.Page.Bounds.Contains(Rectangle.Ceiling(printDraw.GraphicsPage.BoundingRect)) &&
-                        m_printSettings.UsePhysicalPageBounds == PrintSettings.UsePhysicalPageBoundsEnum.Ask &&
+                        m_printSettings.UsePhysicalPageBounds == PrintSettings.UsePhysicalPageBoundsEnum.NeverAsk &&
                         m_printSettings.PrintBackground)
                     {
                         // Create a dialog asking the user the ability to justify bounds of page with reference view
@@ -698,7 +698,16 @@ namespace Calbelia.Pen.Printing.Applicative
                     // The source rectangle must agree with the scaling above: the physical page
                     // rectangle when Yes, otherwise the full metafile from 0,0. Mixing them would
                     // crop or stretch the image.
-                    grfx.DrawImage(metaFile, roundedDstThumbnail, m_printSettings.UsePhysicalPageBounds == PrintSettings.UsePhysicalPageBoundsEnum.Yes ? printDraw.PhysicalPageRect.X : 0, m_printSettings.UsePhysicalPageBounds == PrintSettings.UsePhysicalPageBoundsEnum.Yes ? printDraw.PhysicalPageRect.Y : 0, m_printSettings.UsePhysicalPageBounds == PrintSettings.UsePhysicalPageBoundsEnum.Yes ? printDraw.PhysicalPageRect.Width : metaFile.Width, m_printSettings.UsePhysicalPageBounds == PrintSettings.UsePhysicalPageBoundsEnum.Yes ? printDraw.PhysicalPageRect.Height : metaFile.Height, GraphicsUnit.Pixel, m_imageAttr);
+                    try
+                    {
+                        grfx.DrawImage(metaFile, roundedDstThumbnail, m_printSettings.UsePhysicalPageBounds == PrintSettings.UsePhysicalPageBoundsEnum.Yes ? printDraw.PhysicalPageRect.X : 0, m_printSettings.UsePhysicalPageBounds == PrintSettings.UsePhysicalPageBoundsEnum.Yes ? printDraw.PhysicalPageRect.Y : 0, m_printSettings.UsePhysicalPageBounds == PrintSettings.UsePhysicalPageBoundsEnum.Yes ? printDraw.PhysicalPageRect.Width : metaFile.Width, m_printSettings.UsePhysicalPageBounds == PrintSettings.UsePhysicalPageBoundsEnum.Yes ? printDraw.PhysicalPageRect.Height : metaFile.Height, GraphicsUnit.Pixel, m_imageAttr);
+                    }
+                    catch (NotImplementedException)
+                    {
+                        // libgdiplus (Mono) draws a metafile only whole, without a source
+                        // rectangle or image attributes.
+                        grfx.DrawImage(metaFile, roundedDstThumbnail);
+                    }
                     #endregion
                     //-------------------------------------------------------------------                    
                     #region Draw borders

@@ -14,12 +14,12 @@ using Calbelia.Pen.Printing.Utilities;
 using Calbelia.Pen.Printing.Persistence;
 using Calbelia.Pen.Utilities.UI;
 
-using Resources = Calbelia.Pen.Printing.Utilities.Resources;
-
 #endregion
 
 namespace Calbelia.Pen.Printing.Presentation
 {
+    using Resources = Calbelia.Pen.Printing.Utilities.Resources;
+
     public class DefaultPrintDialog :
         IoDialog,
         IPrintSettingsManager
@@ -682,7 +682,12 @@ namespace Calbelia.Pen.Printing.Presentation
             // assigned before Maximum, so a Copies value above the designer maximum would throw
             // here.
             m_copiesNumberOfCopiesNumericUpDown.Value = m_ps.PrintDocument.PrinterSettings.Copies;
-            m_copiesNumberOfCopiesNumericUpDown.Maximum = m_ps.PrintDocument.PrinterSettings.MaximumCopies;
+            // Mono does not read the maximum from CUPS and reports 0, which would bring the copies
+            // down to 0: the designer maximum stays then.
+            if (m_ps.PrintDocument.PrinterSettings.MaximumCopies > 0)
+            {
+                m_copiesNumberOfCopiesNumericUpDown.Maximum = m_ps.PrintDocument.PrinterSettings.MaximumCopies;
+            }
             m_copiesCollateCheckBox.Checked = m_ps.PrintDocument.PrinterSettings.Collate;
         }
 

@@ -39,7 +39,7 @@ namespace Calbelia.Pen.Printing.Utilities
 
             int numberOfSeets = -1;
 			// Full page puts one page on each sheet, so the sheet count equals the page count.
-			if (m_printSettings.PrintWhat == PrintWhat.FullPage)
+			if (m_printSettings.PrintWhat == PrintSettings.PrintWhatEnum.FullPage)
 			{
 				numberOfSeets = pagesCount;
 			}
@@ -79,7 +79,7 @@ namespace Calbelia.Pen.Printing.Utilities
 			// placement will drift apart.
 			int nbImages = -1;
 
-			if (m_printSettings.PrintWhat == PrintWhat.FullPage)
+			if (m_printSettings.PrintWhat == PrintSettings.PrintWhatEnum.FullPage)
 			{
 				nbImages = IMAGE_PER_PAGE_FULLPAGE;
 			}
@@ -93,6 +93,31 @@ namespace Calbelia.Pen.Printing.Utilities
 			}
 
 			return nbImages;
+		}
+
+		/// <summary>
+		/// Splits the available print area into one slot per page of the sheet, row by row from
+		/// the top left: 1 for full page, 2 x 2 for portrait handouts, 3 x 2 for landscape ones,
+		/// with the given space between slots.
+		/// </summary>
+		public RectangleF[] GetImageAreas(RectangleF availablePrintArea, float space)
+		{
+			int nbImages = GetNumberOfPagesPerSheet();
+			int columns = (nbImages == IMAGE_PER_PAGE_HANDOUT_LANDSCAPE) ? 3 : (nbImages == IMAGE_PER_PAGE_HANDOUT_PORTRAIT) ? 2 : 1;
+			int rows = nbImages / columns;
+			float width = (availablePrintArea.Width - (columns - 1) * space) / columns;
+			float height = (availablePrintArea.Height - (rows - 1) * space) / rows;
+
+			RectangleF[] areas = new RectangleF[nbImages];
+			for (int i = 0; i < nbImages; i++)
+			{
+				areas[i] = new RectangleF(
+					availablePrintArea.X + (i % columns) * (width + space),
+					availablePrintArea.Y + (i / columns) * (height + space),
+					width,
+					height);
+			}
+			return areas;
 		}
 
 		/// <summary>

@@ -1,0 +1,93 @@
+using System;
+using System.Collections;
+using System.Drawing;
+using System.IO;
+using System.Text.RegularExpressions;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+using Calbelia.Pen.HandwrittenData.Business;
+using Calbelia.Pen.Printing;
+
+namespace Calbelia.Tests
+{
+    /// <summary>
+    /// Needs a CUPS queue that writes PDF files to ~/PDF (Debian's cups and printer-driver-cups-pdf, see the README).
+    /// </summary>
+    public class PrintingTests
+    {
+        private static Document MakeDocument(int pageCount)
+        {
+            Document doc = new Document();
+            for (int i = 0; i < pageCount; i++)
+            {
+                Page page = new Page();
+                page.Bounds = new Rectangle(0, 0, 700, 990);
+                Area drawing = new Area("drawing", Area.AREA_TYPE_DRAWING, new Rectangle(0, 0, 700, 990));
+                page.Areas.Add(drawing);
+                PointF[] points = { new PointF(50, 50 + i * 100), new PointF(600, 900) };
+                page.InsertStrokes(new ArrayList { new Stroke(0, points, new byte[] { 10, 20 }, 1000, 0, 40, Color.Black.ToArgb(), 2) }, drawing, 0);
+                doc.AddPage(page);
+            }
+            doc.Name = Path.Combine(Path.GetTempPath(), "handouts.pen");
+            return doc;
+        }
+
+        [Fact]
+        public void TwoPageDocumentPrintedAsHandoutsGivesOnePdfSheet()
+        {
+            // cups-pdf writes the jobs of a user into ~/PDF.
+            string pdfDir = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "PDF");
+            Directory.CreateDirectory(pdfDir);
+            ArrayList before = new ArrayList(Directory.GetFiles(pdfDir, "*.pdf"));
+            IPrint print = new PrintComponent();
+            Assert.True(print.PrinterAvailable);
+            print.Documents = new Document[] { MakeDocument(2) };
+
+            // The user picks "Handouts" in the print dialog and presses OK.
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
+            timer.Interval = 200;
+            timer.Tick += delegate
+            {
+                foreach (Form form in Application.OpenForms)
+                {
+                    if (form is Calbelia.Pen.Printing.Presentation.DefaultPrintDialog && form.Visible)
+                    {
+                        timer.Stop();
+                        foreach (Control control in form.Controls)
+                        {
+                            ComboBox printWhat = control as ComboBox;
+                            if (printWhat != null)
+                            {
+                                printWhat.SelectedIndex = 1;
+                            }
+                        }
+                        ((Button) form.AcceptButton).PerformClick();
+                        break;
+                    }
+                }
+            };
+            timer.Start();
+            print.Print();
+
+            // The print runs on its own thread while this one goes on with its messages.
+            string pdf = null;
+            for (int i = 0; i < 600 && pdf == null; i++)
+            {
+                Thread.Sleep(100);
+                Application.DoEvents();
+                foreach (string file in Directory.GetFiles(pdfDir, "*.pdf"))
+                {
+                    if (!before.Contains(file) && File.ReadAllText(file).Contains("%%EOF"))
+                    {
+                        pdf = file;
+                    }
+                }
+            }
+            Assert.NotNull(pdf);
+            string content = File.ReadAllText(pdf);
+            File.Delete(pdf);
+            Assert.Single(Regex.Matches(content, @"/Type\s*/Page[^s]"));
+        }
+    }
+}
