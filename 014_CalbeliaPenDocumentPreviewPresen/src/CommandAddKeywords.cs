@@ -5,7 +5,6 @@ using Calbelia.CommandManagement;
 using Calbelia.Notifications;
 using Calbelia.CommandManagement.Events;
 using Calbelia.Pen.HandwrittenData.Business;
-using Calbelia.Pen.HandwrittenData.Collections;
 
 using Calbelia.Pen.DocumentProperties.Presentation;
 

@@ -4,11 +4,9 @@ using System.Resources;
 
 using Calbelia.CommandManagement;
 using Calbelia.Notifications;
-using Calbelia.Pen.Utilities.IPC;
 using Calbelia.CommandManagement.Events;
 using Calbelia.Pen.HandwrittenData.Business;
 using Calbelia.Pen.HandwrittenData.Utilities;
-using Calbelia.Pen.Utilities.Presentation.Forms.MessageBox;
 
 using Calbelia.Pen.PageEditor;
 using Calbelia.Pen.DocumentPreview.Applicative;

@@ -4,11 +4,8 @@ using System.Windows.Forms;
 
 using Calbelia.CommandManagement;
 using Calbelia.Notifications;
-using Calbelia.Pen.Utilities.IPC;
 using Calbelia.CommandManagement.Events;
 using Calbelia.Pen.HandwrittenData.Business;
-using Calbelia.Pen.HandwrittenData.Collections;
-using Calbelia.Pen.Utilities.Presentation.Forms.MessageBox;
 
 using Calbelia.Pen.PageEditor;
 using Calbelia.Pen.DocumentPreview.Applicative;

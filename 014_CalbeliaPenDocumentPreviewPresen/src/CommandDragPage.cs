@@ -4,9 +4,7 @@ using System.Windows.Forms;
 
 using Calbelia.CommandManagement;
 using Calbelia.Notifications;
-using Calbelia.Pen.Utilities.IPC;
 using Calbelia.CommandManagement.Events;
-using Calbelia.Pen.HandwrittenData.Collections;
 using Calbelia.Pen.HandwrittenData.Utilities;
 
 using Calbelia.Pen.PageEditor;

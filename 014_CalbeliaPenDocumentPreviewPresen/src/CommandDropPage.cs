@@ -3,9 +3,7 @@ using System.Collections;
 
 using Calbelia.CommandManagement;
 using Calbelia.Notifications;
-using Calbelia.Pen.Utilities.IPC;
 using Calbelia.CommandManagement.Events;
-using Calbelia.Pen.HandwrittenData.Collections;
 using Calbelia.Pen.HandwrittenData.Business;
 
 using Calbelia.Pen.PageEditor;

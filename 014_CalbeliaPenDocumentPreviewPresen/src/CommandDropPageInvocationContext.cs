@@ -7,13 +7,9 @@ using Calbelia.CommandManagement;
 using Calbelia.CommandManagement.Events;
 using Calbelia.Diagnostics.Traces;
 using Calbelia.Pen.HandwrittenData.Business;
-using Calbelia.Pen.HandwrittenData.Collections;
 using Calbelia.Pen.HandwrittenData.Utilities;
 
-using Calbelia.Pen.Drawing.Wrapper;
-using Calbelia.Pen.Drawing.Rendering;
 using Calbelia.Pen.PageEditor;
-using Calbelia.Pen.Drawing.Zooming;
 using Calbelia.Pen.DocumentPreview.Applicative;
 
 namespace Calbelia.Pen.DocumentPreview.Presentation

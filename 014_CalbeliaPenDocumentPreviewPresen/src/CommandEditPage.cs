@@ -12,7 +12,6 @@ using Calbelia.Diagnostics.Traces;
 using Calbelia.Notifications;
 using Calbelia.Pen.Utilities;
 using Calbelia.Pen.HandwrittenData.Business;
-using Calbelia.Pen.HandwrittenData.Collections;
 
 using Calbelia.Pen.DocumentPreview.Applicative;
 using Calbelia.FileSystem.AccessManager;

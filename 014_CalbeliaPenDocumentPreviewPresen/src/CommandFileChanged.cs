@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using Calbelia.CommandManagement;
 using Calbelia.Notifications;
 using Calbelia.CommandManagement.Events;
-using Calbelia.Pen.Utilities.IPC;
 using Calbelia.Pen.HandwrittenData.Business;
 using Calbelia.FileSystem.AccessManager;
 

@@ -8,7 +8,6 @@ using Calbelia.Pen.PageEditor;
 using Calbelia.Diagnostics.DesignByContract;
 using Calbelia.Pen.HandwrittenData;
 
-using Calbelia.Pen.FileSystem.AccessManager.Client;
 using Calbelia.Pen.DocumentProperties;
 using Calbelia.Pen.DocumentPreview.Applicative;
 

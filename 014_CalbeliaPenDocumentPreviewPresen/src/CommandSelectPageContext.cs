@@ -4,7 +4,7 @@ using Calbelia.CommandManagement.Events;
 using Calbelia.Pen.DocumentPreview.Applicative;
 
 using Calbelia.Pen.PageEditor;
-using Calbelia.Pen.PageEditor.Selection;
+using static Calbelia.Pen.PageEditor.Selection;
 
 using Calbelia.Pen.Utilities;
 using Calbelia.Pen.Utilities.UI;

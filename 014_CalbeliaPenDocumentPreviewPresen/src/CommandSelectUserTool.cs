@@ -30,7 +30,7 @@ namespace Calbelia.Pen.DocumentPreview.Presentation
 
                 switch ((PageControl.SelectionToolEnum)commandArgs)
                 {
-                    case PageControl.SelectionToolEnum.SelectionTimeSpanStroke:
+                    case PageControl.SelectionToolEnum.TimeLine:
                         // The selector is reset to an empty span at 0..0 before the time line is
                         // rebuilt.
                         m_controller.TimeLineVisible = true;
@@ -40,8 +40,8 @@ namespace Calbelia.Pen.DocumentPreview.Presentation
                         m_controller.UpdateTimeLine();
                         break;
 
-                    case PageControl.SelectionToolEnum.SelectionStroke:
-                    case PageControl.SelectionToolEnum.SelectionBackground:
+                    case PageControl.SelectionToolEnum.Pen:
+                    case PageControl.SelectionToolEnum.Line:
                         // Stroke and background tools load the selected page's current pen into
                         // the toolbar, so the toolbar shows what will be drawn.
                         m_controller.EditionToolBar.PenColor = m_controller.SelectedPageControl.DrawingPen.Color;

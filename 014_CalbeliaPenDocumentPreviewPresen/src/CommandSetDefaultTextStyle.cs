@@ -28,7 +28,7 @@ namespace Calbelia.Pen.DocumentPreview.Presentation
             // when you click the Text button, there is no reason
             // to change the selection
             if (m_controller.SelectedPageControl.DrawingManager == null
-                || m_controller.SelectedPageControl.UserSelectionTool == Calbelia.Pen.PageEditor.PageControl.SelectionToolEnum.SelectionText
+                || m_controller.SelectedPageControl.UserSelectionTool == Calbelia.Pen.PageEditor.PageControl.SelectionToolEnum.Text
                 || !m_controller.SelectedPageControl.DrawingManager.Selection.ContainsText)
             {
                 // Only reached when there is no drawing manager, the text tool is active, or the

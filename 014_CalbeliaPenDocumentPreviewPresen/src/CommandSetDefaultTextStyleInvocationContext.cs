@@ -34,7 +34,7 @@ namespace Calbelia.Pen.DocumentPreview.Presentation
 			}
 			// The null check must come first, because the text tool or no text in the selection is
 			// tested only when a drawing manager exists.
-			return m_documentPreview.SelectedPageControl.DrawingManager == null || m_documentPreview.SelectedPageControl.UserSelectionTool == PageControl.SelectionToolEnum.SelectionText || !m_documentPreview.SelectedPageControl.DrawingManager.Selection.ContainsText;
+			return m_documentPreview.SelectedPageControl.DrawingManager == null || m_documentPreview.SelectedPageControl.UserSelectionTool == PageControl.SelectionToolEnum.Text || !m_documentPreview.SelectedPageControl.DrawingManager.Selection.ContainsText;
 		}
 
 		public override object CommandArgs

@@ -27,8 +27,8 @@ namespace Calbelia.Pen.DocumentPreview.Presentation
             // to change the selection
             if (m_controller.SelectedPageControl.DrawingManager == null
                 || !m_controller.SelectedPageControl.DrawingManager.Selection.ContainsStrokes
-                || m_controller.SelectedPageControl.UserSelectionTool == PageControl.SelectionToolEnum.SelectionStroke
-                || m_controller.SelectedPageControl.UserSelectionTool == PageControl.SelectionToolEnum.SelectionBackground)
+                || m_controller.SelectedPageControl.UserSelectionTool == PageControl.SelectionToolEnum.Pen
+                || m_controller.SelectedPageControl.UserSelectionTool == PageControl.SelectionToolEnum.Line)
             {
                 // Skipped when the selection holds strokes under a tool other than stroke or
                 // background, so the toolbar keeps the selection's width.

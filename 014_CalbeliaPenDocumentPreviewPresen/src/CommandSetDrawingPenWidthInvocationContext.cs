@@ -36,7 +36,7 @@ namespace Calbelia.Pen.DocumentPreview.Presentation
 			}
 			// Enabled when the selection has no strokes, or when the stroke or background tool is
 			// active.
-			return !m_documentPreview.SelectedPageControl.DrawingManager.Selection.ContainsStrokes || m_documentPreview.SelectedPageControl.UserSelectionTool == PageControl.SelectionToolEnum.SelectionStroke || m_documentPreview.SelectedPageControl.UserSelectionTool == PageControl.SelectionToolEnum.SelectionBackground;
+			return !m_documentPreview.SelectedPageControl.DrawingManager.Selection.ContainsStrokes || m_documentPreview.SelectedPageControl.UserSelectionTool == PageControl.SelectionToolEnum.Pen || m_documentPreview.SelectedPageControl.UserSelectionTool == PageControl.SelectionToolEnum.Line;
 		}
 
 		public override object CommandArgs

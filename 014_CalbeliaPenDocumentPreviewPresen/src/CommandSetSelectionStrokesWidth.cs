@@ -22,8 +22,8 @@ namespace Calbelia.Pen.DocumentPreview.Presentation
             // Don't change the stroke width for the selection
             // when you select a new draw width, there is no reason
             // to change the selection            
-            if (m_controller.SelectedPageControl.UserSelectionTool != Pen.PageEditor.PageControl.SelectionToolEnum.SelectionStroke
-                && m_controller.SelectedPageControl.UserSelectionTool != Pen.PageEditor.PageControl.SelectionToolEnum.SelectionBackground)
+            if (m_controller.SelectedPageControl.UserSelectionTool != Pen.PageEditor.PageControl.SelectionToolEnum.Pen
+                && m_controller.SelectedPageControl.UserSelectionTool != Pen.PageEditor.PageControl.SelectionToolEnum.Line)
             {
                 // commandArgs must be a boxed float, so a double or int here throws
                 // InvalidCastException.

@@ -23,7 +23,7 @@ namespace Calbelia.Pen.DocumentPreview.Presentation
             // Don't change the text width for the selection
             // when you click the Text button, there is no reason
             // to change the selection
-            if (m_controller.SelectedPageControl.UserSelectionTool != Calbelia.Pen.PageEditor.PageControl.SelectionToolEnum.SelectionText)
+            if (m_controller.SelectedPageControl.UserSelectionTool != Calbelia.Pen.PageEditor.PageControl.SelectionToolEnum.Text)
             {
                 // commandArgs must be a TextStyleParam, as built by the text-style invocation
                 // contexts.

@@ -28,7 +28,7 @@ namespace Calbelia.Pen.DocumentPreview.Presentation
 	
 		public override bool Enabled(bool commandRunnable)
 		{
-            if(m_documentPreview.SelectedPageControl.UserSelectionTool != Calbelia.Pen.PageEditor.PageControl.SelectionToolEnum.SelectionText)
+            if(m_documentPreview.SelectedPageControl.UserSelectionTool != Calbelia.Pen.PageEditor.PageControl.SelectionToolEnum.Text)
 			{
                 return commandRunnable;
 			}

@@ -26,8 +26,8 @@ namespace Calbelia.Pen.DocumentPreview.Presentation
 	
 		public override bool Enabled(bool commandRunnable)
 		{
-            if(m_documentPreview.SelectedPageControl.UserSelectionTool != Calbelia.Pen.PageEditor.PageControl.SelectionToolEnum.SelectionStroke 
-                && m_documentPreview.SelectedPageControl.UserSelectionTool != Calbelia.Pen.PageEditor.PageControl.SelectionToolEnum.SelectionBackground) 
+            if(m_documentPreview.SelectedPageControl.UserSelectionTool != Calbelia.Pen.PageEditor.PageControl.SelectionToolEnum.Pen 
+                && m_documentPreview.SelectedPageControl.UserSelectionTool != Calbelia.Pen.PageEditor.PageControl.SelectionToolEnum.Line) 
 			{
                 return commandRunnable;
 			}

@@ -63,7 +63,7 @@ namespace Calbelia.Pen.DocumentPreview.Presentation
       Extractor strokesExtractor = new Extractor(m_originalDrawingManager);
       // strokes which is in the selection
       m_drawingManager = strokesExtractor.ExtractDrawingManager(
-        65535, Extractor.StrokesFilterType.ePartSelected);
+        65535, Extractor.StrokesFilterType.SelectedStrokes);
       // The extracted page and the trimmed original are both marked not synchronizable once they
       // diverge from their source page.
       m_drawingManager.GraphicsPage.Page.Synchronizable=false;

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using Calbelia.Notifications;
 using Calbelia.CommandManagement;
 using Calbelia.CommandManagement.Events;
-using Calbelia.NotificationManagement;
 using Calbelia.Pen.Utilities;
 using Calbelia.Pen.HandwrittenData.Business;
 

@@ -11,14 +11,11 @@ namespace Calbelia.Pen.DocumentPreview.Presentation
 	using Calbelia.Pen;
 	
 	using Calbelia.Pen.HandwrittenData.Business;
-	using Calbelia.Pen.HandwrittenData.DataModel;
-	using Calbelia.Pen.HandwrittenData.Stroke;
 	using Calbelia.Pen.HandwrittenData.Persistence;
 	using Calbelia.Pen.PageEditor;
-	using Calbelia.Pen.PageEditor.Selection;
+	using static Calbelia.Pen.PageEditor.Selection;
 	using Calbelia.Pen.Utilities;
 	using Calbelia.Pen.Utilities.UI;
-	using Calbelia.Pen.Utilities.UI.Tools;
 	using Calbelia.Pen.Utilities.UI.ArtWork;
 	using Calbelia.Pen.DocumentPreview.Applicative;
 	using Calbelia.FileSystem.AccessManager;
@@ -29,11 +26,10 @@ namespace Calbelia.Pen.DocumentPreview.Presentation
 	using Calbelia.IO;
 
 	using Calbelia.CommandManagement;
-	using Calbelia.CommandManagement.UI;
 	using Calbelia.CommandManagement.Events;
 	using WindowsControlEvents = Calbelia.CommandManagement.Events.ControlEvents;
 	using Calbelia.CommandManagement.Executors;
-	using Calbelia.CommandManagement.Command;
+	using Resources = Calbelia.Pen.DocumentPreview.Resources;
 
 	/// <summary>
 	/// UI control that allows the user to edit an HDP document
@@ -173,9 +169,9 @@ namespace Calbelia.Pen.DocumentPreview.Presentation
 
 			m_framedControl.GroupButton1Visible = true;
 			m_framedControl.Button11Visible = true;
-			m_framedControl.Button11Style = Calbelia.Pen.Utilities.UI.ArtWork.FCButton.ButtonStyleEnum.standardStyle;
+			m_framedControl.Button11Style = Calbelia.Pen.Utilities.UI.ArtWork.FCButton.ButtonStyleEnum.ArrowUp;
 			m_framedControl.Button12Visible = true;
-			m_framedControl.Button12Style = Calbelia.Pen.Utilities.UI.ArtWork.FCButton.ButtonStyleEnum.arrowRightStyle;
+			m_framedControl.Button12Style = Calbelia.Pen.Utilities.UI.ArtWork.FCButton.ButtonStyleEnum.ArrowDown;
 			m_framedControl.Button13Visible = false;
 			m_framedControl.GroupButton2Visible = false;
 
@@ -1146,7 +1142,7 @@ namespace Calbelia.Pen.DocumentPreview.Presentation
 		public void InsertPage(DrawingManager drawingManager, int pageIndex)
 		{
 			// pageIndex equal to the page count appends at the end.
-			Check.Require.IsTrue(pageIndex >= 0 && pageIndex <= Document.Pages.Length,"Failed to add a page at the index : "+SelectedPageIndex + 1);
+			Check.Require.IsTrue(pageIndex >= 0 && pageIndex <= Document.Pages.Length,"Failed to add a page at the index : "+pageIndex);
 			// The page goes into the document first. The drawing-manager list, the film strip and
 			// the selection are then brought in line with the document.
 			Document.InsertPage(pageIndex, drawingManager.GraphicsPage.Page);
@@ -1425,7 +1421,7 @@ namespace Calbelia.Pen.DocumentPreview.Presentation
 		public void OpenDocument(string documentPath)
 		{
 			DocumentSerializer serializer = DocumentSerializerFactory.Create();
-			Document document = serializer.Load(documentPath, Document.ModelType.Preview);
+			Document document = serializer.Load(documentPath, Document.ModelType.All);
 			this.Document = document;
 			// A freshly loaded document starts unmodified. This also clears DocumentIsModified and
 			// the "*" in the title.
@@ -2047,9 +2043,9 @@ namespace Calbelia.Pen.DocumentPreview.Presentation
 				new CommandSelectUserToolInvocationContext(m_selectionToolBar.ToolBarButtonTimeLine, ToolBarButtonEvents.Click, PageControl.SelectionToolEnum.TimeLine, this, ContextualHelpPanel));
 
 			GetCommand(PageControlCommands.RotatePage).InvocationContexts.Add(
-				new CommandRotatePageInvocationContext(m_selectionToolBar.ToolBarButtonRotateLeft, ToolBarButtonEvents.Click, HandwrittenData.Business.Page.OrientationType._270Degrees, this, ContextualHelpPanel));
+				new CommandRotatePageInvocationContext(m_selectionToolBar.ToolBarButtonRotateLeft, ToolBarButtonEvents.Click, HandwrittenData.Business.Page.OrientationType.Angle_270, this, ContextualHelpPanel));
 			GetCommand(PageControlCommands.RotatePage).InvocationContexts.Add(
-				new CommandRotatePageInvocationContext(m_selectionToolBar.ToolBarButtonRotateRight, ToolBarButtonEvents.Click, HandwrittenData.Business.Page.OrientationType._90Degrees, this, ContextualHelpPanel));
+				new CommandRotatePageInvocationContext(m_selectionToolBar.ToolBarButtonRotateRight, ToolBarButtonEvents.Click, HandwrittenData.Business.Page.OrientationType.Angle_90, this, ContextualHelpPanel));
 
 			GetCommand(DocumentPreviewCommands.TwoPage).InvocationContexts.Add(
 				new CommandTwoPageToolBarContext(m_selectionToolBar.toolBarButtonTwoPages, ToolBarButtonEvents.Click, this, ContextualHelpPanel));
@@ -2080,7 +2076,7 @@ namespace Calbelia.Pen.DocumentPreview.Presentation
 				ToolBarButtonEvents.Click, PageControl.SelectionToolEnum.Point, this, ContextualHelpPanel));
 			GetCommand(PageControlCommands.SelectUserTool).InvocationContexts.Add(
 				new CommandSelectUserToolInvocationContext(m_editionToolBar.ToolBarButtonstroke,
-				ToolBarButtonEvents.Click, PageControl.SelectionToolEnum.Stroke, this, ContextualHelpPanel));
+				ToolBarButtonEvents.Click, PageControl.SelectionToolEnum.Pen, this, ContextualHelpPanel));
 			GetCommand(PageControlCommands.SelectUserTool).InvocationContexts.Add(
 				new CommandSelectUserToolInvocationContext(m_editionToolBar.ToolBarButtonLine,
 				ToolBarButtonEvents.Click, PageControl.SelectionToolEnum.Line, this, ContextualHelpPanel));
@@ -2142,10 +2138,10 @@ namespace Calbelia.Pen.DocumentPreview.Presentation
 				new DefaultCommandContext(menuItemRemovePage,MenuItemEvents.Click,ContextualHelpPanel));
 			GetCommand(PageControlCommands.RotatePage).InvocationContexts.Add(
 				new CommandRotatePageInvocationContext(menuItemRotateLeft,MenuItemEvents.Click,
-				HandwrittenData.Business.Page.OrientationType._270Degrees,this,ContextualHelpPanel));
+				HandwrittenData.Business.Page.OrientationType.Angle_270,this,ContextualHelpPanel));
 			GetCommand(PageControlCommands.RotatePage).InvocationContexts.Add(
 				new CommandRotatePageInvocationContext(menuItemRotateRight,MenuItemEvents.Click,
-				HandwrittenData.Business.Page.OrientationType._90Degrees,this,ContextualHelpPanel));
+				HandwrittenData.Business.Page.OrientationType.Angle_90,this,ContextualHelpPanel));
 
 			GetCommand(DocumentPreviewCommands.FitToWindow).InvocationContexts.Add(
 				new CommandFitToWindowInvocationContext (DrawingPanel,ControlEvents.SizeChanged,this,ContextualHelpPanel));
@@ -2174,7 +2170,7 @@ namespace Calbelia.Pen.DocumentPreview.Presentation
 			GetCommand(PredefinedCommands.Nop).InvocationContexts.Add(
 				new MenuItemVisibleContext(this.menuItemEditPageSeparator,MenuItemEvents.Click,this,false));
 			GetCommand(PageControlCommands.SelectType).InvocationContexts.Add(
-				new CommandSelectTypeInvocationContext(menuItemPageSelectAll, MenuItemEvents.Click,SelectionType.Polygon, ContextualHelpPanel));
+				new CommandSelectTypeInvocationContext(menuItemPageSelectAll, MenuItemEvents.Click,SelectionType.All, ContextualHelpPanel));
 			GetCommand(PageControlCommands.SelectType).InvocationContexts.Add(
 				new CommandSelectTypeInvocationContext(menuItemPageUnselectAll,MenuItemEvents.Click,SelectionType.None, ContextualHelpPanel));
 			GetCommand(PageControlCommands.InvertSelection).InvocationContexts.Add(
@@ -2183,10 +2179,10 @@ namespace Calbelia.Pen.DocumentPreview.Presentation
 				new CommandTwoPageContext(menuItemPage2PageView,MenuItemEvents.Click,this,ContextualHelpPanel));
 			GetCommand(PageControlCommands.RotatePage).InvocationContexts.Add(
 				new CommandRotatePageInvocationContext(menuItemPageRotatePageLeft,
-				MenuItemEvents.Click,HandwrittenData.Business.Page.OrientationType._270Degrees,this, ContextualHelpPanel));
+				MenuItemEvents.Click,HandwrittenData.Business.Page.OrientationType.Angle_270,this, ContextualHelpPanel));
 			GetCommand(PageControlCommands.RotatePage).InvocationContexts.Add(
 				new CommandRotatePageInvocationContext(menuItemPageRotatePageRight,
-				MenuItemEvents.Click,HandwrittenData.Business.Page.OrientationType._90Degrees,this, ContextualHelpPanel));
+				MenuItemEvents.Click,HandwrittenData.Business.Page.OrientationType.Angle_90,this, ContextualHelpPanel));
 			GetCommand(PageControlCommands.RotateSelection).InvocationContexts.Add(
 				new CommandRotateSelectionLeftInvocationContext(menuItemPageRotateSelectionLeft,MenuItemEvents.Click,this, ContextualHelpPanel));
 			GetCommand(PageControlCommands.RotateSelection).InvocationContexts.Add(
@@ -2277,7 +2273,7 @@ namespace Calbelia.Pen.DocumentPreview.Presentation
 			// Pages without a pad file fall back to display bounds.
 			if(!drawingManager.GraphicsPage.Page.PadFileProvided)
 			{
-				drawingManager.Bounds = DrawingContext.BoundsType.Display;
+				drawingManager.Bounds = DrawingContext.BoundsType.AreasBounds;
 			}
 		}
 

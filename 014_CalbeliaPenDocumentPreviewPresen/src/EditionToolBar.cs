@@ -6,7 +6,7 @@ using Calbelia.Pen.Utilities.UI;
 
 namespace Calbelia.Pen.DocumentPreview.Presentation
 {
-    public class EditionToolBar : ScrollingToolBar, DocumentPreview.Applicative.IEditionToolBar
+    public class EditionToolBar : ScrollingToolBar, Calbelia.Pen.DocumentPreview.Applicative.IEditionToolBar
     {
 		#region Variables déclarées
 		
@@ -1046,7 +1046,7 @@ namespace Calbelia.Pen.DocumentPreview.Presentation
 		/// Explicit interface member; it forwards to the control's own Visible, so both views stay
 		/// the same.
 		/// </summary>
-		bool DocumentPreview.Applicative.IEditionToolBar.Visible
+		bool Calbelia.Pen.DocumentPreview.Applicative.IEditionToolBar.Visible
 		{
 			get
 			{

@@ -104,8 +104,8 @@ namespace Calbelia.Pen.DocumentPreview.Presentation
 			// before "Page 2".
 			m_listView.ListViewItemSorter = new ItemComparer();
 
-			m_framedControl.BorderStyle = FramedControl.BorderStyleEnum.Picture;
-			m_framedControl.Button22Style = FCButton.ButtonStyleEnum.Image;
+			m_framedControl.BorderStyle = FramedControl.BorderStyleEnum.SmallTop;
+			m_framedControl.Button22Style = FCButton.ButtonStyleEnum.Close;
 			m_framedControl.Button21Visible = false;
 			m_framedControl.GroupButton1Visible = false;
 
@@ -277,7 +277,7 @@ namespace Calbelia.Pen.DocumentPreview.Presentation
 				// A null or non-empty title switches to the title border. An empty string keeps
 				// the current border, but the title is still set.
 				if(value != string.Empty)
-					this.m_framedControl.BorderStyle = FramedControl.BorderStyleEnum.Title;
+					this.m_framedControl.BorderStyle = FramedControl.BorderStyleEnum.Normal;
 				this.m_framedControl.Title = value;
 			}
 		}

@@ -4,8 +4,6 @@ using Calbelia.Diagnostics.DesignByContract;
 
 using Calbelia.CommandManagement;
 using Calbelia.CommandManagement.Events;
-using Calbelia.Devices.Pen;
-using Calbelia.Devices.Pen.Events;
 
 using Calbelia.Notifications;
 

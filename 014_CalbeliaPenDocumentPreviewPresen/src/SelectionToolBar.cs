@@ -4,8 +4,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 
 using Calbelia.Pen.Utilities.UI;
-using Calbelia.Pen.DocumentPreview.Data;
-using Calbelia.Pen.DocumentPreview.Interfaces;
 
 namespace Calbelia.Pen.DocumentPreview.Presentation
 {

@@ -227,6 +227,11 @@ namespace Calbelia.Pen.DocumentPreview.Presentation
 		{
 			CommandManager.Instance.RegisterCommandExecutor(typeof(TimeSpanSelector), new TimeSpanSelectorCommandExecutor());
 		}
+
+		public TimeSpanSelector()
+		{
+			InitializeComponent();
+		}
         #endregion
 
 

@@ -220,11 +220,11 @@ namespace Calbelia.Pen.HandwritingRecognition
             {
                 if (area.RecognitionDirty)
                 {
-                    if (area.GetEnumType() == Area.AreaType.IsolatedCharacters)
+                    if (area.GetEnumType() == Area.AreaType.Text)
                     {
                         needed |= Controller.RecognitionType.IsolatedCharacters;
                     }
-                    if (area.GetEnumType() == Area.AreaType.CursiveHandwriting)
+                    if (area.GetEnumType() == Area.AreaType.Drawing)
                     {
                         needed |= Controller.RecognitionType.CursiveHandwriting;
                     }

@@ -4,7 +4,6 @@ namespace Calbelia.Pen.HandwritingRecognition
     using System.Collections.Generic;
 
     using Calbelia.Pen.HandwrittenData;
-    using Calbelia.Pen.HandwritingRecognition.Recognizers;
     using Calbelia.Pen.HandwrittenData.Business;
     using Calbelia.Diagnostics.DesignByContract;
 
@@ -133,7 +132,7 @@ namespace Calbelia.Pen.HandwritingRecognition
 
             // Training pages are never recognized. They only train the engine, and only if it
             // supports training.
-            if (page.EditableDocumentInformation.Activity == Activity.Training)
+            if (page.EditableDocumentInformation.Activity == ActivityType.Training)
             {
                 if (m_recognizer.IsTrainable)
                     modified = m_recognizer.Train(page);
@@ -192,26 +191,26 @@ namespace Calbelia.Pen.HandwritingRecognition
         /// </summary>
         static private void ProcessPendingTrainingDisablingCommands()
         {
-            // Alpha.
-            if ((Configuration.DisableTraining & (int)LanguageType.Alpha) != 0)
+            // English.
+            if ((Configuration.DisableTraining & (int)LanguageType.English) != 0)
             {
-                DisableTraining(LanguageType.Alpha);
-                Configuration.DisableTraining ^= (int)LanguageType.Alpha;
-                Configuration.SetLastTrained(LanguageType.Alpha, DateTime.MinValue);
+                DisableTraining(LanguageType.English);
+                Configuration.DisableTraining ^= (int)LanguageType.English;
+                Configuration.SetLastTrained(LanguageType.English, DateTime.MinValue);
             }
-            // Numeric.
-            if ((Configuration.DisableTraining & (int)LanguageType.Numeric) != 0)
+            // French.
+            if ((Configuration.DisableTraining & (int)LanguageType.French) != 0)
             {
-                DisableTraining(LanguageType.Numeric);
-                Configuration.DisableTraining ^= (int)LanguageType.Numeric;
-                Configuration.SetLastTrained(LanguageType.Numeric, DateTime.MinValue);
+                DisableTraining(LanguageType.French);
+                Configuration.DisableTraining ^= (int)LanguageType.French;
+                Configuration.SetLastTrained(LanguageType.French, DateTime.MinValue);
             }
-            // Punctuation.
-            if ((Configuration.DisableTraining & (int)LanguageType.Punctuation) != 0)
+            // German.
+            if ((Configuration.DisableTraining & (int)LanguageType.German) != 0)
             {
-                DisableTraining(LanguageType.Punctuation);
-                Configuration.DisableTraining ^= (int)LanguageType.Punctuation;
-                Configuration.SetLastTrained(LanguageType.Punctuation, DateTime.MinValue);
+                DisableTraining(LanguageType.German);
+                Configuration.DisableTraining ^= (int)LanguageType.German;
+                Configuration.SetLastTrained(LanguageType.German, DateTime.MinValue);
             }
             // Delete the file.
             if (System.IO.File.Exists(TrainingPenFileName))

@@ -7,7 +7,6 @@ using System.Runtime.InteropServices;
 using Calbelia.Diagnostics.Traces;
 using Calbelia.Pen.HandwritingRecognition.Utilities;
 using Calbelia.Pen.HandwrittenData.Business;
-using Calbelia.Pen.HwrConfiguration;
 using Convert = Calbelia.Pen.HandwritingRecognition.Utilities.Convert;
 
 namespace Calbelia.Pen.HandwritingRecognition
@@ -53,7 +52,7 @@ namespace Calbelia.Pen.HandwritingRecognition
         protected bool m_isRunning = false;
         protected bool m_isTrained = false;
 
-        protected LanguageType m_language = LanguageType.UNKNOWN;
+        protected LanguageType m_language = LanguageType.None;
 
         #endregion Attributes
 
@@ -190,7 +189,7 @@ LanguageType language);
 
             foreach (Area area in page.Areas)
             {
-                if (area.GetEnumType() == Area.AreaType.AREA_ICR)
+                if (area.GetEnumType() == Area.AreaType.Text)
                 {
                     GetCharSize(area.CustomAttributes, out localCharWidth, out localCharHeight);
                     if (localCharWidth == 0)
@@ -204,11 +203,11 @@ LanguageType language);
 
                     charFilter = GetCharFilter(area.CustomAttributes);
 
-                    // An unrecognized ISO language yields UNKNOWN. The area then gets an empty
+                    // An unrecognized ISO language yields None. The area then gets an empty
                     // result and no engine call.
                     iso = Convert.ConvertFromIsoToLanguageType(page.EditableDocumentInformation.IsoLanguage);
 
-                    if (iso != LanguageType.UNKNOWN)
+                    if (iso != LanguageType.None)
                     {
                         // A zero size on both the area and the page means no grid can be derived,
                         // so the grid-less overload is used.
@@ -349,7 +348,7 @@ LanguageType language);
                 LanguageType iso;
                 foreach (Area area in page.Areas)
                 {
-                    if (area.GetEnumType() == Area.AreaType.AREA_CURSIVE_HANDWRITING)
+                    if (area.GetEnumType() == Area.AreaType.Drawing)
                     {
                         res = String.Empty;
                         iso = Convert.ConvertFromIsoToLanguageType(page.EditableDocumentInformation.IsoLanguage);
@@ -363,7 +362,7 @@ LanguageType language);
                         {
                             area.Segment = new RecognitionSegment();
                         }
-                        if (iso != LanguageType.UNKNOWN)
+                        if (iso != LanguageType.None)
                         {
                             result = this.RecognizeCursiveHandwriting(
                                 page.GetAreaStrokes(area.Name),
@@ -401,12 +400,12 @@ LanguageType language);
         {
             Boolean res = false;
             LanguageType iso = Convert.ConvertFromIsoToLanguageType(page.EditableDocumentInformation.IsoLanguage);
-            if (iso != LanguageType.UNKNOWN)
+            if (iso != LanguageType.None)
             {
                 Char charCode;
                 foreach (Area area in page.Areas)
                 {
-                    if (area.GetEnumType() == Area.AreaType.AREA_ICR)
+                    if (area.GetEnumType() == Area.AreaType.Text)
                     {
                         charCode = GetCharCode(area.Name);
                         if (charCode != '\0')

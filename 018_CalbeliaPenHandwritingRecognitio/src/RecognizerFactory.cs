@@ -1,5 +1,4 @@
 using Calbelia.Pen.HandwritingRecognition.RecognizerInterfacers;
-using Calbelia.Pen.HwrConfiguration;
 
 namespace Calbelia.Pen.HandwritingRecognition
 {

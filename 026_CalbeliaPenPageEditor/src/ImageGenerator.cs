@@ -252,8 +252,9 @@ namespace Calbelia.Pen.PageEditor
                 bitmap.SetResolution(m_bitmapResolution, m_bitmapResolution);
             }
 
-            // Draw it
-            bitmapGraphics.DrawImage(m_metafile, 0, 0, width, height);
+            // Draw the page into it at the bitmap's scale
+            bitmapGraphics.ScaleTransform(scaleFactor, scaleFactor);
+            m_drawingManager.Draw(bitmapGraphics, Extractor.StrokesFilterType.AllStrokes);
 
             // Finish the graphics
             bitmapGraphics.Dispose();
@@ -314,7 +315,9 @@ namespace Calbelia.Pen.PageEditor
                 m_drawingManager.Draw(imgGraphics, Extractor.StrokesFilterType.AllStrokes);
 
                 // Return the metafile resolution for following operations
-                metafileResolution = imgGraphics.DpiX;
+                Gdi.Graphics referenceGraphics = CreateGraphics();
+                metafileResolution = referenceGraphics.DpiX;
+                referenceGraphics.Dispose();
 
                 // Close the graphics used to draw into the metafile
                 imgGraphics.Dispose();

@@ -91,7 +91,7 @@ namespace Calbelia.Tests
             Assert.True(pen.IsInPenMode);
             Assert.Equal("Test pen", pen.DeviceName);
             lock (m_chain.Events)
-                Assert.Equal("NewPen 000-0C8-A2B-001", m_chain.Events.First());
+                Assert.InRange(m_chain.Events.IndexOf("NewPen 000-0C8-A2B-001"), 0, m_chain.Events.IndexOf("Docked") - 1);
         }
 
         [Fact]

@@ -45,7 +45,7 @@ namespace Calbelia.Pen.DocumentProperties.Applicative
         public DocumentPropertyBag Load(string fileName)
         {
             DocumentSerializer ds = DocumentSerializerFactory.Create();
-            m_doc = ds.Load( fileName, Document.ModelType.None );
+            m_doc = ds.Load( fileName, Document.ModelType.All );
             return PropertyBagFactory.Create(m_doc);
         }
 
@@ -85,7 +85,7 @@ namespace Calbelia.Pen.DocumentProperties.Applicative
                     p.EditableDocumentInformation.IsoLanguage = iso;
                     foreach (Area area in p.Areas)
                     {
-                        if (area.GetEnumType() == Area.AreaType.FreeHand)
+                        if (area.GetEnumType() == Area.AreaType.Drawing)
                         {
                             area.RecognitionDirty = true;
                             break;

@@ -357,7 +357,7 @@ namespace Calbelia.Pen.DocumentProperties.Presentation {
 
 		#region Initialization...
 		private void InitializeKeywordFilter() {
-			string keywordFieldToolTip = Resources.Manager.GetString("AllowedCharactersInKeywordField");
+			string keywordFieldToolTip = Utilities.Resources.Manager.GetString("AllowedCharactersInKeywordField");
 			// The tooltip lists each blocked character after the resource text, separated by
 			// spaces.
 			foreach (char c in FilteredCharacters) {

@@ -7,7 +7,6 @@ using System.Windows.Forms.Design;
 
 using Calbelia.Collections;
 using Calbelia.Pen.DocumentProperties.Applicative;
-using Calbelia.Pen.DocumentProperties.Utilities.Resources;
 
 namespace Calbelia.Pen.DocumentProperties.Presentation
 {
@@ -38,9 +37,9 @@ namespace Calbelia.Pen.DocumentProperties.Presentation
 					// The instance is cast to DocumentPropertyBag without a check, so this editor
 					// only works on properties of that bag type.
 					if (propertyBag.FileName != string.Empty)
-						editor.Text = string.Format(Resources.Manager.GetString("DocumentKeywordsTitleWithFileName"), propertyBag.FileName);
+						editor.Text = string.Format(Utilities.Resources.Manager.GetString("DocumentKeywordsTitleWithFileName"), propertyBag.FileName);
 					else
-						editor.Text = Resources.Manager.GetString("DocumentKeywordsTitleWithoutFileName");
+						editor.Text = Utilities.Resources.Manager.GetString("DocumentKeywordsTitleWithoutFileName");
 
 		            // The new set is returned only when the dialog is accepted and its keywords
 		            // differ from the original set, so an unchanged set leaves the grid's value

@@ -4,9 +4,7 @@ using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
 
-using Calbelia.FileSystem.AccessManager.Client;
 using Calbelia.Pen.DocumentProperties.Applicative;
-using Calbelia.Pen.DocumentProperties.Utilities.Resources;
 using Calbelia.Pen.HandwrittenData.Business;
 using Calbelia.Pen.HandwrittenData.Persistence;
 
@@ -241,7 +239,7 @@ namespace Calbelia.Pen.DocumentProperties.Presentation
             {
                 // DateTime properties are told apart by their localized label, so these resource
                 // strings must match the labels the bag shows.
-                if (e.ChangedItem.Label == Resources.Manager.GetString("CalendarEntryDate"))
+                if (e.ChangedItem.Label == Utilities.Resources.Manager.GetString("CalendarEntryDate"))
                 {
                     if (!ValidateCalendarEntryDate())
                     {
@@ -250,7 +248,7 @@ namespace Calbelia.Pen.DocumentProperties.Presentation
                         m_propertyGrid.Refresh();
                     }
                 }
-                else if (e.ChangedItem.Label == Resources.Manager.GetString("ToDoEntryDueDate"))
+                else if (e.ChangedItem.Label == Utilities.Resources.Manager.GetString("ToDoEntryDueDate"))
                 {
                     if (!ValidateToDoEntryDate())
                     {
@@ -324,8 +322,8 @@ namespace Calbelia.Pen.DocumentProperties.Presentation
 			DocumentPropertyBag propertyBag = (DocumentPropertyBag) this.m_propertyGrid.SelectedObject;
 			if (propertyBag.CalendarEntryEndTime < propertyBag.CalendarEntryStartTime)
 			{
-				MessageBox.Show(Resources.Manager.GetString("StartTimeAfterEndTimeErrorMessage"),
-								Resources.Manager.GetString("InvalidProperty"),
+				MessageBox.Show(Utilities.Resources.Manager.GetString("StartTimeAfterEndTimeErrorMessage"),
+								Utilities.Resources.Manager.GetString("InvalidProperty"),
 								MessageBoxButtons.OK,
 								MessageBoxIcon.Error);
 				valid = false;
@@ -348,8 +346,8 @@ namespace Calbelia.Pen.DocumentProperties.Presentation
 															 0,
 															 0))
 			{
-				MessageBox.Show(Resources.Manager.GetString("CalendarEntryDateInThePastErrorMessage"),
-					Resources.Manager.GetString("InvalidProperty"),
+				MessageBox.Show(Utilities.Resources.Manager.GetString("CalendarEntryDateInThePastErrorMessage"),
+					Utilities.Resources.Manager.GetString("InvalidProperty"),
 					MessageBoxButtons.OK,
 					MessageBoxIcon.Error);
 				valid = false;
@@ -372,8 +370,8 @@ namespace Calbelia.Pen.DocumentProperties.Presentation
 															 0,
 															 0))
 			{
-				MessageBox.Show(Resources.Manager.GetString("ToDoDueDateInThePastErrorMessage"),
-					Resources.Manager.GetString("InvalidProperty"),
+				MessageBox.Show(Utilities.Resources.Manager.GetString("ToDoDueDateInThePastErrorMessage"),
+					Utilities.Resources.Manager.GetString("InvalidProperty"),
 					MessageBoxButtons.OK,
 					MessageBoxIcon.Error);
 				valid = false;
@@ -417,19 +415,19 @@ namespace Calbelia.Pen.DocumentProperties.Presentation
 				}
 				catch (PenFileSaveException e)
 				{
-					string errorReason = Resources.Manager.GetString("SavingErrorUnknownReason");
+					string errorReason = Utilities.Resources.Manager.GetString("SavingErrorUnknownReason");
 					// InnerException is read without a null check; the read-only reason is used
 					// only when access was denied and the file really has the read-only attribute.
 					if (e.InnerException.GetType() == typeof(UnauthorizedAccessException)) 
 					{
 						if ((File.GetAttributes(FileName) & FileAttributes.ReadOnly) != 0)
 						{
-							errorReason = Resources.Manager.GetString("SavingErrorReadOnlyFileReason");
+							errorReason = Utilities.Resources.Manager.GetString("SavingErrorReadOnlyFileReason");
 						}
 					}
 
-					MessageBox.Show(string.Format(Resources.Manager.GetString("SavingErrorMessage"), FileName, errorReason),
-						            Resources.Manager.GetString("SavingErrorCaption"), 
+					MessageBox.Show(string.Format(Utilities.Resources.Manager.GetString("SavingErrorMessage"), FileName, errorReason),
+						            Utilities.Resources.Manager.GetString("SavingErrorCaption"), 
 						            MessageBoxButtons.OK, 
 						            MessageBoxIcon.Error);
 				}

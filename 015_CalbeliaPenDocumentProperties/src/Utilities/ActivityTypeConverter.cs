@@ -16,13 +16,14 @@ namespace Calbelia.Pen.DocumentProperties.Utilities
         // Variable
         private readonly ArrayList Activities = new ArrayList(new ActivityType[] 
 																 {
-																	 ActivityType.LectureAndConferences,
-                                                                     ActivityType.Unknown,
-                                                                     ActivityType.Personal,
-                                                                     ActivityType.Business,
-                                                                     ActivityType.Research,
-                                                                     ActivityType.UniversityOrSchool, 
-                                                                     ActivityType.Brainstorming
+																	 ActivityType.None,
+                                                                     ActivityType.EMail,
+                                                                     ActivityType.Note,
+                                                                     ActivityType.ToDo,
+                                                                     ActivityType.Calendar,
+                                                                     ActivityType.PostIt,
+                                                                     ActivityType.Custom,
+                                                                     ActivityType.Drawing
 																 });
 
         public ActivityTypeConverter() : base(typeof(ActivityType))

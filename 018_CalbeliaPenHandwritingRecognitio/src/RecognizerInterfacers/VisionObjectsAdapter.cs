@@ -12,12 +12,13 @@ using Calbelia.Diagnostics.DesignByContract;
 using Calbelia.Pen.HandwrittenData.Business;
 using Calbelia.Pen.HandwrittenData.Persistence;
 using Calbelia.Pen.HandwritingRecognition.VisionObjectsWrapper;
-using Conversion = Calbelia.Pen.HandwritingRecognition.Utilities.Convert;
 
 #endregion
 
 namespace Calbelia.Pen.HandwritingRecognition.RecognizerInterfacers
 {
+    using Conversion = Calbelia.Pen.HandwritingRecognition.Utilities.Convert;
+
     /// <summary>
     /// Provides an adapter for hooking the Vision Objects ICR engine to ioSoftware.
     /// </summary>
@@ -123,8 +124,8 @@ namespace Calbelia.Pen.HandwritingRecognition.RecognizerInterfacers
 
             switch (m_vo.GetCurrentStyle())
             {
-            case VoRecognizer.HandwritingStyleType.Isolated:
-                resourceShortFileNames = GetResourceShortFileNames(VoRecognizer.HandwritingStyleType.Isolated, language);
+            case VoRecognizer.HandwritingStyleType.Icr:
+                resourceShortFileNames = GetResourceShortFileNames(VoRecognizer.HandwritingStyleType.Icr, language);
                 foreach (string resourceShortFileName in resourceShortFileNames)
                 {
                     resourceFilePath = ResourceDirLongName + languageSubDir + resourceShortFileName;
@@ -162,7 +163,7 @@ namespace Calbelia.Pen.HandwritingRecognition.RecognizerInterfacers
 
                 break;
 
-            case VoRecognizer.HandwritingStyleType.Train:
+            case VoRecognizer.HandwritingStyleType.IcrAdaptation:
                 resourceShortFileNames = GetResourceShortFileNames(m_vo.GetCurrentStyle(), language);
                 foreach (string resourceShortFileName in resourceShortFileNames)
                 {
@@ -202,7 +203,7 @@ namespace Calbelia.Pen.HandwritingRecognition.RecognizerInterfacers
 
                 break;
 
-            case VoRecognizer.HandwritingStyleType.Cursive:
+            case VoRecognizer.HandwritingStyleType.CursiveHwr:
 
                 resourceShortFileNames = GetResourceShortFileNames(m_vo.GetCurrentStyle(), language);
                 foreach (string resourceShortFileName in resourceShortFileNames)
@@ -248,18 +249,17 @@ namespace Calbelia.Pen.HandwritingRecognition.RecognizerInterfacers
             switch (language)
             {
             case LanguageType.English:
-            case LanguageType.EnglishUS:
             // Any language not listed here falls back to the English file names.
             default:
                 switch (handwritingStyle)
                 {
-                case VoRecognizer.HandwritingStyleType.Isolated:
+                case VoRecognizer.HandwritingStyleType.Icr:
                     resourceFileNames = new string[]
                     {
                         "en-ak-isolated.calbelia.res"
                     };
                     break;
-                case VoRecognizer.HandwritingStyleType.Cursive:
+                case VoRecognizer.HandwritingStyleType.CursiveHwr:
                     resourceFileNames = new string[]
                     {
                         "en-ak-cursive.res",
@@ -267,7 +267,7 @@ namespace Calbelia.Pen.HandwritingRecognition.RecognizerInterfacers
                         "en-lk-lex.res"
                     };
                     break;
-                case VoRecognizer.HandwritingStyleType.Train:
+                case VoRecognizer.HandwritingStyleType.IcrAdaptation:
                     resourceFileNames = new string[]
                     {
                         "en-ak-isolated.calbelia.res"
@@ -278,13 +278,13 @@ namespace Calbelia.Pen.HandwritingRecognition.RecognizerInterfacers
             case LanguageType.French:
                 switch (handwritingStyle)
                 {
-                case VoRecognizer.HandwritingStyleType.Isolated:
+                case VoRecognizer.HandwritingStyleType.Icr:
                     resourceFileNames = new string[]
                     {
                         "fr-ak-isolated.calbelia.res"
                     };
                     break;
-                case VoRecognizer.HandwritingStyleType.Cursive:
+                case VoRecognizer.HandwritingStyleType.CursiveHwr:
                     resourceFileNames = new string[]
                     {
                         "fr-ak-cursive.res",
@@ -292,7 +292,7 @@ namespace Calbelia.Pen.HandwritingRecognition.RecognizerInterfacers
                         "fr-lk-lex.res"
                     };
                     break;
-                case VoRecognizer.HandwritingStyleType.Train:
+                case VoRecognizer.HandwritingStyleType.IcrAdaptation:
                     resourceFileNames = new string[]
                     {
                         "fr-ak-isolated.calbelia.res"
@@ -303,13 +303,13 @@ namespace Calbelia.Pen.HandwritingRecognition.RecognizerInterfacers
             case LanguageType.German:
                 switch (handwritingStyle)
                 {
-                case VoRecognizer.HandwritingStyleType.Isolated:
+                case VoRecognizer.HandwritingStyleType.Icr:
                     resourceFileNames = new string[]
                     {
                         "de-ak-isolated.calbelia.res"
                     };
                     break;
-                case VoRecognizer.HandwritingStyleType.Cursive:
+                case VoRecognizer.HandwritingStyleType.CursiveHwr:
                     resourceFileNames = new string[]
                     {
                         "de-ak-cursive.res",
@@ -317,7 +317,7 @@ namespace Calbelia.Pen.HandwritingRecognition.RecognizerInterfacers
                         "de-lk-lex.res"
                     };
                     break;
-                case VoRecognizer.HandwritingStyleType.Train:
+                case VoRecognizer.HandwritingStyleType.IcrAdaptation:
                     resourceFileNames = new string[]
                     {
                         "de-ak-isolated.calbelia.res"
@@ -380,7 +380,7 @@ namespace Calbelia.Pen.HandwritingRecognition.RecognizerInterfacers
                 // SetContext must come before the resource check, because
                 // AreResourcesLoadedForCurrentContext looks at the language and style just set.
                 // Resources are attached only the first time each context is used.
-                m_vo.SetContext(ConvertFromLanguageTypeToVo(language), VoRecognizer.HandwritingStyleType.Isolated);
+                m_vo.SetContext(ConvertFromLanguageTypeToVo(language), VoRecognizer.HandwritingStyleType.Icr);
                 bool status = m_vo.AreResourcesLoadedForCurrentContext();
                 if (!status)
                 {
@@ -565,7 +565,7 @@ namespace Calbelia.Pen.HandwritingRecognition.RecognizerInterfacers
                 areaSegment.LastStrokeIndex = strokes.Length - 1;
                 areaSegment.LastPointIndex = strokes[strokes.Length - 1].Points.Length;
 
-                m_vo.SetContext(ConvertFromLanguageTypeToVo(language), VoRecognizer.HandwritingStyleType.Cursive);
+                m_vo.SetContext(ConvertFromLanguageTypeToVo(language), VoRecognizer.HandwritingStyleType.CursiveHwr);
                 bool status = m_vo.AreResourcesLoadedForCurrentContext();
                 if (!status)
                 {
@@ -579,7 +579,7 @@ namespace Calbelia.Pen.HandwritingRecognition.RecognizerInterfacers
                     // Strokes are rotated before line extraction, so the extractor and the engine
                     // see upright text. The stroke indexes stay the same because only coordinates
                     // change.
-                    if (Page.OrientationType.Normal != orientation)
+                    if (Page.OrientationType.Angle_0 != orientation)
                     {
                         int[, ] rotationMatrix;
                         int[] translationVector;
@@ -725,23 +725,23 @@ namespace Calbelia.Pen.HandwritingRecognition.RecognizerInterfacers
         {
             switch (orientation)
             {
-            case Page.OrientationType.Normal:
+            case Page.OrientationType.Angle_0:
                 rotationMatrix = new int[, ] {{1, 0}, {0, 1}};
                 translationVector = new int[] {0, 0};
                 break;
 
-            case Page.OrientationType.RotatedRight:
+            case Page.OrientationType.Angle_90:
                 rotationMatrix = new int[, ] {{0, 1}, {-1, 0}};
                 translationVector = new int[] {0, width};
                 break;
 
-            case Page.OrientationType.UpsideDown:
+            case Page.OrientationType.Angle_180:
                 rotationMatrix = new int[, ] {{-1, 0}, {0, -1}};
                 translationVector = new int[] {width, height};
                 break;
 
-            case Page.OrientationType.RotatedLeft:
-                rotationMatrix = new int[, ] {{0, 1}, {-1, 0}};
+            case Page.OrientationType.Angle_270:
+                rotationMatrix = new int[, ] {{0, -1}, {1, 0}};
                 translationVector = new int[] {height, 0};
                 break;
 
@@ -750,6 +750,28 @@ namespace Calbelia.Pen.HandwritingRecognition.RecognizerInterfacers
                 translationVector = new int[] {0, 0};
                 break;
             }
+        }
+
+        /// <summary>
+        /// Applies the rotation, then the translation, to copies of the strokes; the strokes passed
+        /// in are left as they are.
+        /// </summary>
+        private Stroke[] RotateStrokes(Stroke[] strokes, int[,] rotationMatrix, int[] translationVector)
+        {
+            Stroke[] rotatedStrokes = new Stroke[strokes.Length];
+            for (int i = 0; i < strokes.Length; i++)
+            {
+                Stroke stroke = strokes[i];
+                PointF[] points = new PointF[stroke.Points.Length];
+                for (int j = 0; j < points.Length; j++)
+                {
+                    PointF point = stroke.Points[j];
+                    points[j].X = rotationMatrix[0, 0] * point.X + rotationMatrix[0, 1] * point.Y + translationVector[0];
+                    points[j].Y = rotationMatrix[1, 0] * point.X + rotationMatrix[1, 1] * point.Y + translationVector[1];
+                }
+                rotatedStrokes[i] = new Stroke(stroke.StrokeID, points, stroke.Forces, stroke.StartS, stroke.StartMS, stroke.Duration, stroke.Color, stroke.Width);
+            }
+            return rotatedStrokes;
         }
 
         /// <summary>
@@ -959,7 +981,7 @@ namespace Calbelia.Pen.HandwritingRecognition.RecognizerInterfacers
         {
             // Train mode is selected for the page's language before base.Train runs, because the
             // per-character Train overload feeds strokes into whatever context is current.
-            m_vo.SetContext(ConvertFromLanguageTypeToVo(Conversion.ConvertFromIsoToLanguageType(page.EditableDocumentInformation.IsoLanguage)), VoRecognizer.HandwritingStyleType.Train);
+            m_vo.SetContext(ConvertFromLanguageTypeToVo(Conversion.ConvertFromIsoToLanguageType(page.EditableDocumentInformation.IsoLanguage)), VoRecognizer.HandwritingStyleType.IcrAdaptation);
             bool status = m_vo.AreResourcesLoadedForCurrentContext();
             if (!status)
             {
@@ -1085,11 +1107,6 @@ namespace Calbelia.Pen.HandwritingRecognition.RecognizerInterfacers
             case LanguageType.German:
                 isoLanguage = "de";
                 break;
-
-            // EnglishUS leaves the ISO prefix empty, so its adaptation file has a different name
-            // from the English one.
-            case LanguageType.EnglishUS:
-                break;
             }
             // For French the name comes out as "fr-hk-isolated-upper+digit+symbol.res".
             return string.Format(AdaptationResourceShortFileNameFormat, isoLanguage);
@@ -1109,7 +1126,6 @@ namespace Calbelia.Pen.HandwritingRecognition.RecognizerInterfacers
             switch (language)
             {
             case LanguageType.English:
-            case LanguageType.EnglishUS:
                 return VoRecognizer.LanguageType.English;
             case LanguageType.French:
                 return VoRecognizer.LanguageType.French;

@@ -5,16 +5,11 @@ using System.Security.Permissions;
 using Calbelia.Notifications;
 using Calbelia.FileSystem.AccessManager;
 using Calbelia.CommandManagement;
-using Calbelia.CommandManagement.Interception.DragDrop;
-using Calbelia.Patterns.MVC;
 using Calbelia.Pen.Utilities;
-using Calbelia.Pen.Utilities.IPC;
 using Calbelia.Pen.HandwrittenData.Business;
-using Calbelia.Pen.HandwrittenData.Collections;
 using Calbelia.Diagnostics.Traces;
 using Calbelia.Pen.DocumentPreview.Presentation;
 using Calbelia.Pen.PageEditor;
-using Calbelia.Pen.Utilities.Presentation.Forms.MessageBox;
 
 namespace Calbelia.Pen.DocumentPreview.Applicative {
 	/// <summary>
@@ -82,7 +77,7 @@ namespace Calbelia.Pen.DocumentPreview.Applicative {
 		public static string PageDown				= typeof(DocumentPreviewCommands).FullName + ".PageDown";
 		public static string VLargeScrollPage		= typeof(DocumentPreviewCommands).FullName + ".VLargeScrollPage";
 	}
-    //在预览窗口中选择时间
+    // Time span chosen on the time line of the preview
     public class TimeSpanSelectorEventArgs : NotificationEventArgs {
         /// <summary>
         /// Data must be an int array with at least two elements, or the properties below throw.

@@ -275,7 +275,7 @@ namespace Calbelia.Pen.HandwritingRecognition.VisionObjectsWrapper
 		{
 			// Any handle already in m_hLexRes is replaced by this call. A null result is reported
 			// back as false.
-			this.m_hLexRes = Module.voCreateResource(this.m_hApi, 290u, 0, 0u);
+			this.m_hLexRes = Module.voCreateResource(this.m_hApi, 290u, null, null);
 			return this.m_hLexRes != null;
 		}
 
