@@ -7,14 +7,12 @@ using System.Reflection;
 
 using Calbelia.Pen.PlugIns;
 using Calbelia.Pen.PlugIns.Business;
-using Calbelia.Pen.PlugIns.StrategyForType;
 using Calbelia.Pen.PageEditor;
 using Calbelia.Pen.HandwrittenData.Business;
 using Calbelia.Pen.ImageSerializer;
 
 using System.Diagnostics;
 
-using Calbelia.Pen.Drawing;
 using Calbelia.Configuration;
 using System.Runtime.InteropServices;
 
@@ -38,9 +36,9 @@ namespace Calbelia.Pen.Actions._3MActions
         #region Fields
 
         /// <summary>
-        /// Only the image action is offered. ActionID returns 64 for every type and index.
+        /// Only the note action is offered. ActionID returns 64 for every type and index.
         /// </summary>
-        private readonly IO_ACTIONTYPE[] m_supportedActions = { IO_ACTIONTYPE.IMAGE };
+        private readonly IO_ACTIONTYPE[] m_supportedActions = { IO_ACTIONTYPE.IO_EXPORT_AS_NOTE };
         private readonly bool m_versionSupported = true;
         private readonly int m_supportedActionId = 64;
 
@@ -127,8 +125,8 @@ namespace Calbelia.Pen.Actions._3MActions
                         // path keeps its vector size.
                         dm.Rescale(new System.Drawing.Size(MAX_WIDTH, MAX_HEIGHT));
                     }
-                    dm.GraphicsPage.Settings = new GraphicsPageSettings(BackgroundImage.StretchMode.stretchedAsRatio);
-                    dm.DrawingContext.Bounds = DrawingContext.BoundsType.Content;
+                    dm.GraphicsPage.Settings = new GraphicsPageSettings(1);
+                    dm.DrawingContext.Bounds = DrawingContext.BoundsType.AreasBounds;
                     dm.CalculateBounds();
                 }
                 else
@@ -137,7 +135,7 @@ namespace Calbelia.Pen.Actions._3MActions
                     dm.BackgroundImage = null;
                     // A page with no layers is drawn without a background and is bounded by its
                     // rulers instead of its content.
-                    dm.DrawingContext.Bounds = DrawingContext.BoundsType.Rulers;
+                    dm.DrawingContext.Bounds = DrawingContext.BoundsType.PageBounds;
                 }
                 #endregion
                 // Prepare results

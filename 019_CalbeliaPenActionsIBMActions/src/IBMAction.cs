@@ -5,7 +5,6 @@ using System.Globalization;
 using System.Windows.Forms;
 
 using Calbelia.Pen.Actions.IBMActions.LotusNotes;
-using Calbelia.Pen.CoreFramework;
 using Calbelia.Pen.PlugIns;
 using Calbelia.Pen.PageEditor;
 using Calbelia.Pen.HandwrittenData.Business;
@@ -29,13 +28,13 @@ namespace Calbelia.Pen.Actions.IBMActions
 		private const int NotesTodo = 0x21;
 		private const int NotesCalendar = 0x22;
 
-		private readonly IO_ACTIONTYPE[] m_supportedActions = new IO_ACTIONTYPE[]{IO_ACTIONTYPE.IOS_EMAIL, IO_ACTIONTYPE.IOS_APPLICATION, IO_ACTIONTYPE.IOS_TODO};
+		private readonly IO_ACTIONTYPE[] m_supportedActions = new IO_ACTIONTYPE[]{IO_ACTIONTYPE.IO_EXPORT_AS_EMAIL, IO_ACTIONTYPE.IO_EXPORT_AS_CALENDAR, IO_ACTIONTYPE.IO_EXPORT_AS_TODO};
 		private readonly bool m_versionSupported = true;
 		/// <summary>
 		/// ActionID indexes this array directly. An index outside 0 to 2 throws, and the index
 		/// alone picks the id because actionType is ignored.
 		/// </summary>
-		private readonly int[] m_supportedActionIds = new int[]{NotesEmail, NotesTodo, NotesCalendar};
+		private readonly int[] m_supportedActionIds = new int[]{NotesEmail, NotesCalendar, NotesTodo};
 
 		/// <summary>
 		/// Constructor

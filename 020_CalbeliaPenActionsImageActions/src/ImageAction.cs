@@ -7,7 +7,6 @@ using System.Threading;
 using Calbelia.Diagnostics.Traces;
 using Calbelia.Pen.HandwrittenData.Business;
 using Calbelia.Pen.HandwrittenData.Persistence;
-using Calbelia.Pen.Utils;
 using Calbelia.Pen.PageEditor;
 using Calbelia.Pen.PlugIns;
 using Calbelia.Pen.PlugIns.Business;
@@ -27,7 +26,7 @@ namespace Calbelia.Pen.Actions.ImageActions
 		#region Declarations
 		protected static LogTrace t = new LogTrace(System.Diagnostics.TraceLevel.Error);
 		// actions enabled for the PlugIn
-		private readonly IO_ACTIONTYPE[] m_supportedActions = { IO_ACTIONTYPE.IO_OTHER };
+		private readonly IO_ACTIONTYPE[] m_supportedActions = { IO_ACTIONTYPE.IO_EXPORT_AS_IMAGE };
 
 		// plugin version support for the CURRENT VERSION is true (default)
 		private readonly Boolean m_versionSupported = true;
@@ -261,11 +260,11 @@ namespace Calbelia.Pen.Actions.ImageActions
 						// and is sized to the paper's image rectangle.
 						if (page.DrawingArea.Layers.Count > 0)
 						{
-							manager.GraphicsPage.Settings = new GraphicsPageSettings(GraphicsPageSettings.ImageSettings);
+							manager.GraphicsPage.Settings = new GraphicsPageSettings((int) Area.AreaType.Drawing);
 
 							// in this case, the BackgroundImage is not drawed
 							// please check the DrawingContext.BoundsType options for more information
-							manager.DrawingContext.Bounds = DrawingContext.BoundsType.Background;
+							manager.DrawingContext.Bounds = DrawingContext.BoundsType.AreasBounds;
 							manager.CalculateBounds();
 						}
 						else
@@ -273,7 +272,7 @@ namespace Calbelia.Pen.Actions.ImageActions
 							manager.BackgroundImage = null;
 
 							// here the paper type used is taken into account
-							manager.DrawingContext.Bounds = DrawingContext.BoundsType.ImageRectangle;
+							manager.DrawingContext.Bounds = DrawingContext.BoundsType.PageBounds;
 						}
 
 						ImageSettings settings = new ImageSettings(manager);

@@ -54,7 +54,7 @@ namespace Calbelia.Pen.Actions.MapiActions
 
                     for (int index = 0; index < m_MailClients.Count; index++)
                     {
-                        m_supportedActions[index] = IO_ACTIONTYPE.IO_PLUGIN;
+                        m_supportedActions[index] = IO_ACTIONTYPE.IO_EXPORT_AS_EMAIL;
                     }
                 }
             }

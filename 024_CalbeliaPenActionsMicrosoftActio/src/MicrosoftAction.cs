@@ -46,15 +46,15 @@ namespace Calbelia.Pen.Actions.MicrosoftActions
 		#region SupportedActions
 
 		/// <summary>
-		/// TRANSFORM_NOTES appears twice on purpose: the first query checks Journal and the second
+		/// IO_EXPORT_AS_NOTE appears twice on purpose: the first query checks Journal and the second
 		/// checks OneNote.
 		/// </summary>
-		readonly IO_ACTIONTYPE [] m_supportedActions = { IO_ACTIONTYPE.TRANSFORM_FILE,
-													   IO_ACTIONTYPE.TRANSFORM_EMAIL,
-													   IO_ACTIONTYPE.TRANSFORM_TODO,
-													   IO_ACTIONTYPE.TRANSFORM_CALENDAR,
-													   IO_ACTIONTYPE.TRANSFORM_NOTES,
-													   IO_ACTIONTYPE.TRANSFORM_NOTES};
+		readonly IO_ACTIONTYPE [] m_supportedActions = { IO_ACTIONTYPE.IO_EXPORT_AS_DOCUMENT,
+													   IO_ACTIONTYPE.IO_EXPORT_AS_EMAIL,
+													   IO_ACTIONTYPE.IO_EXPORT_AS_TODO,
+													   IO_ACTIONTYPE.IO_EXPORT_AS_CALENDAR,
+													   IO_ACTIONTYPE.IO_EXPORT_AS_NOTE,
+													   IO_ACTIONTYPE.IO_EXPORT_AS_NOTE};
 
         /// <summary>
         /// Holds at most six ids, one for each entry of m_supportedActions; introspecting more than
@@ -77,7 +77,7 @@ namespace Calbelia.Pen.Actions.MicrosoftActions
 
 			switch (actionType)
 			{
-				case IO_ACTIONTYPE.TRANSFORM_FILE:
+				case IO_ACTIONTYPE.IO_EXPORT_AS_DOCUMENT:
 					if ( WordHelper.IsWordInstalled() == true )
 					{
 						m_supportedActionIds[m_supportedIndex] = WordDocument;
@@ -85,7 +85,7 @@ namespace Calbelia.Pen.Actions.MicrosoftActions
 						fSupported = true;
 					}
 					break;
-				case IO_ACTIONTYPE.TRANSFORM_EMAIL:
+				case IO_ACTIONTYPE.IO_EXPORT_AS_EMAIL:
 					if (OutlookHelper.IsOutlookInstalled() == true)
 					{
 						m_supportedActionIds[m_supportedIndex] = OutlookEmail;
@@ -93,7 +93,7 @@ namespace Calbelia.Pen.Actions.MicrosoftActions
 						fSupported = true;
 					}
 					break;
-				case IO_ACTIONTYPE.TRANSFORM_TODO:
+				case IO_ACTIONTYPE.IO_EXPORT_AS_TODO:
 					if (OutlookHelper.IsOutlookInstalled() == true)
 					{
 						m_supportedActionIds[m_supportedIndex] = OutlookTodo;
@@ -101,7 +101,7 @@ namespace Calbelia.Pen.Actions.MicrosoftActions
 						fSupported = true;
 					}
 					break;
-				case IO_ACTIONTYPE.TRANSFORM_CALENDAR:
+				case IO_ACTIONTYPE.IO_EXPORT_AS_CALENDAR:
 					if (OutlookHelper.IsOutlookInstalled() == true)
 					{
 						m_supportedActionIds[m_supportedIndex] = OutlookCalendar;
@@ -109,7 +109,7 @@ namespace Calbelia.Pen.Actions.MicrosoftActions
 						fSupported = true;
 					}
 					break;
-				case IO_ACTIONTYPE.TRANSFORM_NOTES:
+				case IO_ACTIONTYPE.IO_EXPORT_AS_NOTE:
 					// Which program the notes query checks depends on this flag, which is never
 					// reset, so only the first notes query checks Journal and every later one
 					// checks OneNote.

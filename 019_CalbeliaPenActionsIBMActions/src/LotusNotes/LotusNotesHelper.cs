@@ -434,13 +434,13 @@ namespace Calbelia.Pen.Actions.IBMActions.LotusNotes
 				if (page.DrawingArea.Layers.Count > 0)
 				{
 					drawing.GraphicsPage.Settings = new GraphicsPageSettings(1);
-					drawing.DrawingContext.Bounds = DrawingContext.BoundsType.GreatestDrawingArea;
+					drawing.DrawingContext.Bounds = DrawingContext.BoundsType.AreasBounds;
 					drawing.CalculateBounds();
 				}
 				else
 				{
 					drawing.BackgroundImage = null;
-					drawing.DrawingContext.Bounds = DrawingContext.BoundsType.PageSize;
+					drawing.DrawingContext.Bounds = DrawingContext.BoundsType.PageBounds;
 				}			
 
 				ImageGenerator imageGenerator = new ImageGenerator(drawing);
@@ -468,7 +468,7 @@ namespace Calbelia.Pen.Actions.IBMActions.LotusNotes
 					long val =  User32.GetWindowLong(allProcess[0].MainWindowHandle,User32.GWL_STYLE);
 					// The window is restored only when its style has the minimized bit set, so a
 					// visible window keeps its size and position.
-					if((val&User32.WS_MINIMIZE) == User32.WS_MINIMIZE)
+					if((val&User32.WS_MINIMIZED) == User32.WS_MINIMIZED)
 						User32.ShowWindow(allProcess[0].MainWindowHandle,User32.SW_RESTORE);
 				}
 			}

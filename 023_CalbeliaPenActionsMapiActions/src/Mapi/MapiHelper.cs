@@ -282,13 +282,13 @@ namespace Calbelia.Pen.Actions.MapiActions.Mapi
                 if (page.DrawingArea.Layers.Count > 0)
                 {
                     drawingManager.GraphicsPage.Settings = new Calbelia.Pen.PageEditor.GraphicsPageSettings(1);
-                    drawingManager.DrawingContext.Bounds = Calbelia.Pen.PageEditor.DrawingContext.BoundsType.Ink;
+                    drawingManager.DrawingContext.Bounds = Calbelia.Pen.PageEditor.DrawingContext.BoundsType.AreasBounds;
                     drawingManager.CalculateBounds();
                 }
                 else
                 {
                     drawingManager.BackgroundImage = null;
-                    drawingManager.DrawingContext.Bounds = Calbelia.Pen.PageEditor.DrawingContext.BoundsType.Page;
+                    drawingManager.DrawingContext.Bounds = Calbelia.Pen.PageEditor.DrawingContext.BoundsType.PageBounds;
                 }
 
                 Calbelia.Pen.PageEditor.ImageGenerator imageGenerator = new Calbelia.Pen.PageEditor.ImageGenerator(drawingManager);

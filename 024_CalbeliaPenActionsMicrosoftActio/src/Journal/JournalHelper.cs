@@ -1,10 +1,15 @@
 using System;
+using System.Diagnostics;
+using System.Drawing.Imaging;
+using System.IO;
 using System.Windows.Forms;
 using Microsoft.Ink;
 using Calbelia.Configuration;
 using Calbelia.Configuration.Registry;
 using Calbelia.Pen.PlugIns;
 using Calbelia.Pen.PlugIns.Business;
+using Calbelia.Pen.HandwrittenData.Business;
+using Calbelia.Pen.PageEditor;
 
 namespace Calbelia.Pen.Actions.MicrosoftActions.Journal
 {
@@ -45,6 +50,38 @@ namespace Calbelia.Pen.Actions.MicrosoftActions.Journal
 		#endregion
 
 		#region methods
+		/// <summary>
+		/// Opens each page in Journal: the page is saved as an image in the temp folder
+		/// ("&lt;document&gt; NNN.jpg") and Journal is started on that file.
+		/// </summary>
+		public void CreateJournalNote()
+		{
+			try
+			{
+				int pageIndex = 1;
+				for (Page page = m_data.GetNextPage(true); page != null; page = m_data.GetNextPage())
+				{
+					string imagePath = Path.Combine(Path.GetTempPath(), Path.GetFileName(m_data.DocumentName.Replace(".pen", string.Empty) + " " + pageIndex.ToString("000") + ".jpg"));
+					DrawingManager drawingManager = new DrawingManager(page);
+					if (page.DrawingArea.Layers.Count > 0)
+					{
+						drawingManager.GraphicsPage.Settings = new GraphicsPageSettings(1);
+						drawingManager.DrawingContext.Bounds = DrawingContext.BoundsType.AreasBounds;
+						drawingManager.CalculateBounds();
+					}
+					else
+					{
+						drawingManager.BackgroundImage = null;
+						drawingManager.DrawingContext.Bounds = DrawingContext.BoundsType.PageBounds;
+					}
+					ImageSerializer.ImageSerializer.SaveAs(new ImageGenerator(drawingManager).GetBitmap(), imagePath, ImageFormat.Jpeg);
+					Process.Start(new ProcessStartInfo(JournalApp, "\"" + imagePath + "\""));
+					pageIndex++;
+				}
+			}
+			catch(Exception){}
+		}
+
 		/// <summary>
 		/// Also caches the Journal path in the static JournalApp as a side effect; an empty
 		/// registry value counts as not installed.

@@ -64,14 +64,14 @@ namespace Calbelia.Pen.Actions.MicrosoftActions.OneNote
 				if(page.DrawingArea.Layers.Count > 0)
 				{
 					dm.BackgroundBrush = new SolidBrush(Color.Transparent);
-					dm.GraphicsPage.Settings = new GraphicsPageSettings(GraphicsPageSettings.PaperSize.Native);
-					dm.DrawingContext.Bounds = DrawingContext.BoundsType.Image;
+					dm.GraphicsPage.Settings = new GraphicsPageSettings(1);
+					dm.DrawingContext.Bounds = DrawingContext.BoundsType.AreasBounds;
 					dm.CalculateBounds();
 				}
 				else
 				{
 					dm.BackgroundImage = null;
-					dm.DrawingContext.Bounds = DrawingContext.BoundsType.Canvas;
+					dm.DrawingContext.Bounds = DrawingContext.BoundsType.PageBounds;
 				}
 
 				ImageGenerator image = new ImageGenerator(dm);

@@ -413,14 +413,14 @@ namespace Calbelia.Pen.Actions.MicrosoftActions.Outlook
 			// use default bounds without a background image.
 			if (page.DrawingArea.Layers.Count > 0)
 			{
-				drawingManager.GraphicsPage.Settings = new GraphicsPageSettings(GraphicsPageSettings.BackgroundType.None);
-				drawingManager.DrawingContext.Bounds = DrawingContext.BoundsType.Drawing;
+				drawingManager.GraphicsPage.Settings = new GraphicsPageSettings(1);
+				drawingManager.DrawingContext.Bounds = DrawingContext.BoundsType.AreasBounds;
                 drawingManager.CalculateBounds();
 			}
 			else
 			{
 				drawingManager.BackgroundImage = null;
-                drawingManager.DrawingContext.Bounds = DrawingContext.BoundsType.Default;
+                drawingManager.DrawingContext.Bounds = DrawingContext.BoundsType.PageBounds;
 			}
 			
 			ImageGenerator imageGenerator = new ImageGenerator(drawingManager);

@@ -141,14 +141,14 @@ namespace Calbelia.Pen.Actions.MicrosoftActions.Word
                         if (page.DrawingArea.Layers.Count > 0)
                         {
                             dmgr.GraphicsPage.Settings = new GraphicsPageSettings(1);
-                            dmgr.DrawingContext.Bounds = DrawingContext.BoundsType.BestPersonalization;
+                            dmgr.DrawingContext.Bounds = DrawingContext.BoundsType.AreasBounds;
                             dmgr.CalculateBounds();
                         }
                         else
                         {
                             // Make sure we have a background, even if the page is empty
                             dmgr.BackgroundImage = null;
-                            dmgr.DrawingContext.Bounds = DrawingContext.BoundsType.FullPen;
+                            dmgr.DrawingContext.Bounds = DrawingContext.BoundsType.PageBounds;
                         }
 
                         ImageGenerator imgGen = new ImageGenerator(dmgr);

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 
 using Calbelia.Pen;
 using Calbelia.Pen.PlugIns;
-using Calbelia.Core.CommandManagement;
 using Calbelia.Pen.HandwrittenData.Business;
 
 
