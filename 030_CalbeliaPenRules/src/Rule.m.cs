@@ -172,30 +172,30 @@ namespace Calbelia.Pen.Rules
     
             switch (m_action)
             {
-                case ActionType.ActionSendTo:
-                case ActionType.ActionToCalendar:
-                case ActionType.ActionToDo:
+                case ActionType.OpenAsANewEmail:
+                case ActionType.OpenAsANewCalendarEntry:
+                case ActionType.OpenAsANewToDoEntry:
                     // E-mail, to-do and calendar go through whichever plugin the configuration
                     // names for that use, not a fixed ID.
                     string key = null;
 
                     switch (m_action)
                     {
-                        case ActionType.ActionSendTo:
+                        case ActionType.OpenAsANewEmail:
                             key = Configuration.ForEmailUse;
                             break;
-                        case ActionType.ActionToDo:
+                        case ActionType.OpenAsANewToDoEntry:
                             key = Configuration.ForToDoUse;
                             break;
-                        case ActionType.ActionToCalendar:
+                        case ActionType.OpenAsANewCalendarEntry:
                             key = Configuration.ForCalendarEntriesUse;
                             break;
                     }
                     try
                     {
-                        // A KO result means no plugin could handle the action and is reported
-                        // apart from an exception thrown while running it.
-                        if (ExecutionStatus.KO == m_pf.ExecutePlugin(m_pf.Parse(key)))
+                        // A PluginNotFound result means no plugin could handle the action and is
+                        // reported apart from an exception thrown while running it.
+                        if (ExecutionStatus.PluginNotFound == m_pf.ExecutePlugin(m_pf.Parse(key)))
                         {
                             return RulesInterpreter.Status.ActionProcessorNotFound;
                         }
@@ -206,12 +206,12 @@ namespace Calbelia.Pen.Rules
                         return RulesInterpreter.Status.ErrorProcessingAction;
                     }
                     break;
-                case ActionType.ActionWordText:
+                case ActionType.OpenAsANewWordDocument:
                     try
                     {
-                        // The plain-text Word action and ActionWord use the same Word plugin; only
-                        // ActionWord passes the rule parameters on.
-                        if (ExecutionStatus.KO == m_pf.ExecutePlugin((int)AppID.MSWord, (object[])null))
+                        // OpenAsANewWordDocument and SaveContentAsWordDocument use the same Word plugin;
+                        // only SaveContentAsWordDocument passes the rule parameters on.
+                        if (ExecutionStatus.PluginNotFound == m_pf.ExecutePlugin((int)AppID.MSWord, (object[])null))
                         {
                             return RulesInterpreter.Status.ActionProcessorNotFound;
                         }
@@ -222,10 +222,10 @@ namespace Calbelia.Pen.Rules
                         return RulesInterpreter.Status.ErrorProcessingAction;
                     }
                     break;
-                case ActionType.ActionPostIt:
+                case ActionType.OpenAsANewPostItNote:
                     try
                     {
-                        if (ExecutionStatus.KO == m_pf.ExecutePlugin((int)AppID.PostItNote, (object[])null))
+                        if (ExecutionStatus.PluginNotFound == m_pf.ExecutePlugin((int)AppID.PostItNote, (object[])null))
                         {
                             return RulesInterpreter.Status.ActionProcessorNotFound;
                         }
@@ -236,10 +236,10 @@ namespace Calbelia.Pen.Rules
                         return RulesInterpreter.Status.ErrorProcessingAction;
                     }
                     break;
-                case ActionType.ActionMSJourn:
+                case ActionType.OpenAsANewJournalDocument:
                     try
                     {
-                        if (ExecutionStatus.KO == m_pf.ExecutePlugin((int)AppID.MSJournalNote, (object[])null))
+                        if (ExecutionStatus.PluginNotFound == m_pf.ExecutePlugin((int)AppID.MSJournalNote, (object[])null))
                         {
                             return RulesInterpreter.Status.ActionProcessorNotFound;
                         }
@@ -250,10 +250,10 @@ namespace Calbelia.Pen.Rules
                         return RulesInterpreter.Status.ErrorProcessingAction;
                     }
                     break;
-                case ActionType.ActionOneNote:
+                case ActionType.OpenAsANewOneNoteDocument:
                     try
                     {
-                        if (ExecutionStatus.KO == m_pf.ExecutePlugin((int)AppID.MSOneNote, (object[])null))
+                        if (ExecutionStatus.PluginNotFound == m_pf.ExecutePlugin((int)AppID.MSOneNote, (object[])null))
                         {
                             return RulesInterpreter.Status.ActionProcessorNotFound;
                         }
@@ -264,10 +264,10 @@ namespace Calbelia.Pen.Rules
                         return RulesInterpreter.Status.ErrorProcessingAction;
                     }
                     break;
-                case ActionType.ActionMyScriptNotes:
+                case ActionType.ConvertToText:
                     try
                     {
-                        if (ExecutionStatus.KO == m_pf.ExecutePlugin((int)AppID.VOMyScriptNotes, (object[])null))
+                        if (ExecutionStatus.PluginNotFound == m_pf.ExecutePlugin((int)AppID.VOMyScriptNotes, (object[])null))
                         {
                             return RulesInterpreter.Status.ActionProcessorNotFound;
                         }
@@ -278,10 +278,10 @@ namespace Calbelia.Pen.Rules
                         return RulesInterpreter.Status.ErrorProcessingAction;
                     }
                     break;
-                case ActionType.ActionWord:
+                case ActionType.SaveContentAsWordDocument:
                     try
                     {
-                        if (ExecutionStatus.KO == m_pf.ExecutePlugin((int)AppID.MSWord, m_parameters))
+                        if (ExecutionStatus.PluginNotFound == m_pf.ExecutePlugin((int)AppID.MSWord, m_parameters))
                         {
                             return RulesInterpreter.Status.ActionProcessorNotFound;
                         }
@@ -292,21 +292,7 @@ namespace Calbelia.Pen.Rules
                         return RulesInterpreter.Status.ErrorProcessingAction;
                     }
                     break;
-                case ActionType.ActionAudio:
-                    try
-                    {
-                        if (ExecutionStatus.KO == m_pf.ExecutePlugin(IO_ACTIONTYPE.ToSpeech, m_parameters))
-                        {
-                            return RulesInterpreter.Status.ActionProcessorNotFound;
-                        }
-                    }
-                    catch (Exception e)
-                    {
-                        t.Error("Rule execution impossible: {0}", e.Message);
-                        return RulesInterpreter.Status.ErrorProcessingAction;
-                    }
-                    break;
-                case ActionType.ActionSaveInImage:
+                case ActionType.SaveContentAsAImage:
                     try
                     {
                         // Parameters[0] must hold the target folder path; the folder is created if

@@ -169,16 +169,16 @@ namespace Calbelia.Pen.Rules
         private static RuleCollection GetDefaultRules()
         {
             RuleCollection rc = new RuleCollection();
-            rc.Add(new Rule(ActivityType.Email, ActionType.ActionSendTo, null, Rule.OwnerEnum.System));
-            rc.Add(new Rule(ActivityType.ToDo, ActionType.ActionToDo, null, Rule.OwnerEnum.System));
-            rc.Add(new Rule(ActivityType.Calendar, ActionType.ActionToCalendar, null, Rule.OwnerEnum.System));
-            rc.Add(new Rule(ActivityType.Phone, ActionType.ActionWordText, null, Rule.OwnerEnum.System));
-            rc.Add(new Rule(ActivityType.Special, ActionType.ActionPostIt, null, Rule.OwnerEnum.System));
-            // OCR and Drawing have no default action, so the integrity check leaves these rules at
-            // NoAction.
-            rc.Add(new Rule(ActivityType.OCR, ActionType.NoAction, null, Rule.OwnerEnum.System));
+            rc.Add(new Rule(ActivityType.EMail, ActionType.OpenAsANewEmail, null, Rule.OwnerEnum.System));
+            rc.Add(new Rule(ActivityType.ToDo, ActionType.OpenAsANewToDoEntry, null, Rule.OwnerEnum.System));
+            rc.Add(new Rule(ActivityType.Calendar, ActionType.OpenAsANewCalendarEntry, null, Rule.OwnerEnum.System));
+            rc.Add(new Rule(ActivityType.Note, ActionType.OpenAsANewWordDocument, null, Rule.OwnerEnum.System));
+            rc.Add(new Rule(ActivityType.PostIt, ActionType.OpenAsANewPostItNote, null, Rule.OwnerEnum.System));
+            // None, Drawing and Custom have no default action, so the integrity check leaves these
+            // rules at NoAction.
+            rc.Add(new Rule(ActivityType.None, ActionType.NoAction, null, Rule.OwnerEnum.System));
             rc.Add(new Rule(ActivityType.Drawing, ActionType.NoAction, null, Rule.OwnerEnum.System));
-            rc.Add(new Rule(ActivityType.ScreenTranslation, ActionType.ActionAudio, null, Rule.OwnerEnum.System));
+            rc.Add(new Rule(ActivityType.Custom, ActionType.NoAction, null, Rule.OwnerEnum.System));
             return rc;
         }
         #endregion
@@ -239,17 +239,15 @@ namespace Calbelia.Pen.Rules
         {
             ActionType at = ActionType.NoAction;
             if (ActivityType.Calendar == activity)
-                at = ActionType.ActionToCalendar;
-            else if (ActivityType.ScreenTranslation == activity)
-                at = ActionType.ActionAudio;
-            else if (ActivityType.Email == activity)
-                at = ActionType.ActionSendTo;
-            else if (ActivityType.Phone == activity)
-                at = ActionType.ActionWordText;
-            else if (ActivityType.Special == activity)
-                at = ActionType.ActionPostIt;
+                at = ActionType.OpenAsANewCalendarEntry;
+            else if (ActivityType.EMail == activity)
+                at = ActionType.OpenAsANewEmail;
+            else if (ActivityType.Note == activity)
+                at = ActionType.OpenAsANewWordDocument;
+            else if (ActivityType.PostIt == activity)
+                at = ActionType.OpenAsANewPostItNote;
             else if (ActivityType.ToDo == activity)
-                at = ActionType.ActionToDo;
+                at = ActionType.OpenAsANewToDoEntry;
             return at;
         }
 
@@ -265,13 +263,13 @@ namespace Calbelia.Pen.Rules
             bool result = false;
 
             // *** single actions
-            if (actionType == ActionType.ActionToDo)
+            if (actionType == ActionType.OpenAsANewToDoEntry)
             {
                 PluginFactory pf = new PluginFactory(null);
                 if (!pf.IsPluginsLoaded())
                     pf.ReLoadAllPlugins();
 
-                string[] apps = pf.GetApps(null, IO_ACTIONTYPE.ConvertFromTodo);
+                string[] apps = pf.GetApps(null, IO_ACTIONTYPE.IO_EXPORT_AS_TODO);
                 foreach (string app in apps)
                 {
                     // The plugin list always holds a "no application" entry; the action counts as
@@ -284,13 +282,13 @@ namespace Calbelia.Pen.Rules
                     }
                 }
             }
-            if (actionType == ActionType.ActionToCalendar)
+            if (actionType == ActionType.OpenAsANewCalendarEntry)
             {
                 PluginFactory pf = new PluginFactory(null);
                 if (!pf.IsPluginsLoaded())
                     pf.ReLoadAllPlugins();
 
-                string[] apps = pf.GetApps(null, IO_ACTIONTYPE.ConvertFromCalendar);
+                string[] apps = pf.GetApps(null, IO_ACTIONTYPE.IO_EXPORT_AS_CALENDAR);
                 foreach (string app in apps)
                 {
                     if (0 != app.CompareTo(Calbelia.Pen.PlugIns.Resources.Manager.GetString("NoApplication")))
@@ -301,13 +299,13 @@ namespace Calbelia.Pen.Rules
                     }
                 }
             }
-            if (actionType == ActionType.ActionSendTo)
+            if (actionType == ActionType.OpenAsANewEmail)
             {
                 PluginFactory pf = new PluginFactory(null);
                 if (!pf.IsPluginsLoaded())
                     pf.ReLoadAllPlugins();
 
-                string[] apps = pf.GetApps(null, IO_ACTIONTYPE.ConvertFromEmail);
+                string[] apps = pf.GetApps(null, IO_ACTIONTYPE.IO_EXPORT_AS_EMAIL);
                 foreach (string app in apps)
                 {
                     if (0 != app.CompareTo(Calbelia.Pen.PlugIns.Resources.Manager.GetString("NoApplication")))
@@ -320,7 +318,7 @@ namespace Calbelia.Pen.Rules
             }
 
             // *** Online Apps
-            if (actionType == ActionType.ActionOneNote)
+            if (actionType == ActionType.OpenAsANewOneNoteDocument)
             {
                 IConfiguration conf = new Calbelia.Configuration.Registry.RegistryManager();
                 string oneNotePath = @"HKEY_LOCAL_MACHINE\SOFTWARE\Microsoft\Windows\CurrentVersion\App Paths\OneNote.exe\";
@@ -328,29 +326,29 @@ namespace Calbelia.Pen.Rules
                 // The key counts as present when reading it does not give back the "-1" default.
                 result = !("-1" == conf.GetString(oneNotePath, "-1"));
             }
-            if (actionType == ActionType.ActionMSJourn)
+            if (actionType == ActionType.OpenAsANewJournalDocument)
             {
                 IConfiguration conf = new Calbelia.Configuration.Registry.RegistryManager();
                 string journPath = @"HKEY_LOCAL_MACHINE\SOFTWARE\Microsoft\Windows\CurrentVersion\App Paths\Journal.exe\";
 
                 result = !("-1" == conf.GetString(journPath, "-1"));
             }
-            if (actionType == ActionType.ActionPostIt)
+            if (actionType == ActionType.OpenAsANewPostItNote)
             {
                 IConfiguration conf = new Calbelia.Configuration.Registry.RegistryManager();
                 string postit = @"HKEY_CLASSES_ROOT\PSN2Note.MakeANote\CLSID\";
 
                 result = !("-1" == conf.GetString(postit, "-1"));
             }
-            if (actionType == ActionType.ActionWord ||
-                actionType == ActionType.ActionWordText)
+            if (actionType == ActionType.SaveContentAsWordDocument ||
+                actionType == ActionType.OpenAsANewWordDocument)
             {
                 IConfiguration conf = new Calbelia.Configuration.Registry.RegistryManager();
                 string msword = @"HKEY_CLASSES_ROOT\Word.Application\CurVer\";
 
                 result = !("-1" == conf.GetString(msword, "-1"));
             }
-            if (actionType == ActionType.ActionMyScriptNotes)
+            if (actionType == ActionType.ConvertToText)
             {
                 IConfiguration conf = new Calbelia.Configuration.Registry.RegistryManager();
                 string mynotes = @"HKEY_LOCAL_MACHINE\SOFTWARE\Vision Objects\MyScript Notes\InstallDir";
@@ -359,8 +357,7 @@ namespace Calbelia.Pen.Rules
             }
 
             // *** not connected to any software
-            if (actionType == ActionType.ActionAudio ||
-                actionType == ActionType.ActionSaveInImage ||
+            if (actionType == ActionType.SaveContentAsAImage ||
                 actionType == ActionType.NoAction)
                 result = true;
 

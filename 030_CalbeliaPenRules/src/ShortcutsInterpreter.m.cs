@@ -38,8 +38,9 @@ namespace Calbelia.Pen.Rules
                 if (0 == aDoc.EditableDocumentInformation.To.ToUpper().CompareTo(s.ToUpper()))
                 {
                     // m_data runs parallel to m_aliases, so index i gives the expansion of alias
-                    // s.
-                    aDoc.EditableDocumentInformation.To = m_data[i];
+                    // s; an alias with no expansion leaves To as it was.
+                    if (!String.IsNullOrEmpty(m_data[i]))
+                        aDoc.EditableDocumentInformation.To = m_data[i];
                     return; 
                 }
                 i++;

@@ -31,7 +31,7 @@ namespace Calbelia.Pen.Search.Applicative
         private int m_nbOfDocsToVisit = 0;
         private Visitor m_visitor = new Visitor();
         
-        private Document.ModelType m_loadingModel = Document.ModelType.RAW_HWR;
+        private Document.ModelType m_loadingModel = Document.ModelType.AllExceptStrokes;
         private StateType m_state = StateType.Idle;
         private Thread m_explorerThread = null;
         private Thread m_visitorThread = null;
@@ -250,7 +250,7 @@ namespace Calbelia.Pen.Search.Applicative
         protected void DoVisit() 
         {
             m_visitor.StartTime = DateTime.Now;
-            m_folder.Accept(m_visitor);
+            ((IVisitable)m_folder).Accept(m_visitor);
             m_state = StateType.Idle; //finished -> no more running
             if(((IExecution)this).ProgressHandler != null)
             {    

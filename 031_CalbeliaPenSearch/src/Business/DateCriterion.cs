@@ -1,10 +1,7 @@
 using System;
 using System.IO;
 
-using Calbelia.Core.Configuration;
 using Calbelia.Diagnostics.DesignByContract;
-
-using Calbelia.Timer;
 
 using Calbelia.Pen.HandwrittenData.Business;
 
@@ -58,6 +55,55 @@ namespace Calbelia.Pen.Search.Business
         private readonly TimeSpan TWO_DAYS = new TimeSpan(2, 0, 0, 0);
         private readonly TimeSpan TWO_WEEKS = new TimeSpan(14, 0, 0, 0);
         private readonly TimeSpan TWO_MONTHS;
+
+        /// <summary>
+        /// Sets the bounds from the range: Today and Yesterday ignore the date; Exactly, Before and
+        /// After take its whole day; the Within ranges span that long before and after its day.
+        /// </summary>
+        public DateCriterion(DateTypeType type, DateRangeType range, DateTime date)
+        {
+            m_type = type;
+            m_range = range;
+            m_date = date;
+            TWO_MONTHS = date.Date - date.Date.AddMonths(-2);
+
+            DateTime day = date.Date;
+            m_minDate = DateTime.MinValue;
+            m_maxDate = DateTime.MaxValue;
+            switch (range)
+            {
+                case DateRangeType.Today:
+                    m_minDate = DateTime.Today;
+                    m_maxDate = DateTime.Today + TWENTY_FOUR_HOURS - ONE_SECOND;
+                    break;
+                case DateRangeType.Yesterday:
+                    m_minDate = DateTime.Today - TWENTY_FOUR_HOURS;
+                    m_maxDate = DateTime.Today - ONE_SECOND;
+                    break;
+                case DateRangeType.Exactly:
+                    m_minDate = day;
+                    m_maxDate = day + TWENTY_FOUR_HOURS - ONE_SECOND;
+                    break;
+                case DateRangeType.Before:
+                    m_maxDate = day - ONE_SECOND;
+                    break;
+                case DateRangeType.After:
+                    m_minDate = day + TWENTY_FOUR_HOURS;
+                    break;
+                case DateRangeType.WithinTwoDays:
+                    m_minDate = day - TWO_DAYS;
+                    m_maxDate = day + TWENTY_FOUR_HOURS + TWO_DAYS - ONE_SECOND;
+                    break;
+                case DateRangeType.WithinTwoWeeks:
+                    m_minDate = day - TWO_WEEKS;
+                    m_maxDate = day + TWENTY_FOUR_HOURS + TWO_WEEKS - ONE_SECOND;
+                    break;
+                case DateRangeType.WithinTwoMonths:
+                    m_minDate = day - TWO_MONTHS;
+                    m_maxDate = day.AddMonths(2) + TWENTY_FOUR_HOURS - ONE_SECOND;
+                    break;
+            }
+        }
 
         private DateTypeType Type
         {

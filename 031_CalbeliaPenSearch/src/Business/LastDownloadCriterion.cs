@@ -1,4 +1,7 @@
 using System;
+using System.Globalization;
+using Calbelia.Configuration;
+using Calbelia.Configuration.Registry;
 using Calbelia.Pen.HandwrittenData.Business;
 
 namespace Calbelia.Pen.Search.Business
@@ -8,6 +11,22 @@ namespace Calbelia.Pen.Search.Business
         private readonly string m_penId;
         private readonly DateTime m_lastDownloadTime;
         private readonly string m_localGuid;
+
+        /// <summary>
+        /// Takes the pen id and time of the last download from the values the synchronizer writes
+        /// under Download\ (LastPenId, LastDownloadTime) and this computer's local GUID; with no
+        /// download recorded, no page matches.
+        /// </summary>
+        public LastDownloadCriterion()
+        {
+            IConfiguration registry = new RegistryManager();
+            string root = @"HKEY_CURRENT_USER\" + Configuration.DownloadRootKey;
+            m_penId = registry.GetString(root + "LastPenId", String.Empty);
+            string time = registry.GetString(root + "LastDownloadTime", String.Empty);
+            m_lastDownloadTime = time.Length == 0 ? DateTime.MaxValue :
+                DateTime.Parse(time, CultureInfo.InvariantCulture, DateTimeStyles.RoundtripKind);
+            m_localGuid = Configuration.IOLocalGUID;
+        }
 
         #region Criterion Members
         /// <summary>

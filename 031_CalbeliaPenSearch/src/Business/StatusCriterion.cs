@@ -50,7 +50,7 @@ namespace Calbelia.Pen.Search.Business
         {
             bool satisfied = false;
             // The mask is read as one status value, not bit by bit. Any value other than Done,
-            // NotDone or Both never matches.
+            // Draft or All never matches.
             switch((EditableDocumentInformation.StatusType)this.StatusMask)
             {
                 case EditableDocumentInformation.StatusType.Done:
@@ -60,14 +60,14 @@ namespace Calbelia.Pen.Search.Business
                     }
                     break;
                         
-                case EditableDocumentInformation.StatusType.NotDone:
+                case EditableDocumentInformation.StatusType.Draft:
                     if (!isDone) 
                     {
                         satisfied = true;
                     }
                     break;
 
-                case EditableDocumentInformation.StatusType.Both:
+                case EditableDocumentInformation.StatusType.All:
                     satisfied = true;
                     break;
 

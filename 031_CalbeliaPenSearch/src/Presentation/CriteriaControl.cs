@@ -8,7 +8,6 @@ using System.Text.RegularExpressions;
 using Calbelia.IO;
 using Calbelia.UI;
 using Calbelia.UI.Wrappers;
-using Calbelia.UI.Resources;
 using Calbelia.Core;
 using Calbelia.Pen.HandwrittenData;
 using Calbelia.Pen.HandwrittenData.Business;
@@ -75,10 +74,10 @@ namespace Calbelia.Pen.Search.Presentation
 
 
 		readonly uint[] DATE_TYPES = {
-	                             (uint) DateCriterion.DateTypeType.Any,
+	                             (uint) DateCriterion.DateTypeType.Download,
 	                             (uint) DateCriterion.DateTypeType.LastDownloadOnly,
-	                             (uint) DateCriterion.DateTypeType.Created,
-	                             (uint) DateCriterion.DateTypeType.Modified};
+	                             (uint) DateCriterion.DateTypeType.Creation,
+	                             (uint) DateCriterion.DateTypeType.Modification};
 
 
 		private DateTypeComboBoxHelper m_dateTypeHelper = null;
@@ -1370,7 +1369,7 @@ namespace Calbelia.Pen.Search.Presentation
 		/// </summary>
 		private void ResetDateType()
 		{
-			m_dateTypeHelper.SetSelectedValue((uint) DateCriterion.DateTypeType.Any);
+			m_dateTypeHelper.SetSelectedValue((uint) DateCriterion.DateTypeType.Download);
 		}
 
 
