@@ -46,7 +46,7 @@ namespace Calbelia.Pen.Synchronizer
 			// The tray executable is expected beside this installer assembly, so moving either
 			// file breaks the registration path.
 			String installPath = Path.GetDirectoryName( Assembly.GetExecutingAssembly().Location );
-			string filePath = installPath + @"\" + @"Calbelia.Pen.TrayIcon.exe";
+			string filePath = Path.Combine( installPath, @"Calbelia.Pen.TrayIcon.exe" );
 			// Registration happens before base.Install so a failure here throws before the base
 			// installer runs, and the installer framework then calls Rollback.
 			Calbelia.Runtime.Remoting.LocalServer.Register( typeof( ISynchronizer ), filePath );

@@ -18,8 +18,8 @@ namespace Calbelia.Pen.Organizer.Launcher
         {
             try
             {
-                /*添加一行试图解决自動更新的语言显示问题*/
-                Configuration.SetCurrentUICulture();
+                // The UI language comes from the settings, so that it holds after an automatic update too.
+                Calbelia.Pen.Configuration.SetCurrentUICulture();
 
                 return Organizer.Main(args);
             }

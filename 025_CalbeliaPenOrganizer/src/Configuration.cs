@@ -19,7 +19,7 @@ namespace Calbelia.Pen.Organizer
         /// <summary>
         /// Application registry manager
         /// </summary>
-        private static ApplicationRegistryManager m_registry;
+        private static ApplicationRegistryManager m_registry = new ApplicationRegistryManager(Microsoft.Win32.Registry.CurrentUser, Constants.Root);
 
         /// <summary>
         /// Constants class

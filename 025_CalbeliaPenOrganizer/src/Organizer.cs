@@ -243,12 +243,12 @@ namespace Calbelia.Pen.Organizer
             // A zero handle means no window was found, so activation is refused.
             Check.Require.IsTrue(instance != IntPtr.Zero, "instance", typeof(ArgumentException));
 
-            int windowLong = (int)User32.GetWindowLong(instance, (int)WindowLongIndexes.GWL_STYLE);
+            int windowLong = (int)User32.GetWindowLong(instance, User32.GWL_STYLE);
             // Only a minimized window is restored, so a maximized one keeps its state.
-            if ((windowLong & (int)WindowStyles.WS_MINIMIZE) == (int)WindowStyles.WS_MINIMIZE)
+            if ((windowLong & (int)User32.WS_MINIMIZED) == (int)User32.WS_MINIMIZED)
             {
                 // Unminimized the window
-                User32.ShowWindow(instance, (int)ShowWindowValue.SW_RESTORE);
+                User32.ShowWindow(instance, User32.SW_RESTORE);
             }
 
             // Activate the window

@@ -105,13 +105,11 @@ namespace Calbelia.Pen.ShellExtension
 					return hr;
 				}
 
-				// The file name is read 16 bytes past the start of the column data and compared
-				// case-insensitively.
-				SHCOLUMNDATA* psch = (SHCOLUMNDATA*)((byte*)pscd + 16);
-				if (string.Compare(new string((char*)psch), m_lastFileName, true) != 0)
+				// The file name is compared case-insensitively.
+				if (string.Compare(new string(pscd->wszFile), m_lastFileName, true) != 0)
 				{
-					m_lastFileName = new string((char*)psch);
-					m_lastDocument = m_serializer.Load(m_lastFileName, Document.ModelType.Minimal);
+					m_lastFileName = new string(pscd->wszFile);
+					m_lastDocument = m_serializer.Load(m_lastFileName, Document.ModelType.ShortInfoOnly);
 				}
 				m_columns[pscid->pid].InitItemData(m_lastDocument, pvarData);
 				hr = ComCodes.S_OK;

@@ -33,7 +33,7 @@ namespace Calbelia.Pen.ShellExtension
 		{
 			try
 			{
-				Document cdoc = m_serializer.Load(m_fileName, Document.ModelType.Thumb);
+				Document cdoc = m_serializer.Load(m_fileName, Document.ModelType.All);
 				Graphics graph = Graphics.FromImage(m_bitmap);
 				graph.Clear(Color.FromArgb(214, 223, 247));
 
@@ -57,6 +57,15 @@ namespace Calbelia.Pen.ShellExtension
 			}
 
 			m_evDone.Set();
+		}
+
+		/// <summary>
+		/// Waits until Run has made the image and returns it as an HBITMAP, or null if it failed.
+		/// </summary>
+		public unsafe void* GetResult()
+		{
+			m_evDone.WaitOne();
+			return m_bitmap == null ? null : m_bitmap.GetHbitmap().ToPointer();
 		}
 
 		protected virtual void Dispose(bool disposing)

@@ -17,7 +17,7 @@ namespace Calbelia.Pen.ShellExtension
 		//***	Inherited ICmd members								***//
 		///////////////////////////////////////////////////////////////////////
 
-		public virtual void Invoke()
+		public override void Invoke()
 		{
 			try
 			{

@@ -13,7 +13,7 @@ namespace Calbelia.Pen.ShellExtension
 	/// <summary>
 	/// Holds the caller's list by reference, so later changes to it are seen by the command.
 	/// </summary>
-	class FileCmd
+	abstract class FileCmd : Cmd
 	{
 		protected ArrayList    m_files;
 		public    FileCmd(ArrayList files) : base()

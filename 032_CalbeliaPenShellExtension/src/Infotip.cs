@@ -2,7 +2,7 @@ using System;
 using System.Windows.Forms;
 using System.Runtime.InteropServices;
 using Calbelia.Pen.DocumentProperties;
-using Calbelia.Pen.Resources;
+using static Calbelia.Pen.ShellExtension.Resources;
 using Microsoft.Win32;
 using Calbelia.Pen.DocumentProperties.Utilities;
 using Calbelia.Pen.DocumentProperties.Applicative;
@@ -21,6 +21,12 @@ namespace Calbelia.Pen.ShellExtension
     [ComVisible(true)]
     public class InfoTip : PersistFile, gcIQueryInfo, gcIObjectSafety
     {
+        private static Guid m_classId = typeof(InfoTip).GUID;
+
+        public InfoTip() : base(ref m_classId)
+        {
+        }
+
         #region Behaviour
 
         /// <summary>
@@ -84,7 +90,7 @@ namespace Calbelia.Pen.ShellExtension
             // FileName is inherited from PersistFile and holds a path only once the shell has
             // initialized this instance through gcIPersistFile, so Construct must not run before
             // that.
-            DocumentProperty[] documentPropertyList = controller.Load(FileName);
+            DocumentPropertyBag documentPropertyList = controller.Load(FileName);
 
             // Adding infotip data
             return Calbelia.Pen.DocumentProperties.Utilities.Resources.GetToolTip(documentPropertyList);
@@ -92,6 +98,27 @@ namespace Calbelia.Pen.ShellExtension
         #endregion
 
         #region Shell extension COM interface
+
+        /// <summary>
+        /// Gives the tooltip text of the file, allocated with the COM task allocator as the shell
+        /// frees it.
+        /// </summary>
+        /// <param name="dwFlags">The QITIPF_* flags</param>
+        /// <param name="ppwszTip">The returned tooltip text</param>
+        /// <returns>S_OK, or E_FAIL if the file cannot be read.</returns>
+        public virtual unsafe int GetInfoTip(uint dwFlags, ushort** ppwszTip)
+        {
+            try
+            {
+                *ppwszTip = (ushort*)Marshal.StringToCoTaskMemUni(Construct());
+                return 0;
+            }
+            catch (Exception)
+            {
+                *ppwszTip = null;
+                return unchecked((int)ComCodes.E_FAIL);
+            }
+        }
 
         /// <summary>
         /// Provides flags to indicate how to retrieve the information tip.
@@ -143,7 +170,7 @@ namespace Calbelia.Pen.ShellExtension
             // The doubled braces emit literal braces around the default "D" form, giving
             // "{bce7ed9f-8585-48d1-88fa-0502943ce563}": lowercase, because Guid.ToString() does
             // not keep the attribute's casing.
-            global::Module.UnregisterComServer(string.Format("{{{0}}}", classId.ToString()));
+            Module.UnregisterComServer(string.Format("{{{0}}}", classId.ToString()));
         }
         #endregion
     }

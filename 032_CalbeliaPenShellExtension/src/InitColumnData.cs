@@ -14,10 +14,42 @@ namespace Calbelia.Pen.ShellExtension
 		public unsafe virtual void InitItemData(Document document, tagVARIANT* pvarData)
 		{
 		}
+
+		public unsafe virtual void InitColumnInfo(SHCOLUMNINFO* psci)
+		{
+		}
+
+		/// <summary>
+		/// Describes a text column of Column's format id; pid is the column's place in Column.
+		/// </summary>
+		protected static unsafe void InitColumnInfo(SHCOLUMNINFO* psci, uint pid, string title, string description)
+		{
+			psci->scid.fmtid = typeof(Column).GUID;
+			psci->scid.pid = pid;
+			psci->vt = 8;           // VT_BSTR
+			psci->fmt = 0;          // LVCFMT_LEFT
+			psci->cChars = 20;
+			psci->csFlags = 1;      // SHCOLSTATE_TYPE_STR
+			CopyString(psci->wszTitle, 80, title);
+			CopyString(psci->wszDescription, 128, description);
+		}
+
+		private static unsafe void CopyString(char* destination, int size, string text)
+		{
+			int length = Math.Min(text.Length, size - 1);
+			for (int i = 0; i < length; i++)
+				destination[i] = text[i];
+			destination[length] = '\0';
+		}
 	}
 
 	class InitColumnDataTo : InitColumnData
 	{
+		public override unsafe void InitColumnInfo(SHCOLUMNINFO* psci)
+		{
+			InitColumnInfo(psci, 0, Title, Description);
+		}
+
 		/// <summary>
 		/// The value is written into the caller's variant in place; the pointer is only wrapped,
 		/// not owned.
@@ -38,6 +70,11 @@ namespace Calbelia.Pen.ShellExtension
 
 	class InitColumnDataSubject : InitColumnData
 	{
+		public override unsafe void InitColumnInfo(SHCOLUMNINFO* psci)
+		{
+			InitColumnInfo(psci, 1, Title, Description);
+		}
+
 		public override unsafe void InitItemData(Document document, tagVARIANT* pvarData)
 		{
 			IntPtr indirect = new IntPtr(pvarData);
@@ -50,6 +87,11 @@ namespace Calbelia.Pen.ShellExtension
 
 	class InitColumnDataLastDownload : InitColumnData
 	{
+		public override unsafe void InitColumnInfo(SHCOLUMNINFO* psci)
+		{
+			InitColumnInfo(psci, 2, Title, Description);
+		}
+
 		public override unsafe void InitItemData(Document document, tagVARIANT* pvarData)
 		{
 			// DateTime.MinValue marks a document never downloaded, shown as an empty cell rather
@@ -73,6 +115,11 @@ namespace Calbelia.Pen.ShellExtension
 
 	class InitColumnDataComment : InitColumnData
 	{
+		public override unsafe void InitColumnInfo(SHCOLUMNINFO* psci)
+		{
+			InitColumnInfo(psci, 3, Title, Description);
+		}
+
 		public override unsafe void InitItemData(Document document, tagVARIANT* pvarData)
 		{
 			IntPtr indirect = new IntPtr(pvarData);

@@ -22,6 +22,29 @@ namespace Calbelia.Pen.ShellExtension
 			Committed += new InstallEventHandler(OnCommitted);
 		}
 
+		/// <summary>
+		/// Registers the four handlers and the .pen file type with its open verb.
+		/// </summary>
+		public override void Install(IDictionary stateSaver)
+		{
+			base.Install(stateSaver);
+			Microsoft.Win32.Registry.ClassesRoot.CreateSubKey(".pen").SetValue("", "Penfile");
+			Microsoft.Win32.Registry.ClassesRoot.CreateSubKey(@"Penfile\shell\open\command").SetValue("", Menu.GetCommand());
+			Module.RegisterComServer(typeof(Menu), @"Penfile\shellex\ContextMenuHandlers\Calbelia.Pen");
+			Module.RegisterComServer(typeof(InfoTip), @"Penfile\shellex\" + SystemGuid.IQueryInfoGuid);
+			Module.RegisterComServer(typeof(Thumbnails), @"Penfile\shellex\" + SystemGuid.IExtractImageGuid);
+			Module.RegisterComServer(typeof(Column), @"Folder\shellex\ColumnHandlers\{" + typeof(Column).GUID + "}");
+		}
+
+		public override void Uninstall(IDictionary savedState)
+		{
+			base.Uninstall(savedState);
+			Menu.UnregisterServer();
+			InfoTip.UnregisterServer();
+			Thumbnails.UnregisterServer();
+			Module.UnregisterComServer("{" + typeof(Column).GUID + "}");
+		}
+
 		public override void Commit(IDictionary savedState)
 		{
 			base.Commit (savedState);
@@ -41,7 +64,7 @@ namespace Calbelia.Pen.ShellExtension
 		/// Kills every explorer process, then waits up to ten seconds for the last one killed to
 		/// exit. Off NT, the process is ended through a native handle instead.
 		/// </summary>
-		private void KillAllExplorerProcess()
+		private unsafe void KillAllExplorerProcess()
 		{
 			Process kplr = null;
 

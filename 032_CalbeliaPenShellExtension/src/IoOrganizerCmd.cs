@@ -7,7 +7,7 @@ using Microsoft.Win32;
 
 namespace Calbelia.Pen.ShellExtension
 {
-	partial class IoOrganizerCmd : FileCmd
+	abstract partial class IoOrganizerCmd : FileCmd
 	{
 		public IoOrganizerCmd(ArrayList files) : base(files)
 		{
@@ -24,7 +24,7 @@ namespace Calbelia.Pen.ShellExtension
 		//***	Methodds ***//
 		//////////////////////////////////////////////////////////////		
 
-		public virtual void Invoke()
+		public override void Invoke()
 		{
 			int i;
 			String args="/group";
@@ -51,7 +51,7 @@ namespace Calbelia.Pen.ShellExtension
 		//***	Methodds ***//
 		//////////////////////////////////////////////////////////////		
 
-		public virtual void Invoke()
+		public override void Invoke()
 		{
 			String args="/ungroup";
 			// Only the first selected file is ungrouped.

@@ -58,10 +58,9 @@ namespace Calbelia.Pen.ShellExtension
 				if ((lpici->fMask & CmicMaskFlagNoUi) != 0)
 					return unchecked((int)ComCodes.E_FAIL);
 
-				// The command id is read as an int 12 bytes into the invoke structure and used as
-				// an index into m_cmds. Ids must therefore follow the order in which commands were
-				// added.
-				int cmd = *(int*)((byte*)lpici + 12);
+				// The command id is read from lpVerb and used as an index into m_cmds. Ids must
+				// therefore follow the order in which commands were added.
+				int cmd = (int)lpici->lpVerb;
 
 				((Cmd)m_cmds[cmd]).Invoke();
 			}
@@ -93,7 +92,7 @@ namespace Calbelia.Pen.ShellExtension
 			try
 			{
 				for (int i = 0; i < m_files.Count; ++i)
-					documents[i] = serializer.Load(m_files[i].ToString(), Document.ModelType.Thumb);
+					documents[i] = serializer.Load(m_files[i].ToString(), Document.ModelType.All);
 			}
 			catch (Exception)
 			{
@@ -128,7 +127,7 @@ namespace Calbelia.Pen.ShellExtension
 		{
 			Guid guid = typeof(Menu).GUID;
 			// The class GUID is passed wrapped in braces.
-			Module.u(String.Format("{{{0}}}", guid.ToString()));
+			Module.UnregisterComServer(String.Format("{{{0}}}", guid.ToString()));
 		}
 
 		#endregion //Unregistration routine
@@ -176,7 +175,7 @@ namespace Calbelia.Pen.ShellExtension
         {
             // Only the first selected file is checked; ungroup is offered only for a document of
             // two or more pages.
-            Document doc = m_serializer.Load(m_files[0].ToString(), Document.ModelType.Minimal);
+            Document doc = m_serializer.Load(m_files[0].ToString(), Document.ModelType.ShortInfoOnly);
             if (doc.Pages.Length < 2)
                 return 0;
 
@@ -192,7 +191,7 @@ namespace Calbelia.Pen.ShellExtension
 			return 1;
 		}
 
-		private static string GetCommand()
+		internal static string GetCommand()
 		{
 			// On NT the file goes in as "%1" with any further arguments via %*. Otherwise only the
 			// quoted first file is passed.

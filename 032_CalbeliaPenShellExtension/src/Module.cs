@@ -91,6 +91,34 @@ namespace Calbelia.Pen.ShellExtension
         [SuppressUnmanagedCodeSecurity]
         public static extern uint DragQueryFileA(void* drop, uint file, sbyte* fileName, uint length);
 
+        /// <summary>
+        /// Registers a managed COM class under HKCR\CLSID as the runtime's in-process server and
+        /// names it as the default value of the shell's handler key.
+        /// </summary>
+        public static void RegisterComServer(Type type, string handlerKey)
+        {
+            string classId = string.Format("{{{0}}}", type.GUID.ToString());
+            using (RegistryKey server = Registry.ClassesRoot.CreateSubKey(@"CLSID\" + classId + @"\InprocServer32"))
+            {
+                server.SetValue("", "mscoree.dll");
+                server.SetValue("ThreadingModel", "Apartment");
+                server.SetValue("Class", type.FullName);
+                server.SetValue("Assembly", type.Assembly.FullName);
+                server.SetValue("RuntimeVersion", type.Assembly.ImageRuntimeVersion);
+                server.SetValue("CodeBase", type.Assembly.CodeBase);
+            }
+            Registry.ClassesRoot.CreateSubKey(@"CLSID\" + classId).SetValue("", type.FullName);
+            Registry.ClassesRoot.CreateSubKey(handlerKey).SetValue("", classId);
+        }
+
+        /// <summary>
+        /// Removes the HKCR\CLSID registration of a class, given as "{guid}".
+        /// </summary>
+        public static void UnregisterComServer(string classId)
+        {
+            Registry.ClassesRoot.DeleteSubKeyTree(@"CLSID\" + classId, false);
+        }
+
         public static PRegistryKey* AttachRegistryKey(PRegistryKey* slot, RegistryKey regKey)
         {
             // A normal GCHandle keeps the key reachable by the collector until FreeHandle releases

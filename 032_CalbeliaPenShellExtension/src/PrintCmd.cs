@@ -22,7 +22,7 @@ namespace Calbelia.Pen.ShellExtension
 		//***	Inherited ICmd members								***//
 		//////////////////////////////////////////////////////////////////////
 
-		public virtual void Invoke()
+		public override void Invoke()
 		{
 			// If any one file fails to load, the whole print is abandoned and nothing is printed.
 			try
@@ -35,7 +35,7 @@ namespace Calbelia.Pen.ShellExtension
 				// One slot per selected file, so document index matches file index.
 				documents = new Document[m_files.Count] ;
 				for ( index = 0 ; index < m_files.Count ; index++ )
-					documents[ index ] = documentSerializer.Load( m_files[index].ToString( ), Document.ModelType.Default ) ;
+					documents[ index ] = documentSerializer.Load( m_files[index].ToString( ), Document.ModelType.All ) ;
 				PrintManager printManager = new PrintManager( documents , null , null ) ;
 				printManager.Print();
 			}

@@ -45,7 +45,7 @@ namespace Calbelia.Pen.ShellExtension
             try
             {
                 m_createAsyncImageManager.Queue(m_asyncImage);
-                *(int*)phBmpThumbnail = m_createAsyncImageManager.GetResult(m_asyncImage);
+                *phBmpThumbnail = m_createAsyncImageManager.GetResult(m_asyncImage);
                 m_asyncImage.Dispose();
                 // -2147467259 is E_FAIL (0x80004005); a null bitmap handle is reported as a
                 // failure rather than S_OK.
@@ -152,7 +152,7 @@ namespace Calbelia.Pen.ShellExtension
         {
             Guid classId = typeof(Thumbnails).GUID;
             // Builds the same "{guid}" form as InfoTip does, from this class's Guid attribute.
-            global::Module.UnregisterComServer(string.Format("{{{0}}}", classId.ToString()));
+            Module.UnregisterComServer(string.Format("{{{0}}}", classId.ToString()));
         }
         #endregion
     }

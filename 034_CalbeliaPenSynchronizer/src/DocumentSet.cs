@@ -76,7 +76,7 @@ namespace Calbelia.Pen.Synchronizer
 				if (m_completed)
 					this.Invoke(handler, id, this,
 						new DocumentSetCompletedArgs(
-						DocumentSetCompletionStatus.OK), SubscriptionQueue);
+						DocumentSetCompletionStatus.Success), SubscriptionQueue);
 			}
 		}
 
@@ -239,8 +239,8 @@ namespace Calbelia.Pen.Synchronizer
 				UpdateLDMData();
 			}
 			DocumentSetCompletionStatus status = (success ?
-				DocumentSetCompletionStatus.OK :
-				DocumentSetCompletionStatus.Error);
+				DocumentSetCompletionStatus.Success :
+				DocumentSetCompletionStatus.Canceled);
 			DocumentSetCompletedArgs args =
 				new DocumentSetCompletedArgs(status);
 
@@ -307,7 +307,7 @@ namespace Calbelia.Pen.Synchronizer
 
 				foreach (string name in list)
 				{
-					Document doc = ser.Load(name, Document.ModelType.Editable);
+					Document doc = ser.Load(name, Document.ModelType.All);
 					if (doc.EditableDocumentInformation.IsDone)
 						newActivitySum++;
 				}

@@ -74,7 +74,7 @@ namespace Calbelia.Pen.Synchronizer
 			{
 				// UI is needed in one-step mode, when the pen was never synchronized, or when a
 				// password is required.
-				return (pen.SynchronizeWhen == Device.PenSynchronizeWhen.OneStep)
+				return (pen.SynchronizeWhen == Device.PenSynchronizeWhen.Now)
 					|| (pen.AlreadySynchronized == false) || (pen.IsPasswordNeeded == true);
 			}
 			catch (Device.PenNotAvailableException)
@@ -164,16 +164,16 @@ namespace Calbelia.Pen.Synchronizer
 			Calbelia.Runtime.Remoting.EventReceiver receiver = Calbelia.Runtime.Remoting.EventReceiver.Get(deviceSync);
 			// Handlers get Engine.Control, so their dialogs come up on that control's thread.
 			// SynchCompleted is registered without it.
-			receiver.AddEvent(Device.EventCodes.ID.SynchAllowTemplateDownload, new EventHandler(OnSynchAllowTemplateDownload), Engine.Control);
-			receiver.AddEvent(Device.EventCodes.ID.SynchTemplateUpdateDone, new EventHandler(OnSynchTemplateUpdateDone), true, Engine.Control);
-			receiver.AddEvent(Device.EventCodes.ID.SynchError, new EventHandler(OnSynchError), true, Engine.Control);
-			receiver.AddEvent(Device.EventCodes.ID.SynchLocalCopyDone, new EventHandler(OnSynchLocalCopyDone), true, Engine.Control);
-			receiver.AddEvent(Device.EventCodes.ID.SynchAllowPadDownload, new EventHandler(OnSynchAllowPadDownload), Engine.Control);
-			receiver.AddEvent(Device.EventCodes.ID.SynchPadDownloadDone, new EventHandler(OnSynchPadDownloadDone), true, Engine.Control);
-			receiver.AddEvent(Device.EventCodes.ID.SynchLimitedApplication, new EventHandler(OnSynchLimitedApplication), true, Engine.Control);
-			receiver.AddEvent(Device.EventCodes.ID.SynchMissingApplication, new EventHandler(OnSynchMissingApplication), true, Engine.Control);
-			receiver.AddEvent(Device.EventCodes.ID.SynchNotifyApplicationProgress, new EventHandler(OnSynchNotifyApplicationProgress), true, Engine.Control);
-			receiver.AddEvent(Device.EventCodes.ID.SynchCompleted, new EventHandler(OnSynchCompleted));
+			receiver.AddEvent((int)Device.SynchronizationEvent.AllowTemplateDownload, new EventHandler(OnSynchAllowTemplateDownload), Engine.Control);
+			receiver.AddEvent((int)Device.SynchronizationEvent.TemplateUpdateDone, new EventHandler(OnSynchTemplateUpdateDone), true, Engine.Control);
+			receiver.AddEvent((int)Device.SynchronizationEvent.Error, new EventHandler(OnSynchError), true, Engine.Control);
+			receiver.AddEvent((int)Device.SynchronizationEvent.LocalCopyDone, new EventHandler(OnSynchLocalCopyDone), true, Engine.Control);
+			receiver.AddEvent((int)Device.SynchronizationEvent.AllowPadDownload, new EventHandler(OnSynchAllowPadDownload), Engine.Control);
+			receiver.AddEvent((int)Device.SynchronizationEvent.PadDownloadDone, new EventHandler(OnSynchPadDownloadDone), true, Engine.Control);
+			receiver.AddEvent((int)Device.SynchronizationEvent.LimitedApplication, new EventHandler(OnSynchLimitedApplication), true, Engine.Control);
+			receiver.AddEvent((int)Device.SynchronizationEvent.MissingApplication, new EventHandler(OnSynchMissingApplication), true, Engine.Control);
+			receiver.AddEvent((int)Device.SynchronizationEvent.NotifyApplicationProgress, new EventHandler(OnSynchNotifyApplicationProgress), true, Engine.Control);
+			receiver.AddEvent((int)Device.SynchronizationEvent.Completed, new EventHandler(OnSynchCompleted));
 		}
 
 		public void OnSynchAllowTemplateDownload(object sender, EventArgs args)
@@ -206,8 +206,8 @@ namespace Calbelia.Pen.Synchronizer
 		public void OnSynchPadDownloadDone(object sender, EventArgs args)
 		{
 			Device.ISynchronization deviceSynch = (Calbelia.Pen.Device.ISynchronization)sender;
-			LplsLib.ErrorCodes code = ((Device.PadDownloadDoneArgs)args).ErrorCode;
-			if (code != ErrorCodes.NoError)
+			LplsLib.ErrorCodes code = (LplsLib.ErrorCodes)((Device.PadDownloadDoneArgs)args).ErrorCode;
+			if (code != ErrorCodes.T_OK)
 			{
 				ShowError(LplsErrorType.PadDownloadFailed, code, ((Device.PadDownloadDoneArgs)args).HttpError);
 				// Shown after the error dialog closes, because both are modal.
@@ -218,8 +218,8 @@ namespace Calbelia.Pen.Synchronizer
 		public void OnSynchNotifyApplicationProgress(object sender, EventArgs args)
 		{
 			Device.ISynchronization deviceSynch = (Calbelia.Pen.Device.ISynchronization)sender;
-			LplsLib.ErrorCodes code = ((Device.NotifyApplicationProgressArgs)args).ErrorCode;
-			if (code != ErrorCodes.NoError)
+			LplsLib.ErrorCodes code = (LplsLib.ErrorCodes)((Device.NotifyApplicationProgressArgs)args).ErrorCode;
+			if (code != ErrorCodes.T_OK)
 			{
 				ShowError(LplsErrorType.NotificationError, code, ((Device.NotifyApplicationProgressArgs)args).ProgId);
 			}

@@ -12,9 +12,7 @@ using System.Windows.Forms;
 using Calbelia.Pen.Device;
 using Calbelia.Pen.Utilities.UI;
 using Calbelia.Pen.Utilities.UI.ArtWork;
-using Calbelia.Pen.Synchronizer.Client;
 using Calbelia.Resources;
-using Calbelia.Runtime.Diagnostics;
 using Calbelia.Runtime.Remoting;
 
 #endregion Using
@@ -46,7 +44,7 @@ namespace Calbelia.Pen.Synchronizer
 
 		private ISynchronization m_synch = null;
 
-		private TransactionLog m_transactionLog = null;
+		private Calbelia.Pen.Device.TransactionLog m_transactionLog = null;
 		private bool m_localCopyStarted = false;
 		private int[] m_hashPassword = null;
 		private bool m_isInfoMode = false;
@@ -922,7 +920,7 @@ namespace Calbelia.Pen.Synchronizer
 				// An Undefined setting on the pen is kept as it is; only a defined setting takes
 				// the checkbox value, so closing the dialog never introduces a choice the pen did
 				// not have.
-				pen.SynchronizeWhen = pen.SynchronizeWhen == PenSynchronizeWhen.Undefined ? PenSynchronizeWhen.Undefined : SynchronizeWhen;
+				pen.SynchronizeWhen = pen.SynchronizeWhen == PenSynchronizeWhen.Ask ? PenSynchronizeWhen.Ask : SynchronizeWhen;
 				if (RememberPassword && IsPasswordModified)
 					pen.RememberPassword(Password);
 			}
@@ -991,26 +989,26 @@ namespace Calbelia.Pen.Synchronizer
 				// A checked box maps to KeepLocal and an unchecked one to Clear, and the setter
 				// mirrors this.
 				if (m_checkBoxClearPen.Checked) 
-					return PenTransferMode.KeepLocal; 
+					return PenTransferMode.Copy; 
 				else
-					return PenTransferMode.Clear; 
+					return PenTransferMode.Move; 
 			}
 
 			set 
 			{
-				m_checkBoxClearPen.Checked = (value == PenTransferMode.KeepLocal);
+				m_checkBoxClearPen.Checked = (value == PenTransferMode.Copy);
 			}
 		}
 
 		private PenSynchronizeWhen SynchronizeWhen
 		{
 			// Checked means download on connect; unchecked means download on undock.
-			get { return m_checkBoxAutoDownload.Checked ? PenSynchronizeWhen.Connect : PenSynchronizeWhen.Undock; }
+			get { return m_checkBoxAutoDownload.Checked ? PenSynchronizeWhen.Now : PenSynchronizeWhen.Later; }
 			set 
 			{
 				// only settable if not undefined
-				if (value == PenSynchronizeWhen.Connect || value == PenSynchronizeWhen.Undock)
-					m_checkBoxAutoDownload.Checked = (value == PenSynchronizeWhen.Connect);
+				if (value == PenSynchronizeWhen.Now || value == PenSynchronizeWhen.Later)
+					m_checkBoxAutoDownload.Checked = (value == PenSynchronizeWhen.Now);
 			}
 		}
 
@@ -1120,17 +1118,17 @@ namespace Calbelia.Pen.Synchronizer
 
 			// NotifyApplication events drive the bar during the local copy phase through
 			// OnSynchUploading.
-			er.AddEvent((int)SynchronizerEvent.NotifyApplication, new EventHandler(OnSynchUploading), true, this);											// ufff, weird hack, until Device is synch to trunk
-			er.AddEvent((int)SynchronizerEvent.TransferOpenServiceStart, new EventHandler(OnSynchOpenServiceStarted), true, this);
-			er.AddEvent((int)SynchronizerEvent.TransferOpenServiceProgress, new EventHandler(OnSynchOpenServiceProgress), true, this);
-			er.AddEvent((int)SynchronizerEvent.TransferOpenServiceEnd, new EventHandler(OnSynchOpenServiceDone), true, this);
-			er.AddEvent((int)SynchronizerEvent.TransferLocalServiceStart, new EventHandler(OnSynchLocalServiceStarted), true, this);
-			er.AddEvent((int)SynchronizerEvent.FileCopyStarted, new EventHandler(OnSynchLocalCopyStarted), true, this);
+			er.AddEvent((int)SynchronizationEvent.Uploading, new EventHandler(OnSynchUploading), true, this);											// ufff, weird hack, until Device is synch to trunk
+			er.AddEvent((int)SynchronizationEvent.OpenServiceStarted, new EventHandler(OnSynchOpenServiceStarted), true, this);
+			er.AddEvent((int)SynchronizationEvent.OpenServiceProgress, new EventHandler(OnSynchOpenServiceProgress), true, this);
+			er.AddEvent((int)SynchronizationEvent.OpenServiceDone, new EventHandler(OnSynchOpenServiceDone), true, this);
+			er.AddEvent((int)SynchronizationEvent.LocalServiceStarted, new EventHandler(OnSynchLocalServiceStarted), true, this);
+			er.AddEvent((int)SynchronizationEvent.LocalCopyStarted, new EventHandler(OnSynchLocalCopyStarted), true, this);
 			// The handler for this event reads the bytes read but does not move the bar; progress
 			// during the copy comes from uploading events instead.
-			er.AddEvent((int)SynchronizerEvent.FileCopyProgress, new EventHandler(OnSynchLocalCopyProgress), true, this);
-			er.AddEvent((int)SynchronizerEvent.ProcessingPageInit, new EventHandler(OnSynchNotifyApplicationStarted), true, this);
-			er.AddEvent((int)SynchronizerEvent.SynchronizationCompleted, new EventHandler(OnSynchCompleted), true, this);
+			er.AddEvent((int)SynchronizationEvent.LocalCopyProgress, new EventHandler(OnSynchLocalCopyProgress), true, this);
+			er.AddEvent((int)SynchronizationEvent.NotifyApplicationStarted, new EventHandler(OnSynchNotifyApplicationStarted), true, this);
+			er.AddEvent((int)SynchronizationEvent.Completed, new EventHandler(OnSynchCompleted), true, this);
 		}
 
 		private void OnPenSubscribe(object sender, EventArgs args)
@@ -1139,10 +1137,10 @@ namespace Calbelia.Pen.Synchronizer
 			EventReceiver er = EventReceiver.Get(pen);
 
 			// events from pen
-			er.AddEvent((int)SynchronizerEvent.PenUndocked, new EventHandler(OnPenUndocking), true, this);
-			er.AddEvent((int)PenSynchEvent.PasswordChanged, new System.EventHandler(OnPenPasswordChanged),true, this);
-			er.AddEvent((int)PenSynchEvent.TransferModeChanged, new System.EventHandler(OnPenTransferModeChanged), true, this);
-			er.AddEvent((int)PenSynchEvent.SynchronizeWhenChanged, new System.EventHandler(OnPenSynchronizeWhenChanged), true, this);
+			er.AddEvent((int)PenEvent.Undocking, new EventHandler(OnPenUndocking), true, this);
+			er.AddEvent((int)PenEvent.PasswordChange, new System.EventHandler(OnPenPasswordChanged),true, this);
+			er.AddEvent((int)PenEvent.TransferModeChange, new System.EventHandler(OnPenTransferModeChanged), true, this);
+			er.AddEvent((int)PenEvent.SynchronizeWhenChange, new System.EventHandler(OnPenSynchronizeWhenChanged), true, this);
 		}
 
 		/// <summary>Handler for a password change in the pen.</summary>
@@ -1253,7 +1251,7 @@ namespace Calbelia.Pen.Synchronizer
 
 			// When all messages are processed and the open service is on, the dialog stays open
 			// and shows the completion link; in every other case it closes.
-			if (completionStatus == SynchCompletionStatus.ProcessedAllMessages && synch.Pen.OpenServiceEnabled)
+			if (completionStatus == SynchCompletionStatus.Success && synch.Pen.OpenServiceEnabled)
 				CompletedOpenService(Calbelia.Pen.Synchronizer.Resources.Manager.GetString("OutboxCompleted"));
 			else
 			{
@@ -1280,7 +1278,7 @@ namespace Calbelia.Pen.Synchronizer
 			IOutbox outbox = Pen.Outbox;
 			// A closed log is disposed, so a new one is created instead of showing a dead form.
 			if (this.m_transactionLog == null || m_transactionLog.IsDisposed)
-				this.m_transactionLog = new TransactionLog(outbox);
+				this.m_transactionLog = new Calbelia.Pen.Device.TransactionLog(outbox);
 			
 			m_transactionLog.Owner = Owner;
 			m_transactionLog.Show();

@@ -171,7 +171,7 @@ namespace Calbelia.Pen.Synchronizer
 				}
 				int currentLayerDownloadedId = m_page.LastLayer.DownloadId;
 				
-				RecognitionType recoNeeded = RecognitionType.NONE;
+				RecognitionType recoNeeded = RecognitionType.None;
 				
 				foreach (Area area in m_page.Areas)
 				{
@@ -187,10 +187,10 @@ namespace Calbelia.Pen.Synchronizer
 
 					switch(areaType)
 					{
-						case Area.AreaType.APPSMGT:
-							recoNeeded |= RecognitionType.ACTIVITY_TYPE;							
+						case Area.AreaType.Service:
+							recoNeeded |= RecognitionType.IsolatedCharacters;							
 							break;
-						case Area.AreaType.CLOCK:
+						case Area.AreaType.CheckBox:
 							string key = area.Name;
 							if (key == null)
 							{
@@ -203,12 +203,12 @@ namespace Calbelia.Pen.Synchronizer
 								key == "endam" ||
 								key == "endpm") 
 							{
-								recoNeeded |= RecognitionType.ACTIVITY_TYPE;
+								recoNeeded |= RecognitionType.IsolatedCharacters;
 							}
 							break;
 						// areas for which we need only word items results
-						case Area.AreaType.MB:
-							recoNeeded |= RecognitionType.WORD_ITEMS;							
+						case Area.AreaType.MagicBox:
+							recoNeeded |= RecognitionType.CursiveHandwriting;							
 							// Marks the magic box area so its word items are looked up after
 							// recognition.
 							area.CustomAttributes["calbelia_recognition_needed"] = bool.TrueString;
@@ -217,7 +217,7 @@ namespace Calbelia.Pen.Synchronizer
 				}
 				
 				Controller.Process(m_page, recoNeeded);
-				if ((recoNeeded & RecognitionType.ACTIVITY_TYPE) == RecognitionType.ACTIVITY_TYPE)
+				if ((recoNeeded & RecognitionType.IsolatedCharacters) == RecognitionType.IsolatedCharacters)
 				{
 					m_page.EditableDocumentInformation.UpdateWithICRResults(m_page);
 					return true;

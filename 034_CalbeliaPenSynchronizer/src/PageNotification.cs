@@ -7,7 +7,6 @@ using Calbelia.Pen.Device;
 using Calbelia.Pen.HandwrittenData.Business;
 using Calbelia.Pen.HandwrittenData.Persistence;
 using Calbelia.Pen.Rules;
-using Calbelia.Pen.Event;
 using Calbelia.FileSystem.AccessManager;
 using AnotoStorage;
 
@@ -28,12 +27,12 @@ namespace Calbelia.Pen.Synchronizer
 		protected ArrayList 	m_updatedDocuments;
 		protected UpdateMode	m_updateMode;
 		
-		protected IPen			m_pen;
-		protected IEngine		m_fileEngine;
+		protected AnotoStorage.IPen	m_pen;
+		protected Calbelia.FileSystem.AccessManager.IEngine	m_fileEngine;
 		
 		protected static LogTrace t = new LogTrace(System.Diagnostics.TraceLevel.Warning);
 		
-		public PageNotification(IPen pen, NotifyArgs notifyArgs, string address, int copyNumber, ArrayList documents, UpdateMode updateMode, IEngine fileEngine)
+		public PageNotification(AnotoStorage.IPen pen, NotifyArgs notifyArgs, string address, int copyNumber, ArrayList documents, UpdateMode updateMode, Calbelia.FileSystem.AccessManager.IEngine fileEngine)
 		{
 			m_notifyArgs = notifyArgs;
 			m_pen = pen;

@@ -239,9 +239,9 @@ namespace Calbelia.Pen.Synchronizer
 
 				if( m_documentSet != null )
 				{
-					// The document set is told of success only for SynchOk. Every other status
+					// The document set is told of success only for Success. Every other status
 					// completes it as failed.
-					m_documentSet.Complete( status == SynchCompletionStatus.SynchOk );
+					m_documentSet.Complete( status == SynchCompletionStatus.Success );
 				}
 			}
 			finally
@@ -263,7 +263,7 @@ namespace Calbelia.Pen.Synchronizer
 		private void PrepareForPenFileCreation()
 		{
 			SearchController search = new SearchController(Startup.DocumentsDir);
-			search.LoadingModel = HandwrittenData.Business.Document.ModelType.Shell;
+			search.LoadingModel = HandwrittenData.Business.Document.ModelType.DownloadInfoOnly;
 			// Documents in the trash folder are excluded, so a downloaded page is never merged
 			// into a trashed document.
 			search.Configuration.Add(new Pen.Search.Business.NotInFolderAndSubfoldersCriterion(Configuration.DocumentsDir + HandwrittenData.Business.Folder.TrashFolderName));
@@ -376,6 +376,13 @@ namespace Calbelia.Pen.Synchronizer
 			{
 				m_pageCount += stack.Count;
 			}
+
+			// The search's "last download only" criterion (031 LastDownloadCriterion) reads which pen was
+			// downloaded and when; written before any page of this download is stamped.
+			Calbelia.Configuration.IConfiguration registry = new Calbelia.Configuration.Registry.RegistryManager();
+			string root = @"HKEY_CURRENT_USER\" + Configuration.DownloadRootKey;
+			registry.SetString(root + "LastPenId", pen.penId);
+			registry.SetString(root + "LastDownloadTime", DateTime.Now.ToString("o", System.Globalization.CultureInfo.InvariantCulture));
 
 			m_documentSet = new DocumentSet(synch);
 			Engine.Add(m_documentSet);
@@ -546,9 +553,9 @@ namespace Calbelia.Pen.Synchronizer
 			switch (Configuration.Download.FileNaming)
 			{					
 					// Strategies using the subject
-				case Configuration.Download.FileNamingStrategy.PageAndSubject:
-				case Configuration.Download.FileNamingStrategy.SubjectAndPage:
-				case Configuration.Download.FileNamingStrategy.SubjectDateAndPage:
+				case FileNamingMode.Subject:
+				case FileNamingMode.SubjectAndPage:
+				case FileNamingMode.SubjectAndDate:
 						
 					// Use "Subject" zone definition to create the stroke subset to recognize
 					if (builder.AddStrokesFromArea("subject", ref page))
@@ -558,7 +565,7 @@ namespace Calbelia.Pen.Synchronizer
 						{
 							// Use the Subject/Name recognition method
 							HandwritingRecognition.Controller.Process(   page,
-								HandwritingRecognition.Controller.RecognitionType.Alphanumeric);
+								HandwritingRecognition.Controller.RecognitionType.IsolatedCharacters);
 
 							subjectName = page.GetArea("subject").CustomAttributes[
 								"calbelia_recognition_result"].ToString();
@@ -575,7 +582,7 @@ namespace Calbelia.Pen.Synchronizer
 
 			switch (Configuration.Download.FileNaming)
 			{
-				case Configuration.Download.FileNamingStrategy.PageAndDate:
+				case FileNamingMode.PageAndDate:
 					// Documentname= page_oo date
 					if (page.CustomAttributes.ContainsKey("page_num"))	// If Page Number exists...
 					{
@@ -590,18 +597,18 @@ namespace Calbelia.Pen.Synchronizer
 					docName += " " + DateTime.Now.ToShortDateString();
 					break;
 
-				case Configuration.Download.FileNamingStrategy.PageAndSubject:
+				case FileNamingMode.Subject:
 					// Documentname = Subject
 					docName = subjectName;
 					break;
 
-				case Configuration.Download.FileNamingStrategy.SubjectDateAndPage:
+				case FileNamingMode.SubjectAndDate:
 					// Documentname = Subject Date
 					docName = subjectName;
 					docName += " " + DateTime.Now.ToShortDateString();
 					break;
 
-				case Configuration.Download.FileNamingStrategy.SubjectAndPage:
+				case FileNamingMode.SubjectAndPage:
 					// Documentname = Subject Pages_oo
 					docName = subjectName;
 					if (page.CustomAttributes.ContainsKey("page_num"))	// If Page Number exists...
@@ -613,7 +620,7 @@ namespace Calbelia.Pen.Synchronizer
 
 				// SubjectAndDate is not among the recognition strategies, so its name is the
 				// untitled text plus the date.
-				case Configuration.Download.FileNamingStrategy.SubjectAndDate:
+				case FileNamingMode.UntitledAndDate:
 				default:
 					// Documentname= untitled date
 					docName += " " + DateTime.Now.ToShortDateString();

@@ -104,7 +104,7 @@ namespace Calbelia.Pen.Actions.VisionObjectsActions {
         #region Member variables
         private const string MyScriptRegistry = @"HKEY_LOCAL_MACHINE\SOFTWARE\Vision Objects\MyScript Notes\InstallDir";
         private const string m_myScriptApp = "MyScriptNotes.exe";
-        private readonly PlugIns.IO_ACTIONTYPE[] m_supportedActions = {PlugIns.IO_ACTIONTYPE.INVOKE};
+        private readonly PlugIns.IO_ACTIONTYPE[] m_supportedActions = {PlugIns.IO_ACTIONTYPE.IO_EXPORT_AS_DOCUMENT};
         /// <summary>
         /// Returned for every index by ActionID.
         /// </summary>

@@ -34,10 +34,10 @@ namespace Calbelia.Pen.TrayIcon
 				IOutbox outbox = m_pen.Outbox;
 
 				// Create TransactionLog when necessary
-				if ( m_transactionLog == null ) m_transactionLog = new TransactionLog( outbox );
+				if ( m_transactionLog == null ) m_transactionLog = new Device.TransactionLog( outbox );
 
 				// Create TransactionLog when disposed
-				if ( m_transactionLog.IsDisposed ) m_transactionLog = new TransactionLog( outbox );
+				if ( m_transactionLog.IsDisposed ) m_transactionLog = new Device.TransactionLog( outbox );
 
 				// Refresh the transactionLog, and bring it to the front
 				m_transactionLog.Show();
@@ -53,6 +53,6 @@ namespace Calbelia.Pen.TrayIcon
 		}
 
 		private IPen m_pen;
-		private TransactionLog m_transactionLog = null;
+		private Device.TransactionLog m_transactionLog = null;
 	}
 }

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using Calbelia.Pen;
 using Calbelia.Pen.Device;
 using Calbelia.Pen.Synchronizer;
-using Calbelia.Pen.Synchronizer.Client;
 using Calbelia.Runtime.Remoting;
 
 namespace Calbelia.Pen.TrayIcon
@@ -69,8 +68,8 @@ namespace Calbelia.Pen.TrayIcon
 			m_deviceEngine = deviceEngine;
 
 			EventReceiver receiver = EventReceiver.Get( deviceEngine );
-			receiver.AddEvent( EngineEventNumber.Disposing, new EventHandler( OnEngineDisposing ) );
-			receiver.AddEvent( EngineEventNumber.PostDisposed, new EventHandler( OnEnginePostDisposed ) );
+			receiver.AddEvent( (int)EventSenderEvent.Disposing, new EventHandler( OnEngineDisposing ) );
+			receiver.AddEvent( (int)EventSenderEvent.PostDisposed, new EventHandler( OnEnginePostDisposed ) );
 		}
 		private void OnEngineDisposing( object sender, EventArgs args )
 		{

@@ -218,7 +218,7 @@ namespace Calbelia.Pen.TrayIcon {
 		/// and link settings from the branding resources.
 		/// </summary>
 		private void InitializeComponentBrand() {
-			Resources.IResourceTable resources = Resources.Manager;
+			Calbelia.Resources.IResourceTable resources = Resources.Manager;
 
 			// Runs after InitializeComponent, so these branding values replace the designer's.
 			// BackgroundImage gives the popup's width and full height in Show.

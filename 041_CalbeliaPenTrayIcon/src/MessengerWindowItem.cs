@@ -66,7 +66,7 @@ namespace Calbelia.Pen.TrayIcon
     /// </summary>
     private void OnTimer(object state)
     {
-      if (m_manager.m_messengerWindow.TaskbarState == TaskbarState.Hidden)
+      if (m_manager.m_messengerWindow.TaskbarState == MessengerWindow.TaskbarStates.hidden)
       {
         m_manager.StartNext();
       }

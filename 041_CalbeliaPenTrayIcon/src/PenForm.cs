@@ -9,9 +9,9 @@ namespace Calbelia.Pen.TrayIcon {
 		/// <summary>
 		/// Read once at type load and copied, so later Configuration changes are not picked up.
 		/// </summary>
-		private readonly static int m_batteryFullLevel	= Configuration.BatteryFull;
-		private readonly static int m_batteryHighLevel	= Configuration.BatteryHigh;
-		private readonly static int m_batteryLowLevel	= Configuration.BatteryLow;
+		private readonly static int m_batteryFullLevel	= Pen.Configuration.BatteryFull;
+		private readonly static int m_batteryHighLevel	= Pen.Configuration.BatteryHigh;
+		private readonly static int m_batteryLowLevel	= Pen.Configuration.BatteryLow;
 
 		private System.Windows.Forms.StatusBar			statusBar;
 		private System.Windows.Forms.StatusBarPanel		sbpConnection;

@@ -439,6 +439,10 @@ namespace Calbelia.Pen
 			{
 				return m_registry.GetBoolean( Constants.LaunchIoOrganizer, true );
 			}
+			set
+			{
+				m_registry.SetBoolean( Constants.LaunchIoOrganizer, value );
+			}
 		}
 
 		public class Download

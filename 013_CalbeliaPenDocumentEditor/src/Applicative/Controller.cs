@@ -4,24 +4,17 @@ using System.Diagnostics;
 using System.Reflection;
 using System.Windows.Forms;
 
-using Calbelia.Windows.Forms;
 using Calbelia.Diagnostics;
 using Calbelia.Diagnostics.Traces;
 using Calbelia.Diagnostics.DesignByContract;
-using Calbelia.Pen.Capture;
 using Calbelia.Pen.HandwrittenData.Business;
-using Calbelia.Pen.PenSelection;
-using Calbelia.Pen.HandwrittenData.HandwritingEngine.Wrappers;
-using Calbelia.Pen.PageEditor.Applicative;
 using Calbelia.Pen.SoftwareConfiguration.Presentation;
 using Calbelia.Pen.Printing;
 
 using pen1000Resource = Calbelia.Pen.Resources;
 using Calbelia.Pen.Utilities;
 using Calbelia.Pen.DocumentPreview.Applicative;
-using Calbelia.Pen.PageEditor.PageControl;
 using Calbelia.Pen.SoftwareConfiguration.Applicative;
-using Calbelia.Pen.Applicative;
 using Calbelia.Pen.PageEditor;
 using Calbelia.Pen.Printing.Presentation;
 using Calbelia.Pen.Utilities.UI;
@@ -396,12 +389,19 @@ namespace Calbelia.Pen.DocumentEditor.Applicative
         /// </summary>
         public bool AttemptClosing()
         {
+            // Application.Exit closes the window, whose Closing runs this again: .NET ignores that
+            // nested Exit, Mono does not (endless recursion).
+            if (m_exiting)
+            {
+                return true;
+            }
             // Returns false when the user keeps the document open; CommandClosing then cancels the
             // form closing.
             if (!View.DocumentPreview.AttemptClosingDocument()) 
             { 
                 return false; 
             }
+            m_exiting = true;
             // Exit the application
             Application.Exit();
             // true means the exit went ahead, so the closing event may proceed.
@@ -419,9 +419,15 @@ namespace Calbelia.Pen.DocumentEditor.Applicative
                 return; 
             }
 
+            m_exiting = true;
             // Exit the application
             Application.Exit();
         }
+
+        /// <summary>
+        /// Set once the application exits, so the window's closing does not ask again.
+        /// </summary>
+        private bool m_exiting = false;
         #endregion
         #endregion
 

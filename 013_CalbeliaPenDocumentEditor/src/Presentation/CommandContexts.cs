@@ -3,19 +3,20 @@ using Calbelia.Pen.DocumentEditor.Applicative;
 using Calbelia.Pen.DocumentPreview.Applicative;
 using Calbelia.CommandManagement;
 using Calbelia.CommandManagement.Events;
-using UI = Calbelia.Pen.Utilities.UI;
 using Calbelia.Diagnostics.DesignByContract;
 using System.Windows.Forms;
 using Calbelia.Pen.Printing.Presentation;
 using Calbelia.Pen.HandwrittenData.Business;
 using Calbelia.Pen.DocumentPreview.Extensions.Rotation;
-using Calbelia.Pen.PageEditor.PageControl;
+using static Calbelia.Pen.PageEditor.PageControl;
 using Calbelia.Pen.PageEditor;
 using Calbelia.Pen.Extensions;
 using pen1000Resource = Calbelia.Pen.Resources;
 
 namespace Calbelia.Pen.DocumentEditor.Presentation
 {
+    using UI = Calbelia.Pen.Utilities.UI;
+
     #region DefaultCommandContext
     /// <summary>
     /// Default command context

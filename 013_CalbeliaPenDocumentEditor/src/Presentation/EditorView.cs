@@ -9,10 +9,10 @@ using Calbelia.CommandManagement;
 using Calbelia.Pen.PlugIns.Business;
 using Calbelia.Pen.Utilities.UI;
 using Calbelia.Pen.DocumentPreview.Applicative;
-using Calbelia.Pen.DocumentPreview.Business;
 using Calbelia.Pen.PageEditor;
-using Calbelia.Pen.PageEditor.PageControl;
-using Calbelia.Pen.PageEditor.Selection;
+using Calbelia.Pen.DocumentPreview.Extensions.Rotation;
+using static Calbelia.Pen.PageEditor.PageControl;
+using static Calbelia.Pen.PageEditor.Selection;
 using Calbelia.Pen.DocumentEditor.Presentation;
 using Calbelia.Pen.HandwrittenData.Business;
 
@@ -1623,7 +1623,7 @@ namespace Calbelia.Pen.DocumentEditor.Presentation
 				new Calbelia.Pen.DocumentPreview.Presentation.CommandSelectTypeInvocationContext(
 				this.m_editSelectAllMenuItem,				
 				Calbelia.CommandManagement.Events.MenuItemEvents.Click,
-				SelectionType.AllUserSelection_NoGlobalSelection,
+				SelectionType.All,
 				ContextualHelpPanel));
 			#endregion
 
@@ -1633,7 +1633,7 @@ namespace Calbelia.Pen.DocumentEditor.Presentation
 				new Calbelia.Pen.DocumentPreview.Presentation.CommandSelectTypeInvocationContext(
 				this.m_editUnselectAllMenuItem,				
 				Calbelia.CommandManagement.Events.MenuItemEvents.Click,
-				SelectionType.NoSelection,
+				SelectionType.None,
 				ContextualHelpPanel));
 			#endregion
 
@@ -1668,7 +1668,7 @@ namespace Calbelia.Pen.DocumentEditor.Presentation
 				new CommandSelectUserToolInvocationContext ( 
 				this.m_editPointerSelectionToolMenuItem,				
 				Calbelia.CommandManagement.Events.MenuItemEvents.Click, 
-				SelectionToolEnum.Pointer,
+				SelectionToolEnum.Point,
 				Controller ) )  ;
 
 			GetCommand( PageControlCommands.SelectUserTool ).InvocationContexts.Add( 
@@ -1875,7 +1875,7 @@ namespace Calbelia.Pen.DocumentEditor.Presentation
 				new CommandSelectUserToolInvocationContext ( 
 				this.m_insertTextMenuItem,				
 				Calbelia.CommandManagement.Events.MenuItemEvents.Click, 
-                SelectionToolEnum.InsertTextTool,
+                SelectionToolEnum.Text,
 				Controller ) );
 
 			#endregion
@@ -1886,7 +1886,7 @@ namespace Calbelia.Pen.DocumentEditor.Presentation
 				new CommandSelectUserToolInvocationContext ( 
 				m_insertLineMenuItem,				
 				Calbelia.CommandManagement.Events.MenuItemEvents.Click, 
-				SelectionToolEnum.InsertLineTool,
+				SelectionToolEnum.Line,
 				Controller ) );
 			#endregion			
 
@@ -1896,7 +1896,7 @@ namespace Calbelia.Pen.DocumentEditor.Presentation
 				new CommandSelectUserToolInvocationContext ( 
 				this.m_insertHandwrittenInkMenuItem,				
 				Calbelia.CommandManagement.Events.MenuItemEvents.Click, 
-				SelectionToolEnum.InkInserter,
+				SelectionToolEnum.Pen,
 				Controller ) )  ;
 			#endregion
 
@@ -1963,7 +1963,7 @@ namespace Calbelia.Pen.DocumentEditor.Presentation
 				new Calbelia.Pen.DocumentPreview.Presentation.CommandRotatePageInvocationContext ( 
 				menuItemRotatePageLeft,				
 				Calbelia.CommandManagement.Events.MenuItemEvents.Click, 
-				Page.OrientationType.LandScape, 
+				Page.OrientationType.Angle_270, 
 				DocumentPreview,
 				ContextualHelpPanel ) ) ;
 
@@ -1971,7 +1971,7 @@ namespace Calbelia.Pen.DocumentEditor.Presentation
 				new Calbelia.Pen.DocumentPreview.Presentation.CommandRotatePageInvocationContext ( 
 				menuItemRotatePageRight,				
 				Calbelia.CommandManagement.Events.MenuItemEvents.Click, 
-				Page.OrientationType.Portrait,
+				Page.OrientationType.Angle_90,
 				DocumentPreview,
 				ContextualHelpPanel ) )  ;
 			#endregion
@@ -2150,7 +2150,7 @@ namespace Calbelia.Pen.DocumentEditor.Presentation
 				new Calbelia.Pen.DocumentPreview.Presentation.CommandRotatePageInvocationContext ( 
 				MainToolBar.RotatePageLeftButton,				
 				Calbelia.CommandManagement.Events.ToolBarButtonEvents.Click, 
-				Page.OrientationType.LandScape, 
+				Page.OrientationType.Angle_270, 
 				DocumentPreview,
 				ContextualHelpPanel ) ) ;
 
@@ -2158,7 +2158,7 @@ namespace Calbelia.Pen.DocumentEditor.Presentation
 				new Calbelia.Pen.DocumentPreview.Presentation.CommandRotatePageInvocationContext ( 
 				MainToolBar.RotatePageRightButton,				
 				Calbelia.CommandManagement.Events.ToolBarButtonEvents.Click, 
-				Page.OrientationType.Portrait, 
+				Page.OrientationType.Angle_90, 
 				DocumentPreview,
 				ContextualHelpPanel ) ) ;
 			#endregion
@@ -2178,7 +2178,7 @@ namespace Calbelia.Pen.DocumentEditor.Presentation
 
 			// File change and delete notifications are wired only when the preview has an access
 			// engine to raise them.
-			if(DocumentPreview.AccessEngine != null)
+			if(DocumentPreview.AccessEngine.Engine != null)
 			{
 				GetCommand( DocumentPreviewCommands.FileChanged ).InvocationContexts.Add( 
 					new Calbelia.Pen.DocumentPreview.Presentation.CommandFileChangedInvocationContext ( 

@@ -10,8 +10,6 @@ using System.Windows.Forms;
 using Calbelia.Diagnostics.DesignByContract;
 using Calbelia.IO;
 using Calbelia.Notifications;
-using Calbelia.Pen.Devices.Client;
-using Calbelia.Pen.Synchronizer.Client;
 using Calbelia.Pen.HandwrittenData.Business;
 using Calbelia.Pen.HandwrittenData.Persistence;
 using Calbelia.Pen.HandwrittenData.Utilities;
@@ -19,18 +17,16 @@ using Calbelia.Pen.Organizer.Presentation;
 using Calbelia.Pen.Search.Applicative;
 using Calbelia.Pen.Search.Business;
 using Calbelia.Pen.Utilities.UI;
+using static Calbelia.Pen.Resources;
 using Calbelia.UI;
 using Calbelia.UI.Wrappers;
 
 using Configuration = Calbelia.Pen.Configuration;
 using File = System.IO.File;
-using HistoryInformation = Calbelia.Pen.HandwrittenData.Business.HistoryInformation;
 using IPrint = Calbelia.Pen.Printing.IPrint;
 using ISearch = Calbelia.Pen.Search.ISearch;
-using Manager = Calbelia.Pen.Resources.Manager;
 using PrintComponent = Calbelia.Pen.Printing.PrintComponent;
 using ResultItem = Calbelia.Pen.Search.Applicative.ResultItem;
-using ResultSet = Calbelia.Pen.Search.Applicative.ResultSet;
 using SearchComponent = Calbelia.Pen.Search.SearchComponent;
 using SearchController = Calbelia.Pen.Search.Applicative.SearchController;
 using Calbelia.Diagnostics.Traces;
@@ -199,7 +195,7 @@ namespace Calbelia.Pen.Organizer.Applicative {
 
 		public void OnDisplaySearchResults(object sender, NotificationEventArgs e) {
 			if (this.SearchEndedHandler != null) {
-				SearchEndedHandler(this, e, true, (Control)this.View.NavigationPane);
+				SearchEndedHandler.Invoke(this, e, true, (Control)this.View.NavigationPane);
 			}
 		}
 
@@ -420,8 +416,8 @@ namespace Calbelia.Pen.Organizer.Applicative {
 		/// </summary>
 		// -------------------------------------------------------------------------
 		public void Stop() {
-			Configuration.Organizer.FilmStripVisible = View.DocumentPreview.FilmStripVisible;
-			Configuration.Organizer.AskMeWhereToGroup = DocumentGroupingView.AskMeWhereToGroup;
+			Pen.Configuration.Organizer.FilmStripVisible = View.DocumentPreview.FilmStripVisible;
+			Pen.Configuration.Organizer.AskMeWhereToGroup = DocumentGroupingView.AskMeWhereToGroup;
 
 			// The saved size is never smaller than 640 by 480. This is the same floor used when
 			// the size is restored.
@@ -443,7 +439,7 @@ namespace Calbelia.Pen.Organizer.Applicative {
 			csc = new Calbelia.Pen.SoftwareConfiguration.Applicative.ConfigurationSoftwareController(csv);
 			// The directory is captured before the dialog opens, so that a change can be detected
 			// and reverted afterwards.
-			string originalDocumentsDirectory = PathServices.MakeNiceDirectoryName(Configuration.DocumentsDir);
+			string originalDocumentsDirectory = PathServices.MakeNiceDirectoryName(Pen.Configuration.DocumentsDir);
 			DialogResult result = csv.ShowDialog();
 			csv.Dispose();
 			csc = null;
@@ -456,19 +452,19 @@ namespace Calbelia.Pen.Organizer.Applicative {
 
 			// The comparison uses PathServices, so that two spellings of the same path are not
 			// treated as a change.
-			if (PathServices.Compare(originalDocumentsDirectory, Configuration.DocumentsDir) != 0) {
+			if (PathServices.Compare(originalDocumentsDirectory, Pen.Configuration.DocumentsDir) != 0) {
 				// Documents directory was changed
 
 				// Verify that the path is writable
-				if (!FileServices.IsWritable(Configuration.DocumentsDir)) {
+				if (!FileServices.IsWritable(Pen.Configuration.DocumentsDir)) {
 					View.ShowErrorMessage(Manager.GetString("ErrorRepositoryChoice"), Manager.GetString("ErrorRepositoryChoiceWindowTitle"));
 					// An unwritable choice is reverted. The UI has already been restituted from
 					// the new settings above.
-					Configuration.DocumentsDir = originalDocumentsDirectory;
+					Pen.Configuration.DocumentsDir = originalDocumentsDirectory;
 					return;
 				}
 
-				string newDir = Startup.DocumentsDir;
+				string newDir = HandwrittenData.Utilities.Startup.DocumentsDir;
 
 				// Erase desktop.ini from the previous documents directory, if any 
 				try {
@@ -739,9 +735,15 @@ namespace Calbelia.Pen.Organizer.Applicative {
 		/// </summary>
 		// -------------------------------------------------------------------------
 		public void Exit() {
+			// Application.Exit closes the window, whose Closing runs this command again: .NET
+			// ignores that nested Exit, Mono does not (endless recursion).
+			if (m_exiting)
+				return;
+			m_exiting = true;
 			Stop();
 			Application.Exit();
 		}
+		private bool m_exiting = false;
 
 
 		// -------------------------------------------------------------------------
@@ -999,7 +1001,7 @@ namespace Calbelia.Pen.Organizer.Applicative {
 		public void NewDocument() {
 
 			Document document = new Document(NewDocumentName(View.FolderPane.SelectedFolderNames[0] + Path.DirectorySeparatorChar + Manager.GetString("NewDocumentName") + ".pen"));
-			document.AddPage(Page.BlankPage((PaperKind)Configuration.PageEditor.PageSize));
+			document.AddPage(Page.BlankPage((PaperKind)Pen.Configuration.PageEditor.PageSize));
 			
 			if (SaveAndSelectDocument(document)) {
                 LaunchEditorAsAutonomousProcess(document.Name, FIRST_PAGE);
@@ -1065,8 +1067,8 @@ namespace Calbelia.Pen.Organizer.Applicative {
 			// other recipient is used as given.
 			string trashFolderPath = Calbelia.Pen.HandwrittenData.Business.FolderView.IsTrashFolder(recipientFolderPath) ? TrashPath : recipientFolderPath;
 			try {
-				MoveDocumentsCore(documentPaths, trashFolderPath);
 				View.NavigationPane.BeginUpdate();
+				MoveDocumentsCore(documentPaths, trashFolderPath);
 			}
 			catch (Exception e) {
 				string errorMessage = string.Format("Failed to move documents to '{0}', reason{1}", trashFolderPath, e.Message);
@@ -1307,11 +1309,11 @@ namespace Calbelia.Pen.Organizer.Applicative {
 			string trashPath = TrashPath;
 
 			try {
-				MoveDocumentsToTrashCore(documentPaths, trashPath, confirmationRequired);
 				// View can be null when this is called without a window, so every UI call is
 				// guarded.
 				if (View != null)
 					View.NavigationPane.BeginUpdate();
+				MoveDocumentsToTrashCore(documentPaths, trashPath, confirmationRequired);
 			} catch (Exception e) {
 				string errorMessage = string.Format("Failed to move documents to trash, reason{0}", e.Message);
 				TRACE.Error(errorMessage);
@@ -1361,7 +1363,9 @@ namespace Calbelia.Pen.Organizer.Applicative {
 			// A read-only file is always confirmed, even when confirmationRequired is false.
 			if (FileServices.IsReadOnly(documentPath)) {
 				readOnly = true;
-				result = View.ShowSimpleQuestionMessage(string.Format(Manager.GetString("DeleteReadOnlyFileMessage"), Path.GetFileName(documentPath)), Manager.GetString("DeleteFileWindowTitle"));
+				// Without a window (group/ungroup from the command line) nobody is asked.
+				if (View != null)
+					result = View.ShowSimpleQuestionMessage(string.Format(Manager.GetString("DeleteReadOnlyFileMessage"), Path.GetFileName(documentPath)), Manager.GetString("DeleteFileWindowTitle"));
 			} else if (confirmationRequired) {
 				result = View.ShowSimpleQuestionMessage(string.Format(Manager.GetString("DeleteFileMessage"), Path.GetFileName(documentPath)), Manager.GetString("DeleteFileWindowTitle"));
 			} 
@@ -1496,7 +1500,7 @@ namespace Calbelia.Pen.Organizer.Applicative {
 				// A restored document goes to the top of the documents directory, not to its
 				// former folder. The second call to NewDocumentName guards against a name already
 				// in use.
-				string newPath = NewDocumentName(PathInFolder(documentName, Configuration.DocumentsDir));
+				string newPath = NewDocumentName(PathInFolder(documentName, Pen.Configuration.DocumentsDir));
 				if (new FileInfo(newPath).Exists) {
 					newPath = NewDocumentName(newPath);
 				}
@@ -1584,7 +1588,7 @@ namespace Calbelia.Pen.Organizer.Applicative {
 			IOpenFileDialog fileDialog = new OpenFileDialogWrapper();
 
 			fileDialog.Title = Resources.Manager.GetString("AddDocumentGroupMessage");
-			fileDialog.Filter = Resources.PenFileFilter;
+			fileDialog.Filter = Pen.Resources.PenFileFilter;
 		
 			int result = fileDialog.ShowDialog();
 
@@ -1594,7 +1598,7 @@ namespace Calbelia.Pen.Organizer.Applicative {
 			DocumentSerializer loadDocument = DocumentSerializerFactory.Create();
 
 			// The History model is used to match documents loaded by LoadDocuments.
-			Document selectedDocument = loadDocument.Load (fileDialog.FileName, Document.ModelType.History);
+			Document selectedDocument = loadDocument.Load (fileDialog.FileName, Document.ModelType.All);
 
 			DocumentGroupingView.AddDocument(selectedDocument);
 		}
@@ -1928,7 +1932,7 @@ namespace Calbelia.Pen.Organizer.Applicative {
 		/// </summary> 
 		// -------------------------------------------------------------------------
 		public void Help() {
-			string helpFile = Configuration.HelpFilePath;
+			string helpFile = Pen.Configuration.HelpFilePath;
 			if (null != helpFile) {
 				// When no help file is configured, an error is shown and no help opens.
 				System.Windows.Forms.Help.ShowHelp((Form)View, helpFile);
@@ -1945,7 +1949,7 @@ namespace Calbelia.Pen.Organizer.Applicative {
 		// -------------------------------------------------------------------------
 		public void InfoPaper() {
 			// Shell execution opens the configured address with the system default handler.
-			ProcessStartInfo Info = new ProcessStartInfo(Configuration.PaperInkMoreUrl);
+			ProcessStartInfo Info = new ProcessStartInfo(Pen.Configuration.PaperInkMoreUrl);
 			Info.UseShellExecute = true;
 
 			Process.Start(Info);
@@ -2069,7 +2073,7 @@ namespace Calbelia.Pen.Organizer.Applicative {
 		/// </summary>
 		// -------------------------------------------------------------------------
 		public bool SelectedFolderIsRepository {
-			get { return OneFolderAtLeastIsSelected && View.FolderPane.SelectedFolderNames[0] == PathServices.MakeNiceDirectoryName(Configuration.DocumentsDir); }
+			get { return OneFolderAtLeastIsSelected && View.FolderPane.SelectedFolderNames[0] == PathServices.MakeNiceDirectoryName(Pen.Configuration.DocumentsDir); }
 		}
 
 
@@ -2079,7 +2083,7 @@ namespace Calbelia.Pen.Organizer.Applicative {
 		/// </summary>
 		// -------------------------------------------------------------------------
 		public bool SelectedFolderIsNotRepository {
-			get { return OneFolderAtLeastIsSelected && View.FolderPane.SelectedFolderNames[0] != PathServices.MakeNiceDirectoryName(Configuration.DocumentsDir); }
+			get { return OneFolderAtLeastIsSelected && View.FolderPane.SelectedFolderNames[0] != PathServices.MakeNiceDirectoryName(Pen.Configuration.DocumentsDir); }
 		}
 
 
@@ -2104,7 +2108,7 @@ namespace Calbelia.Pen.Organizer.Applicative {
 				foreach (string folderName in View.FolderPane.SelectedFolderNames) {
 					// The repository root is itself a custom folder, but it is excluded here, so
 					// an empty selection or one that includes the root gives false.
-					if (!Calbelia.Pen.HandwrittenData.Business.Folder.IsCustomFolder(folderName) || folderName == PathServices.MakeNiceDirectoryName(Configuration.DocumentsDir)) return false;
+					if (!Calbelia.Pen.HandwrittenData.Business.Folder.IsCustomFolder(folderName) || folderName == PathServices.MakeNiceDirectoryName(Pen.Configuration.DocumentsDir)) return false;
 				}
 				return atLeastOneFolderSelected;
 			}
@@ -2216,7 +2220,7 @@ namespace Calbelia.Pen.Organizer.Applicative {
 			RepositorySerializer repositorySerializer = new RepositorySerializer();
 			// Reloading the repository also rebuilds the folder pane through BuildUI, which clears
 			// the selection.
-			Repository = repositorySerializer.LoadFolders(PathServices.MakeNiceDirectoryName(Configuration.DocumentsDir));
+			Repository = repositorySerializer.LoadFolders(PathServices.MakeNiceDirectoryName(Pen.Configuration.DocumentsDir));
 			View.Repository = Repository;
 			TRACE.Info("Repository loaded: {0}", Repository.Name);
 			BuildUI();
@@ -2275,10 +2279,10 @@ namespace Calbelia.Pen.Organizer.Applicative {
 		/// </summary>
 		// -------------------------------------------------------------------------
 		protected void RestituteUIFromConfiguration() {
-			View.ViewAllFolders = Configuration.Organizer.ViewAllFolders;
-			View.DocumentPreview.FilmStripVisible = Configuration.Organizer.FilmStripVisible;
-			View.TwoPagePreview = Configuration.Organizer.TwoPage;
-			DocumentGroupingView.AskMeWhereToGroup = Configuration.Organizer.AskMeWhereToGroup;
+			View.ViewAllFolders = Pen.Configuration.Organizer.ViewAllFolders;
+			View.DocumentPreview.FilmStripVisible = Pen.Configuration.Organizer.FilmStripVisible;
+			View.TwoPagePreview = Pen.Configuration.Organizer.TwoPage;
+			DocumentGroupingView.AskMeWhereToGroup = Pen.Configuration.Organizer.AskMeWhereToGroup;
 
 			View.WindowState = Configuration.WindowState;
 
@@ -2313,7 +2317,7 @@ namespace Calbelia.Pen.Organizer.Applicative {
 			RecordSelectedFolderAndDocument();
 
 			View.ViewAllFolders = allFolders;
-			Configuration.Organizer.ViewAllFolders = View.ViewAllFolders;
+			Pen.Configuration.Organizer.ViewAllFolders = View.ViewAllFolders;
 
 			LoadRepository();			// BuildUI() is called in LoadRepository()
 
@@ -2366,7 +2370,7 @@ namespace Calbelia.Pen.Organizer.Applicative {
 			// In main-folders mode only the repository and its first-level folders appear in the
 			// folder pane. A deeper custom folder is therefore replaced by the All folder, while
 			// special folders pass through unchanged.
-			if (!View.ViewAllFolders && Calbelia.Pen.HandwrittenData.Business.Folder.IsCustomFolder(folderPath) && !Configuration.IsRepository(folderPath) && !Configuration.IsFirstLevelFolderInsideRepository(folderPath)) {
+			if (!View.ViewAllFolders && Calbelia.Pen.HandwrittenData.Business.Folder.IsCustomFolder(folderPath) && !Pen.Configuration.IsRepository(folderPath) && !Pen.Configuration.IsFirstLevelFolderInsideRepository(folderPath)) {
 				selectedFolder = FolderView.AllFolderName;
 			}
 			return selectedFolder;
@@ -2409,7 +2413,7 @@ namespace Calbelia.Pen.Organizer.Applicative {
 				if (populateItems) {
 					SearchController searchController = new SearchController(Repository.Name);
 					searchController.Configuration.IsRecursive = false;
-					searchController.LoadingModel = Document.ModelType.Fast;
+					searchController.LoadingModel = Document.ModelType.ShortInfoOnly;
 					searchController.Execution.Start();
 					foreach (ResultItem resultItem in searchController.Results) {
 						if (!Repository.GetFolderView(FolderView.InboxFolderName).ContainsDocument(resultItem.Document.Name)) {
@@ -2456,8 +2460,8 @@ namespace Calbelia.Pen.Organizer.Applicative {
 				
 				if (File.Exists(documentPath)) {
 
-					document = loadDocument.Load(documentPath, Document.ModelType.Fast);
-					document.DownloadStatus = Document.DownloadStatusType.NewDocument;
+					document = loadDocument.Load(documentPath, Document.ModelType.ShortInfoOnly);
+					document.DownloadStatus = Document.DownloadStatusType.New;
 					Repository.GetFolderView(FolderView.InboxFolderName).AddDocument(document);
 				}
 			}
@@ -2466,8 +2470,8 @@ namespace Calbelia.Pen.Organizer.Applicative {
 			foreach (string documentPath in m_updatedDocuments) {
 
 				if (File.Exists(documentPath)) {
-					document = loadDocument.Load(documentPath, Document.ModelType.Fast);
-					document.DownloadStatus = Document.DownloadStatusType.UpdatedDocument;
+					document = loadDocument.Load(documentPath, Document.ModelType.ShortInfoOnly);
+					document.DownloadStatus = Document.DownloadStatusType.Updated;
 					Repository.GetFolderView(FolderView.InboxFolderName).AddDocument(document);
 				}
 			}
@@ -2505,8 +2509,8 @@ namespace Calbelia.Pen.Organizer.Applicative {
 				SearchController searchController = new SearchController(Repository.Name);
 				searchController.Configuration.IsRecursive = true;
 				// The All view searches recursively but leaves out the trash directory.
-				searchController.Configuration.Add(new NotInDirectoryCriterion(Configuration.DocumentsDir + Calbelia.Pen.HandwrittenData.Business.Folder.TrashFolderName));
-				searchController.LoadingModel = Document.ModelType.Fast;
+				searchController.Configuration.Add(new NotInDirectoryCriterion(Pen.Configuration.DocumentsDir + Calbelia.Pen.HandwrittenData.Business.Folder.TrashFolderName));
+				searchController.LoadingModel = Document.ModelType.ShortInfoOnly;
 				searchController.Execution.Start();
 				Repository.GetFolderView(FolderView.AllFolderName).ClearDocuments();
 				foreach (Calbelia.Pen.Search.Applicative.ResultItem resultItem in searchController.Results) {
@@ -2561,9 +2565,9 @@ namespace Calbelia.Pen.Organizer.Applicative {
 		/// </summary>
 		// -------------------------------------------------------------------------
 		protected void RefreshTrashFolder() {
-			SearchController searchController = new SearchController(Configuration.DocumentsDir + Calbelia.Pen.HandwrittenData.Business.Folder.TrashFolderName);
+			SearchController searchController = new SearchController(Pen.Configuration.DocumentsDir + Calbelia.Pen.HandwrittenData.Business.Folder.TrashFolderName);
 			searchController.Configuration.IsRecursive = false;
-			searchController.LoadingModel = Document.ModelType.Fast;
+			searchController.LoadingModel = Document.ModelType.ShortInfoOnly;
 			searchController.Execution.Start();
 			Repository.GetFolder(Calbelia.Pen.HandwrittenData.Business.Folder.TrashFolderName).ClearDocuments();
 			foreach (Calbelia.Pen.Search.Applicative.ResultItem resultItem in searchController.Results) {
@@ -2602,7 +2606,7 @@ namespace Calbelia.Pen.Organizer.Applicative {
 				
 				SearchController searchController = new SearchController(folder.Name);
 				searchController.Configuration.IsRecursive = false;
-				searchController.LoadingModel = Document.ModelType.Fast;
+				searchController.LoadingModel = Document.ModelType.ShortInfoOnly;
 				searchController.Execution.Start();
 				folder.ClearDocuments();
 				foreach (Calbelia.Pen.Search.Applicative.ResultItem resultItem in searchController.Results) {
@@ -2683,7 +2687,7 @@ namespace Calbelia.Pen.Organizer.Applicative {
 			// GroupingDocumentComparer needs. The list keeps the input order.
 			foreach	(string documentName in documentNames) {
 				// Each load throws when its file cannot be read, which stops the whole list.
-				document = loadDocument.Load(documentName, Document.ModelType.History);
+				document = loadDocument.Load(documentName, Document.ModelType.All);
 				loadedDocuments.Add(document);
 			}
 			return loadedDocuments;
@@ -2765,7 +2769,7 @@ namespace Calbelia.Pen.Organizer.Applicative {
 
 			Document[] result = new Document[document.Pages.Length];
 
-			string[] fileNames = FileNameBuilder.BuildUngroupedFilesNames(document, (FileNamingMode)Configuration.Organizer.FileNaming);
+			string[] fileNames = FileNameBuilder.BuildUngroupedFilesNames(document, (FileNamingMode)Pen.Configuration.Organizer.FileNaming);
 
 			for (int i = 0; i < document.Pages.Length; i++) {
 
@@ -2828,7 +2832,7 @@ namespace Calbelia.Pen.Organizer.Applicative {
 			// active before, the preview is cleared.
 			if (lastSelectedDocument != string.Empty) {
 				DocumentSerializer loadDocument = DocumentSerializerFactory.Create();
-				Document newDocument = loadDocument.Load(lastSelectedDocument, Document.ModelType.Render);
+				Document newDocument = loadDocument.Load(lastSelectedDocument, Document.ModelType.All);
 				SelectDocument(newDocument);
 			} else {
 				UnselectDocument();
@@ -2899,7 +2903,7 @@ namespace Calbelia.Pen.Organizer.Applicative {
 		protected string TrashPath {
 			// The trash path always ends with a separator, so that PathInFolder and ForceDirectory
 			// can append a file name directly.
-			get { return Configuration.DocumentsDir + Calbelia.Pen.HandwrittenData.Business.Folder.TrashFolderName + Path.DirectorySeparatorChar; }
+			get { return Pen.Configuration.DocumentsDir + Calbelia.Pen.HandwrittenData.Business.Folder.TrashFolderName + Path.DirectorySeparatorChar; }
 		}
 
 

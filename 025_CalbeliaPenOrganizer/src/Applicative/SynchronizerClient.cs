@@ -90,8 +90,8 @@ namespace Calbelia.Pen.Organizer.Applicative
             
             // Handlers are added only once the subscription is confirmed. Each new document set
             // then gets its own subscription.
-            eventReceiver.AddEvent(Synchronizer.SynchronizerEvent.NewDocumentSet, new EventHandler(OnNewDocumentSet));
-            eventReceiver.AddEvent(Runtime.RemotingEvent.Disposed, new EventHandler(OnSynchronizerPostDisposed));            
+            eventReceiver.AddEvent((int)Synchronizer.SynchronizerEvent.NewDocumentSet, new EventHandler(OnNewDocumentSet));
+            eventReceiver.AddEvent((int)Runtime.Remoting.EventSenderEvent.Disposed, new EventHandler(OnSynchronizerPostDisposed));            
         }
 
         private void OnSynchronizerPostDisposed(object sender, EventArgs args)
@@ -118,8 +118,8 @@ namespace Calbelia.Pen.Organizer.Applicative
 
             Runtime.Remoting.EventReceiver eventReceiver = Runtime.Remoting.EventReceiver.Get(documentSet);
 
-            eventReceiver.AddEvent(Synchronizer.DocumentSetEvent.Update, new EventHandler(OnDocumentSetUpdated), true, m_controller.View);
-            eventReceiver.AddEvent(Synchronizer.DocumentSetEvent.Completed, new EventHandler(OnDocumentSetCompleted), true, m_controller.View);
+            eventReceiver.AddEvent((int)Synchronizer.DocumentSetEvent.Updated, new EventHandler(OnDocumentSetUpdated), true, (System.Windows.Forms.Control)m_controller.View);
+            eventReceiver.AddEvent((int)Synchronizer.DocumentSetEvent.Completed, new EventHandler(OnDocumentSetCompleted), true, (System.Windows.Forms.Control)m_controller.View);
         }
 
         public void OnDocumentSetUpdated(Object sender, EventArgs args)

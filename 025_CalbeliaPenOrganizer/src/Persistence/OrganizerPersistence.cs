@@ -1,15 +1,12 @@
 using System;
 
 using System.IO;
-using Calbelia.Pen.API.DataModel;
-using Calbelia.Storage;
 
 using Calbelia.Diagnostics;
 using Calbelia.Diagnostics.DesignByContract;
 using Calbelia.Diagnostics.Traces;
 using Calbelia.FileSystem;
 using Calbelia.IO;
-using Calbelia.Pen.Resources;
 using Calbelia.Pen.Organizer.Applicative;
 
 

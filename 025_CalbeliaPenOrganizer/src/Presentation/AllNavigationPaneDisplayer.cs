@@ -63,7 +63,7 @@ namespace Calbelia.Pen.Organizer.Presentation
     {
       get
       {
-        return Resources.AllDocumentsIcon;
+        return Pen.Resources.AllDocumentsIcon;
       }
     }
 

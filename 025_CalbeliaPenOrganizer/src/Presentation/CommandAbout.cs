@@ -1,6 +1,5 @@
 using System;
 using Calbelia.CommandManagement;
-using Calbelia.Pen.Resources;
 using Calbelia.Pen.Organizer.Applicative;
 
 
@@ -31,7 +30,7 @@ namespace Calbelia.Pen.Organizer.Presentation
 			get
 			{
 				// Text comes from resources, so it follows the current UI language.
-				return Manager.GetString("CommandAboutToolTip");
+				return Calbelia.Pen.Resources.Manager.GetString("CommandAboutToolTip");
 			}
 		}
 	}

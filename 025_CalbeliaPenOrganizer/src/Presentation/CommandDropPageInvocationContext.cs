@@ -93,7 +93,7 @@ namespace Calbelia.Pen.Organizer.Presentation
 				DropPageArgs dropPageArgs = new DropPageArgs();
 				// The pages come from the most recent DragEnter.
 				dropPageArgs.pages = m_pages.Pages;
-				dropPageArgs.insertAt = m_filmStrip.GetPageIndexAt(m_screenPoint,ref isRightSide);
+				dropPageArgs.insertAt = m_filmStrip.GetPageIndexAt(m_screenPoint,out isRightSide);
 				return dropPageArgs;
 			}
 		}

@@ -8,8 +8,6 @@ using Calbelia.Notifications;
 using Calbelia.Pen.DocumentPreview.Presentation;
 using Calbelia.Pen.HandwrittenData.Business;
 using Calbelia.Pen.Organizer.Applicative;
-using Calbelia.Pen.Organizer.Applicative.Controls;
-using Calbelia.Pen.PageEditor.Applicative;
 
 
 namespace Calbelia.Pen.Organizer.Presentation

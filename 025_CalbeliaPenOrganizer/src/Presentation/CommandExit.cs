@@ -1,7 +1,6 @@
 using System;
 using Calbelia.CommandManagement;
 using Calbelia.Pen.Organizer.Applicative;
-using Calbelia.Pen.Resources;
 
 namespace Calbelia.Pen.Organizer.Presentation
 {
@@ -48,7 +47,7 @@ namespace Calbelia.Pen.Organizer.Presentation
       {
         // Tooltip text comes from the shared resource manager, so the key must exist in the
         // resource files.
-        return Manager.GetString("CommandExitToolTip");
+        return Calbelia.Pen.Resources.Manager.GetString("CommandExitToolTip");
       }
     }
     #endregion

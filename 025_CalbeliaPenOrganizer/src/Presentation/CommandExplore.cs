@@ -1,6 +1,5 @@
 using Calbelia.CommandManagement;
 using Calbelia.Pen.Organizer.Applicative;
-using Calbelia.Pen.Resources;
 
 namespace Calbelia.Pen.Organizer.Presentation
 {
@@ -46,7 +45,7 @@ namespace Calbelia.Pen.Organizer.Presentation
       get
       {
         // Looked up on every read, so the text follows the current resource culture.
-        return Manager.GetString("CommandExploreToolTip");
+        return Calbelia.Pen.Resources.Manager.GetString("CommandExploreToolTip");
       }
     }
     #endregion

@@ -1,6 +1,5 @@
 using Calbelia.CommandManagement;
 using Calbelia.Pen.Organizer.Applicative;
-using Calbelia.Pen.Resources;
 
 namespace Calbelia.Pen.Organizer.Presentation
 {
@@ -47,7 +46,7 @@ namespace Calbelia.Pen.Organizer.Presentation
       get
       {
         // Tooltip resource key; it must exist in the resource files.
-        return Manager.GetString("CommandGroupSilentlyToolTip");
+        return Calbelia.Pen.Resources.Manager.GetString("CommandGroupSilentlyToolTip");
       }
     }
     #endregion

@@ -1,6 +1,5 @@
 using Calbelia.CommandManagement;
 using Calbelia.Pen.Organizer.Applicative;
-using Calbelia.Pen.Resources;
 
 namespace Calbelia.Pen.Organizer.Presentation
 {
@@ -48,7 +47,7 @@ namespace Calbelia.Pen.Organizer.Presentation
       get
       {
         // Tooltip resource key, used when the command is shown on a control.
-        return Manager.GetString("CommandLaunchEditorToolTip");
+        return Calbelia.Pen.Resources.Manager.GetString("CommandLaunchEditorToolTip");
       }
     }
 
@@ -61,7 +60,7 @@ namespace Calbelia.Pen.Organizer.Presentation
       {
         // Button caption; this is one of the few commands here that override Text as well as
         // ToolTip.
-        return Manager.GetString("CommandLaunchEditorDescription");
+        return Calbelia.Pen.Resources.Manager.GetString("CommandLaunchEditorDescription");
       }
     }
     #endregion

@@ -3,7 +3,6 @@ using Calbelia.CommandManagement;
 using Calbelia.CommandManagement.Events;
 using Calbelia.Notifications;
 using Calbelia.Pen.Organizer.Applicative;
-using Calbelia.Pen.Resources;
 
 namespace Calbelia.Pen.Organizer.Presentation
 {
@@ -41,7 +40,7 @@ namespace Calbelia.Pen.Organizer.Presentation
 		public override String ToolTip
 		{
 			// The tooltip comes from the context rather than from the command.
-			get { return Manager.GetString("CommandMainFoldersToolTip"); }
+			get { return Calbelia.Pen.Resources.Manager.GetString("CommandMainFoldersToolTip"); }
 		}
 	}
 }

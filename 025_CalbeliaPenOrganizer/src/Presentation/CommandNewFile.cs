@@ -1,7 +1,6 @@
 using System;
 using Calbelia.CommandManagement;
 using Calbelia.Pen.Organizer.Applicative;
-using Calbelia.Pen.Resources;
 
 namespace Calbelia.Pen.Organizer.Presentation
 {
@@ -48,7 +47,7 @@ namespace Calbelia.Pen.Organizer.Presentation
       get
       {
         // Tooltip resource key for a new file.
-        return Manager.GetString("CommandNewFileToolTip");
+        return Calbelia.Pen.Resources.Manager.GetString("CommandNewFileToolTip");
       }
     }
     #endregion

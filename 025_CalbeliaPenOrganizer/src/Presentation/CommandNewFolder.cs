@@ -1,6 +1,5 @@
 using Calbelia.CommandManagement;
 using Calbelia.Pen.Organizer.Applicative;
-using Calbelia.Pen.Resources;
 
 namespace Calbelia.Pen.Organizer.Presentation
 {
@@ -47,7 +46,7 @@ namespace Calbelia.Pen.Organizer.Presentation
       get
       {
         // Tooltip resource key for a new folder.
-        return Manager.GetString("CommandNewFolderToolTip");
+        return Calbelia.Pen.Resources.Manager.GetString("CommandNewFolderToolTip");
       }
     }
     #endregion

@@ -1,7 +1,6 @@
 using System;
 using Calbelia.CommandManagement;
 using Calbelia.Pen.Organizer.Applicative;
-using Calbelia.Pen.Resources;
 
 namespace Calbelia.Pen.Organizer.Presentation
 {
@@ -68,7 +67,7 @@ namespace Calbelia.Pen.Organizer.Presentation
     {
       get
       {
-        return Manager.GetString("CommandOpenToolTip");
+        return Calbelia.Pen.Resources.Manager.GetString("CommandOpenToolTip");
       }
     }
     #endregion

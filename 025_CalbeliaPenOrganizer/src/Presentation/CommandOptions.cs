@@ -1,7 +1,6 @@
 using System;
 using Calbelia.CommandManagement;
 using Calbelia.Pen.Organizer.Applicative;
-using Calbelia.Pen.Resources;
 
 namespace Calbelia.Pen.Organizer.Presentation
 {

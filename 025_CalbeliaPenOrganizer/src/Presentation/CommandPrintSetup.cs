@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using Calbelia.CommandManagement;
 using Calbelia.Notifications;
 using Calbelia.Pen.Organizer.Applicative;
-using Calbelia.Pen.Resources;
 using Calbelia.Pen.Utilities;
 
 namespace Calbelia.Pen.Organizer.Presentation

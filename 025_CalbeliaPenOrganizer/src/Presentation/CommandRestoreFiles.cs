@@ -1,6 +1,5 @@
 using Calbelia.CommandManagement;
 using Calbelia.Pen.Organizer.Applicative;
-using Calbelia.Pen.Resources;
 
 namespace Calbelia.Pen.Organizer.Presentation
 {
@@ -47,7 +46,7 @@ namespace Calbelia.Pen.Organizer.Presentation
       get
       {
         // Tooltip resource key for restoring files.
-        return Manager.GetString("CommandRestoreFilesToolTip");
+        return Calbelia.Pen.Resources.Manager.GetString("CommandRestoreFilesToolTip");
       }
     }
     #endregion

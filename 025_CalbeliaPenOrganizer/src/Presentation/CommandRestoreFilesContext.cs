@@ -3,7 +3,6 @@ using Calbelia.CommandManagement;
 using Calbelia.CommandManagement.Events;
 using Calbelia.Notifications;
 using Calbelia.Pen.Organizer.Applicative;
-using Calbelia.Pen.Resources;
 
 namespace Calbelia.Pen.Organizer.Presentation
 {

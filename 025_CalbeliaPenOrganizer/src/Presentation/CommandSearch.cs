@@ -1,6 +1,5 @@
 using Calbelia.CommandManagement;
 using Calbelia.Pen.Organizer.Applicative;
-using Calbelia.Pen.Resources;
 
 namespace Calbelia.Pen.Organizer.Presentation
 {
@@ -49,7 +48,7 @@ namespace Calbelia.Pen.Organizer.Presentation
       get
       {
         // Tooltip resource key for search.
-        return Manager.GetString("CommandSearchToolTip");
+        return Calbelia.Pen.Resources.Manager.GetString("CommandSearchToolTip");
       }
     }
     #endregion

@@ -1,7 +1,6 @@
 using System;
 using Calbelia.CommandManagement;
 using Calbelia.Pen.Organizer.Applicative;
-using Calbelia.Pen.Resources;
 
 namespace Calbelia.Pen.Organizer.Presentation
 {
@@ -49,7 +48,7 @@ namespace Calbelia.Pen.Organizer.Presentation
             get
             {
                 // Tooltip resource key for searching in a folder.
-                return Manager.GetString("CommandSearchInFolderToolTip");
+                return Calbelia.Pen.Resources.Manager.GetString("CommandSearchInFolderToolTip");
             }
         }
         #endregion

@@ -4,7 +4,6 @@ using Calbelia.Diagnostics.DesignByContract;
 using Calbelia.Notifications;
 using Calbelia.Pen.HandwrittenData.Business;
 using Calbelia.Pen.Organizer.Applicative;
-using Calbelia.Pen.Resources;
 
 namespace Calbelia.Pen.Organizer.Presentation
 {

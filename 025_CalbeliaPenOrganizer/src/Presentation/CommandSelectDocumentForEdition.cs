@@ -1,6 +1,5 @@
 using Calbelia.CommandManagement;
 using Calbelia.Pen.Organizer.Applicative;
-using Calbelia.Pen.Resources;
 
 namespace Calbelia.Pen.Organizer.Presentation
 {
@@ -55,7 +54,7 @@ namespace Calbelia.Pen.Organizer.Presentation
       get
       {
         // Resource keys use the "CommandEditDocument" prefix, not the class name.
-        return Manager.GetString("CommandEditDocumentToolTip");
+        return Calbelia.Pen.Resources.Manager.GetString("CommandEditDocumentToolTip");
       }
     }
     /// <summary>
@@ -65,7 +64,7 @@ namespace Calbelia.Pen.Organizer.Presentation
     {
       get
       {
-        return Manager.GetString("CommandEditDocumentDescription");
+        return Calbelia.Pen.Resources.Manager.GetString("CommandEditDocumentDescription");
       }
     }
     #endregion

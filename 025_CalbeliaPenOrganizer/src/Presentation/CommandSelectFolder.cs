@@ -3,7 +3,6 @@ using Calbelia.CommandManagement;
 using Calbelia.Diagnostics.DesignByContract;
 using Calbelia.Pen.HandwrittenData.Business;
 using Calbelia.Pen.Organizer.Applicative;
-using Calbelia.Pen.Resources;
 
 namespace Calbelia.Pen.Organizer.Presentation
 {
@@ -52,7 +51,7 @@ namespace Calbelia.Pen.Organizer.Presentation
     {
       get
       {
-        return Manager.GetString("CommandSelectFolderToolTip");
+        return Calbelia.Pen.Resources.Manager.GetString("CommandSelectFolderToolTip");
       }
     }
 

@@ -1,6 +1,5 @@
 using Calbelia.CommandManagement;
 using Calbelia.Pen.Organizer.Applicative;
-using Calbelia.Pen.Resources;
 
 namespace Calbelia.Pen.Organizer.Presentation
 {
@@ -45,7 +44,7 @@ namespace Calbelia.Pen.Organizer.Presentation
       get
       {
         // Tooltip resource key for the grouping view.
-        return Manager.GetString("CommandShowDocumentGroupingViewToolTip");
+        return Calbelia.Pen.Resources.Manager.GetString("CommandShowDocumentGroupingViewToolTip");
       }
     }
     #endregion

@@ -9,7 +9,6 @@ using Calbelia.Diagnostics.DesignByContract;
 using Calbelia.CommandManagement;
 using Calbelia.CommandManagement.Events;
 using Calbelia.Pen.Organizer.Applicative;
-using Calbelia.Pen.Configuration;
 using Calbelia.Pen.HandwrittenData.Business;
 using Calbelia.Pen.HandwrittenData.Utilities;
 
@@ -731,7 +730,7 @@ namespace Calbelia.Pen.Organizer.Presentation
 			{
 				// With the option set, the user chooses how the documents are grouped in a dialog;
 				// otherwise they are grouped into the recipient without asking.
-				if(Calbelia.Pen.Configuration.Organizer.AskMeWhereToGroup)
+				if(this.m_controller.DocumentGroupingView.AskMeWhereToGroup)
 				{
 					this.m_controller.ShowDocumentGroupingView(this.m_documentNames, this.m_recipientDocumentName);
 				}

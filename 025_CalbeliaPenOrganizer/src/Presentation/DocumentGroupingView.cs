@@ -489,13 +489,13 @@ namespace Calbelia.Pen.Organizer.Presentation
                     // film strip. It is loaded in Light mode and switched to Edit before its pages
                     // can be removed, so they are not added twice below.
                     HandwrittenData.Persistence.DocumentSerializer serializer = HandwrittenData.Persistence.DocumentSerializerFactory.Create();
-                    recipientDocument = serializer.Load(recipientDocumentPath, HandwrittenData.Business.Document.ModelType.Light);
-                    recipientDocument.Model = HandwrittenData.Business.Document.ModelType.Edit;
+                    recipientDocument = serializer.Load(recipientDocumentPath, HandwrittenData.Business.Document.ModelType.All);
+                    recipientDocument.Model = HandwrittenData.Business.Document.ModelType.All;
                     while (recipientDocument.Pages.Length > 0)
                     {
                         recipientDocument.DoRemovePageAt(0);
                     }
-                    recipientDocument.Model = HandwrittenData.Business.Document.ModelType.Edit;
+                    recipientDocument.Model = HandwrittenData.Business.Document.ModelType.All;
                 }
                 else
                 {

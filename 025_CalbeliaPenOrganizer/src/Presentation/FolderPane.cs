@@ -4,11 +4,9 @@ using System.IO;
 using System.Windows.Forms;
 using System.Collections;
 
-using Calbelia.Pen.Applicative.ProductConfiguration;
 using Calbelia.Pen.HandwrittenData.Business;
 using Calbelia.Pen.SoftwareConfiguration;
 using Calbelia.Pen.Organizer.Applicative;
-using Calbelia.Pen.Organizer.Resources;
 using Calbelia.CommandManagement;
 using Calbelia.Notifications;
 using Calbelia.IO;
@@ -372,9 +370,8 @@ namespace Calbelia.Pen.Organizer.Presentation
 			{
                 m_viewAllFolders = value;
 
-				// The chained assignment also sets this pane's own Dock to Fill.
-				m_listView.Dock = Dock = DockStyle.Fill;
-                m_treeView.Dock = Dock = DockStyle.Fill;
+				m_listView.Dock = DockStyle.Fill;
+                m_treeView.Dock = DockStyle.Fill;
 
                 // Exactly one of the two views is visible at a time.
                 m_treeView.Visible = m_viewAllFolders;
@@ -1075,7 +1072,7 @@ namespace Calbelia.Pen.Organizer.Presentation
 		private void OnListViewBeforeLabelEdit(object sender, LabelEditEventArgs e)
 		{
 			string folderName = ((Folder)((ListView)sender).Items[e.Item].Tag).Name;
-			e.CancelEdit = !(Folder.IsCustomFolder(folderName)) || (Configuration.IsRepository(folderName));
+			e.CancelEdit = !(Folder.IsCustomFolder(folderName)) || (Pen.Configuration.IsRepository(folderName));
 			m_renamingFolderInListView = true;
 			CommandManager.Instance.RefreshUserInterface();
 		}
@@ -1083,7 +1080,7 @@ namespace Calbelia.Pen.Organizer.Presentation
         private void OnTreeViewBeforeLabelEdit(object sender, NodeLabelEditEventArgs e)
         {
             string folderName = ((Folder)e.Node.Tag).Name;
-            e.CancelEdit = !(Folder.IsCustomFolder(folderName)) || (Configuration.IsRepository(folderName));
+            e.CancelEdit = !(Folder.IsCustomFolder(folderName)) || (Pen.Configuration.IsRepository(folderName));
             CommandManager.Instance.RefreshUserInterface();
         }
 

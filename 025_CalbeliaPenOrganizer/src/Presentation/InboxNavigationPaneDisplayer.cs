@@ -5,8 +5,6 @@ using System.Drawing;
 using Calbelia.Diagnostics.DesignByContract;
 using Calbelia.Pen.HandwrittenData.Business;
 using Calbelia.Pen.HandwrittenData.Utilities;
-using Calbelia.Pen.Organizer.Business;
-using Calbelia.Pen.Organizer.Formatting;
 
 namespace Calbelia.Pen.Organizer.Presentation
 {
@@ -41,14 +39,14 @@ namespace Calbelia.Pen.Organizer.Presentation
 				listViewItem.ImageIndex = 0;
 				// Column order must match the pane's headers: status, activity, page count,
 				// folder.
-				listViewItem.SubItems.Add( ( currentDocument.DownloadStatus == HandwrittenData.Business.Document.DownloadStatusType.NEW ? Organizer.Resources.DownloadStatusNew : Organizer.Resources.DownloadStatusUpdated ) );
+				listViewItem.SubItems.Add( ( currentDocument.DownloadStatus == HandwrittenData.Business.Document.DownloadStatusType.New ? Pen.Organizer.Resources.DownloadStatusNew : Pen.Organizer.Resources.DownloadStatusUpdated ) );
 				listViewItem.SubItems.Add( HandwrittenData.Utilities.Resources.GetString( currentDocument.EditableDocumentInformation.Activity ) );
 				listViewItem.SubItems.Add( Convert.ToString( currentDocument.Pages.Length  ) );
 				listViewItem.SubItems.Add( Path.GetDirectoryName( currentDocument.Name ) );
 				m_navigationPane.Items.Add( listViewItem );
 				// Each document adds to at most one of the two counts.
-				this.m_newDocuments += currentDocument.DownloadStatus == HandwrittenData.Business.Document.DownloadStatusType.NEW ? 1 : 0;
-				this.m_updatedDocuments += currentDocument.DownloadStatus == HandwrittenData.Business.Document.DownloadStatusType.UPDATED ? 1 : 0;
+				this.m_newDocuments += currentDocument.DownloadStatus == HandwrittenData.Business.Document.DownloadStatusType.New ? 1 : 0;
+				this.m_updatedDocuments += currentDocument.DownloadStatus == HandwrittenData.Business.Document.DownloadStatusType.Updated ? 1 : 0;
 			}
 		}
 

@@ -7,11 +7,9 @@ namespace Calbelia.Pen.Organizer.Presentation
     using System.Resources;
     using System.Windows.Forms;
     using Calbelia.Notifications;
-    using Calbelia.UI.WaitCursor;
     using Calbelia.UI.Wrappers;
     using Calbelia.Pen.DocumentProperties.Applicative;
     using Calbelia.Pen.DocumentProperties.Utilities;
-    using Calbelia.Pen.DocumentProperties.Utilities.WinForms;
     using Calbelia.Pen.Search;
     using Calbelia.CommandManagement;
     using Calbelia.Pen.HandwrittenData.Business;

@@ -3,19 +3,11 @@ using FolderViewBDO=Calbelia.Pen.HandwrittenData.Business.FolderView;
 using Calbelia.Diagnostics;
 using Calbelia.Diagnostics.DesignByContract;
 using Calbelia.Pen.HandwrittenData.Business;
-using Calbelia.Pen.HandwrittenData.Business.Organizer;
-using Calbelia.Pen.HandwrittenData.Utilities.Serialization;
 using Calbelia.Pen.Organizer.Applicative;
-using Calbelia.Pen.Organizer.Presentation.Filters;
-using Calbelia.Services;
-using Calbelia.EventLog;
 using Calbelia.Notifications;
-using Calbelia.Pen.Processing.Notification.Objects;
-using Calbelia.Pen.CommandExecutors;
 using Calbelia.CommandManagement.Events;
 using Calbelia.CommandManagement;
 using Calbelia.CommandManagement.Executors;
-using Calbelia.Notifications.EventArguments;
 
 namespace Calbelia.Pen.Organizer.Presentation
 {

@@ -1493,10 +1493,10 @@ namespace Calbelia.Pen.Organizer.Presentation
 				new Calbelia.Pen.DocumentPreview.Presentation.CommandSelectUserToolInvocationContext(m_editRectangleSelectionToolMenuItem, Calbelia.CommandManagement.Events.MenuItemEvents.Click, Calbelia.Pen.PageEditor.PageControl.SelectionToolEnum.Rectangle, DocumentPreview, ContextualHelpPanel));
 			// By Pointer
 			GetCommand(Calbelia.Pen.PageEditor.PageControlCommands.SelectUserTool).InvocationContexts.Add(
-				new Calbelia.Pen.DocumentPreview.Presentation.CommandSelectUserToolInvocationContext(m_editPointerSelectionToolMenuItem, Calbelia.CommandManagement.Events.MenuItemEvents.Click, Calbelia.Pen.PageEditor.PageControl.SelectionToolEnum.Pointer, DocumentPreview, ContextualHelpPanel));
+				new Calbelia.Pen.DocumentPreview.Presentation.CommandSelectUserToolInvocationContext(m_editPointerSelectionToolMenuItem, Calbelia.CommandManagement.Events.MenuItemEvents.Click, Calbelia.Pen.PageEditor.PageControl.SelectionToolEnum.Point, DocumentPreview, ContextualHelpPanel));
 			// TimeLine
 			GetCommand(Calbelia.Pen.PageEditor.PageControlCommands.SelectUserTool).InvocationContexts.Add(
-				new Calbelia.Pen.DocumentPreview.Presentation.CommandSelectUserToolInvocationContext(m_editTimeLineSelectionToolMenuItem, Calbelia.CommandManagement.Events.MenuItemEvents.Click, Calbelia.Pen.PageEditor.PageControl.SelectionToolEnum.Timeline, DocumentPreview, ContextualHelpPanel));
+				new Calbelia.Pen.DocumentPreview.Presentation.CommandSelectUserToolInvocationContext(m_editTimeLineSelectionToolMenuItem, Calbelia.CommandManagement.Events.MenuItemEvents.Click, Calbelia.Pen.PageEditor.PageControl.SelectionToolEnum.TimeLine, DocumentPreview, ContextualHelpPanel));
 
 			// Edit / Copy
 			GetCommand(Calbelia.Pen.PageEditor.PageControlCommands.CopySelection).InvocationContexts.Add(
@@ -1551,11 +1551,11 @@ namespace Calbelia.Pen.Organizer.Presentation
 
 			// Format/Rotate left
 			GetCommand(Calbelia.Pen.PageEditor.PageControlCommands.RotatePage).InvocationContexts.Add(
-				new Calbelia.Pen.DocumentPreview.Presentation.CommandRotatePageInvocationContext(m_formatRotateLeftMenuItem, Calbelia.CommandManagement.Events.MenuItemEvents.Click, Calbelia.Pen.HandwrittenData.Business.Page.OrientationType.Rotate270InDegrees, DocumentPreview, ContextualHelpPanel));
+				new Calbelia.Pen.DocumentPreview.Presentation.CommandRotatePageInvocationContext(m_formatRotateLeftMenuItem, Calbelia.CommandManagement.Events.MenuItemEvents.Click, Calbelia.Pen.HandwrittenData.Business.Page.OrientationType.Angle_270, DocumentPreview, ContextualHelpPanel));
 
 			// Format/Rotate right
 			GetCommand(Calbelia.Pen.PageEditor.PageControlCommands.RotatePage).InvocationContexts.Add(
-				new Calbelia.Pen.DocumentPreview.Presentation.CommandRotatePageInvocationContext(m_formatRotateRightMenuItem, Calbelia.CommandManagement.Events.MenuItemEvents.Click, Calbelia.Pen.HandwrittenData.Business.Page.OrientationType.Rotate90InDegrees, DocumentPreview, ContextualHelpPanel));
+				new Calbelia.Pen.DocumentPreview.Presentation.CommandRotatePageInvocationContext(m_formatRotateRightMenuItem, Calbelia.CommandManagement.Events.MenuItemEvents.Click, Calbelia.Pen.HandwrittenData.Business.Page.OrientationType.Angle_90, DocumentPreview, ContextualHelpPanel));
 
 			// Tools / Empty Trash
 			CommandManager.Commands.Add(new CommandEmptyTrash(Calbelia.Pen.Organizer.Applicative.OrganizerCommands.EmptyTrash, this.Controller));
@@ -1989,7 +1989,7 @@ namespace Calbelia.Pen.Organizer.Presentation
 		private void GetStrokesSelection(Calbelia.Pen.PlugIns.Business.PluginsData data)
 		{			
 			Calbelia.Pen.PageEditor.Extractor extractor = new Calbelia.Pen.PageEditor.Extractor(this.DocumentPreview.SelectedPageControl.DrawingManager);
-			data.AddPage(extractor.ExtractPage(65535, Calbelia.Pen.PageEditor.Extractor.StrokesFilterType.OnlySelection));
+			data.AddPage(extractor.ExtractPage(65535, Calbelia.Pen.PageEditor.Extractor.StrokesFilterType.SelectedStrokes));
 			data.DocumentName = this.DocumentPreview.Document.Name;
 			data.DocInfo = this.DocumentPreview.Document.EditableDocumentInformation;
 		}
@@ -2206,7 +2206,7 @@ namespace Calbelia.Pen.Organizer.Presentation
 		{
 			switch(message.Msg)
 			{
-				case (int)Calbelia.OS.User32.WinMessages.WM_ACTIVATE:
+				case (int)Calbelia.Win32.WindowMessage.Activate:
 				case 0x212: //WM_EXITMENULOOP
 					this.ContextualHelpPanel.Text = string.Empty;
 					break;

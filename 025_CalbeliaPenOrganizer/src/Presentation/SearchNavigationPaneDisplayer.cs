@@ -4,11 +4,8 @@ using System.IO;
 using System.Windows.Forms;
 using Calbelia.Pen.HandwrittenData;
 using Calbelia.Pen.HandwrittenData.Business;
-using Calbelia.Pen.HandwrittenData.Serialization;
 using FolderViewBDO=Calbelia.Pen.HandwrittenData.Business.FolderView;
 using Calbelia.Pen.HandwrittenData.Utilities;
-using Calbelia.EventLog;
-using Calbelia.Pen.Processing.Notification.Objects;
 
 namespace Calbelia.Pen.Organizer.Presentation
 {
@@ -65,7 +62,7 @@ namespace Calbelia.Pen.Organizer.Presentation
 
         public override Icon Icon
         {
-            get { return Resources.SearchResultsIcon; }
+            get { return Pen.Resources.SearchResultsIcon; }
         }
 	}
 }

@@ -2,13 +2,10 @@ using System;
 using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
-using Calbelia.EventLog;
 using Calbelia.Pen.HandwrittenData;
 using Calbelia.Pen.HandwrittenData.Business;
-using Calbelia.Pen.HandwrittenData.Serialization;
 using Calbelia.Pen.HandwrittenData.Utilities;
 using Calbelia.IO;
-using Calbelia.Pen.Processing.Notification.Objects;
 
 namespace Calbelia.Pen.Organizer.Presentation
 {
@@ -58,7 +55,7 @@ namespace Calbelia.Pen.Organizer.Presentation
         
         public override Icon Icon 
         {
-            get { return Resources.DocumentIcon;}
+            get { return Pen.Resources.DocumentIcon;}
         }
 	}
 }

@@ -3,9 +3,7 @@ using System.Windows.Forms;
 using Calbelia.Diagnostics.DesignByContract;
 using Calbelia.Pen.PlugIns;
 using Calbelia.Pen.PlugIns.Business;
-using Calbelia.Pen.SoftwareConfiguration.Product;
 
-using Configuration = Calbelia.Pen.SoftwareConfiguration.Product.Configuration.Default;
 namespace Calbelia.Pen.SoftwareConfiguration.Applicative
 {
 	/// <summary>
@@ -52,9 +50,9 @@ namespace Calbelia.Pen.SoftwareConfiguration.Applicative
 				m_pf.LoadAllPlugins();
 			}			
 
-			m_pf.GetApps(((IExportSoftwareConfiguration)m_control).EmailComboBox,IO_ACTIONTYPE.IO_EMAIL);
-			m_pf.GetApps(((IExportSoftwareConfiguration)m_control).ToDoComboBox,IO_ACTIONTYPE.IO_TODO);
-			m_pf.GetApps(((IExportSoftwareConfiguration)m_control).CalendarComboBox,IO_ACTIONTYPE.IO_CALENDAR);
+			m_pf.GetApps(((IExportSoftwareConfiguration)m_control).EmailComboBox,IO_ACTIONTYPE.IO_EXPORT_AS_EMAIL);
+			m_pf.GetApps(((IExportSoftwareConfiguration)m_control).ToDoComboBox,IO_ACTIONTYPE.IO_EXPORT_AS_TODO);
+			m_pf.GetApps(((IExportSoftwareConfiguration)m_control).CalendarComboBox,IO_ACTIONTYPE.IO_EXPORT_AS_CALENDAR);
 			((IExportSoftwareConfiguration)m_control).ImageFormat = Configuration.ImageFormat;
 			((IExportSoftwareConfiguration)m_control).ImageResolution = Configuration.ImageResolution;
 		
@@ -74,9 +72,9 @@ namespace Calbelia.Pen.SoftwareConfiguration.Applicative
 			{
 				m_mustBeSaved = false;				
 				// SelectedItem is cast to string, so the combo boxes must hold strings.
-				m_pf.SetDefaultApplication(IO_ACTIONTYPE.IO_EMAIL, (string)((IExportSoftwareConfiguration)Control).EmailComboBox.SelectedItem);
-				m_pf.SetDefaultApplication(IO_ACTIONTYPE.IO_TODO, (string)((IExportSoftwareConfiguration)Control).ToDoComboBox.SelectedItem);
-				m_pf.SetDefaultApplication(IO_ACTIONTYPE.IO_CALENDAR, (string)((IExportSoftwareConfiguration)Control).CalendarComboBox.SelectedItem);
+				m_pf.SetDefaultApplication(IO_ACTIONTYPE.IO_EXPORT_AS_EMAIL, (string)((IExportSoftwareConfiguration)Control).EmailComboBox.SelectedItem);
+				m_pf.SetDefaultApplication(IO_ACTIONTYPE.IO_EXPORT_AS_TODO, (string)((IExportSoftwareConfiguration)Control).ToDoComboBox.SelectedItem);
+				m_pf.SetDefaultApplication(IO_ACTIONTYPE.IO_EXPORT_AS_CALENDAR, (string)((IExportSoftwareConfiguration)Control).CalendarComboBox.SelectedItem);
 				Configuration.ImageFormat = ((IExportSoftwareConfiguration)m_control).ImageFormat;
 				Configuration.ImageResolution = ((IExportSoftwareConfiguration)m_control).ImageResolution;
 			}

@@ -1,5 +1,4 @@
 using Calbelia.Pen.Rules;
-using Calbelia.Pen.PlugIns.IOPlugIn;
 
 namespace Calbelia.Pen.SoftwareConfiguration.Applicative
 {

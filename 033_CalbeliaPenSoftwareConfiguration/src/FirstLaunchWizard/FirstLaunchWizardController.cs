@@ -2,12 +2,7 @@ using System;
 using System.Diagnostics;
 using System.Windows.Forms;
 
-using Calbelia.Pen.Utilities.Configuration;
-using Calbelia.Pen.Utilities.Interfaces;
-using Calbelia.Pen.Utilities.Managers;
-using Calbelia.Pen.Utilities.Persistance;
 using Calbelia.Pen.HandwritingRecognition;
-using Calbelia.Pen.HandwritingRecognition.Enums;
 using Calbelia.Pen.HandwrittenData.Utilities;
 using Calbelia.Pen.HandwrittenData.Business;
 using Calbelia.Pen.PlugIns.Business;
@@ -41,9 +36,9 @@ namespace Calbelia.Pen.SoftwareConfiguration.FirstLaunchWizard
             {
                 m_pf.LoadAllPlugins();
             }
-            m_pf.GetApps(m_flwd.EmailApps, IO_ACTIONTYPE.emailType);
-            m_pf.GetApps(m_flwd.ToDoApps, IO_ACTIONTYPE.toDoType);
-            m_pf.GetApps(m_flwd.CalendarApps, IO_ACTIONTYPE.appointmentType);
+            m_pf.GetApps(m_flwd.EmailApps, IO_ACTIONTYPE.IO_EXPORT_AS_EMAIL);
+            m_pf.GetApps(m_flwd.ToDoApps, IO_ACTIONTYPE.IO_EXPORT_AS_TODO);
+            m_pf.GetApps(m_flwd.CalendarApps, IO_ACTIONTYPE.IO_EXPORT_AS_CALENDAR);
             
             m_flwd.LaunchIoSoftware = Configuration.LaunchIoOrganizer;
 
@@ -99,9 +94,11 @@ namespace Calbelia.Pen.SoftwareConfiguration.FirstLaunchWizard
                                     
             // SelectedItem is null when a list has no selection; the null is passed on to
             // SetDefaultApplication as is.
-            m_pf.SetDefaultApplication(IO_ACTIONTYPE.emailType, (string)m_flwd.EmailApps.SelectedItem);
-            m_pf.SetDefaultApplication(IO_ACTIONTYPE.toDoType, (string)m_flwd.ToDoApps.SelectedItem);
-            m_pf.SetDefaultApplication(IO_ACTIONTYPE.appointmentType, (string)m_flwd.CalendarApps.SelectedItem);
+            m_pf.SetDefaultApplication(IO_ACTIONTYPE.IO_EXPORT_AS_EMAIL, (string)m_flwd.EmailApps.SelectedItem);
+            m_pf.SetDefaultApplication(IO_ACTIONTYPE.IO_EXPORT_AS_TODO, (string)m_flwd.ToDoApps.SelectedItem);
+            m_pf.SetDefaultApplication(IO_ACTIONTYPE.IO_EXPORT_AS_CALENDAR, (string)m_flwd.CalendarApps.SelectedItem);
+
+            Configuration.LaunchIoOrganizer = m_flwd.LaunchIoSoftware;
         }
 
         

@@ -18,7 +18,7 @@ namespace Calbelia.Pen.SoftwareConfiguration.FirstLaunchWizard
 			// The step must be set before SetStepControl, which derives the title, buttons and
 			// visible panel from it.
 			m_stepNumber = 1;
-			m_s3ProductRegisterLabel.Text = "(" + Resources.StringProductRegistrationLink + ")";
+			m_s3ProductRegisterLabel.Text = "(" + Utilities.Resources.StringProductRegistrationLink + ")";
 
 			SetStepControl();
 			// Gives the Next button initial focus.
@@ -1148,7 +1148,7 @@ namespace Calbelia.Pen.SoftwareConfiguration.FirstLaunchWizard
 		private void SetTitleLabel() {
 			// The format receives the current step and the total. For example, step 2 gives
 			// arguments 2 and 3.
-			m_labelTitle.Text = string.Format(Resources.StringStepNumber, m_stepNumber, MAX_STEP_NUMBER);
+			m_labelTitle.Text = string.Format(Utilities.Resources.StringStepNumber, m_stepNumber, MAX_STEP_NUMBER);
 		}
 
 		/// <summary>
@@ -1158,7 +1158,7 @@ namespace Calbelia.Pen.SoftwareConfiguration.FirstLaunchWizard
 			SetTitleLabel();
 			// On the last step the Next button shows the close text, matching the Hide branch in
 			// OnNextButtonClick.
-			m_nextButton.Text = m_stepNumber < MAX_STEP_NUMBER ? Resources.StringButtonNextNext : Resources.StringButtonNextClose;
+			m_nextButton.Text = m_stepNumber < MAX_STEP_NUMBER ? Utilities.Resources.StringButtonNextNext : Utilities.Resources.StringButtonNextClose;
 			m_previousButton.Enabled = m_stepNumber > 1;
 
 			// Exactly one of the three panels is visible for steps 1 to 3. MAX_STEP_NUMBER must
@@ -1186,7 +1186,7 @@ namespace Calbelia.Pen.SoftwareConfiguration.FirstLaunchWizard
 			p.WindowStyle = ProcessWindowStyle.Normal;
 			// The registration link is passed as the browser's command-line argument. The same
 			// string is shown in the step 3 label.
-			p.Arguments = Resources.StringProductRegistrationLink;
+			p.Arguments = Utilities.Resources.StringProductRegistrationLink;
 			Process.Start(p);
 		}
 		

@@ -161,7 +161,7 @@ namespace Calbelia.Pen.SoftwareConfiguration.Presentation
 		}
 
 		/// <summary>
-		/// Hidden from the grid but still filled by an Any rule in SetActionValues.
+		/// Hidden from the grid but still filled by an All rule in SetActionValues.
 		/// </summary>
 		[
 			CategoryAttribute("Activity"),
@@ -197,18 +197,18 @@ namespace Calbelia.Pen.SoftwareConfiguration.Presentation
 		#endregion	//Constructors
 
 		/// <summary>
-		/// Maps an entry kind to its configured action. ActivityType.Any and any kind not listed
+		/// Maps an entry kind to its configured action. ActivityType.All and any kind not listed
 		/// fall to the default branch, so the All value is never returned here.
 		/// </summary>
 		public ActionType GetAction( ActivityType activity )
 		{
 			switch( activity )
 			{
-				case ActivityType.Email:
+				case ActivityType.EMail:
 					return Email;
-				case ActivityType.Task:
+				case ActivityType.ToDo:
 					return ToDoEntry;
-				case ActivityType.Meeting:
+				case ActivityType.Calendar:
 					return CalendarEntry;
 				case ActivityType.Note:
 					return Note;
@@ -220,10 +220,10 @@ namespace Calbelia.Pen.SoftwareConfiguration.Presentation
 					return Custom;
                 case ActivityType.Drawing:
 					return Drawing;
-				// Unlisted kinds give ActionType.None, not the None property, which holds whatever
+				// Unlisted kinds give ActionType.NoAction, not the None property, which holds whatever
 				// action the rules set for ActivityType.None.
 				default:
-					return ActionType.None;
+					return ActionType.NoAction;
 			}
 		}
 
@@ -247,13 +247,13 @@ namespace Calbelia.Pen.SoftwareConfiguration.Presentation
 			{
 				switch( r.Activity )
 				{
-					case ActivityType.Email:
+					case ActivityType.EMail:
 						m_emailActivity = r.Action;
 						break;
-					case ActivityType.Task:
+					case ActivityType.ToDo:
 						m_toDoEntryActivity = r.Action;
 						break;
-					case ActivityType.Meeting:
+					case ActivityType.Calendar:
 						m_calendarEntryActivity = r.Action;
 						break;
 					case ActivityType.Note:
@@ -273,7 +273,7 @@ namespace Calbelia.Pen.SoftwareConfiguration.Presentation
 						break;
                     // This is the only place All gets a value, because the grid hides that
                     // property.
-                    case ActivityType.Any:
+                    case ActivityType.All:
 						m_allActivity = r.Action;
 						break;
 				}

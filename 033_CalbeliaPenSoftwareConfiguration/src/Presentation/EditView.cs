@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 
-using Calbelia.Pen.Utilities.XUI;
 using Calbelia.Diagnostics.Traces;
 using Calbelia.Pen.SoftwareConfiguration.Applicative;
 using Constants = Calbelia.Pen.Editor.Constants;

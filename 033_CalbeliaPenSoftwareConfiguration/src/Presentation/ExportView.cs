@@ -44,23 +44,23 @@ namespace Calbelia.Pen.SoftwareConfiguration.Presentation
 			// The numbers stored in these items are cast straight to ImageResolutionEnum and
 			// ImageExportFormats, so they must match those enums' numeric values. The order of
 			// adding sets each index, and index 0 is where the setters fall back.
-			m_imageResolutionComboBox.Items.Add(new ComboBoxItem( 72u, Resources.StringImageResolution72) );
-			ComboBoxItem comboBoxItem = new ComboBoxItem( 100u, Resources.StringImageResolution100);
+			m_imageResolutionComboBox.Items.Add(new ComboBoxItem( 72u, Utilities.Resources.StringImageResolution72) );
+			ComboBoxItem comboBoxItem = new ComboBoxItem( 100u, Utilities.Resources.StringImageResolution100);
 			comboBoxItem.IsDefaultItem = true;
 			m_imageResolutionComboBox.Items.Add(comboBoxItem);
-			m_imageResolutionComboBox.Items.Add(new ComboBoxItem(150u, Resources.StringImageResolution150) );
-			m_imageResolutionComboBox.Items.Add(new ComboBoxItem( 300u, Resources.StringImageResolution300) );
+			m_imageResolutionComboBox.Items.Add(new ComboBoxItem(150u, Utilities.Resources.StringImageResolution150) );
+			m_imageResolutionComboBox.Items.Add(new ComboBoxItem( 300u, Utilities.Resources.StringImageResolution300) );
 
             // Formats are added in label order, not value order, so BMP (value 4) sits at index 0
             // and is the fallback for an unmatched value, not the GIF default.
-            m_imageFormatComboBox.Items.Add(new ComboBoxItem(4u, Resources.StringImageFormatBmp));
-            m_imageFormatComboBox.Items.Add(new ComboBoxItem(3u, Resources.StringImageFormatEmf));
-            ComboBoxItem comboBoxItemFormat = new ComboBoxItem(2u, Resources.StringImageFormatGif);
+            m_imageFormatComboBox.Items.Add(new ComboBoxItem(4u, Utilities.Resources.StringImageFormatBmp));
+            m_imageFormatComboBox.Items.Add(new ComboBoxItem(3u, Utilities.Resources.StringImageFormatEmf));
+            ComboBoxItem comboBoxItemFormat = new ComboBoxItem(2u, Utilities.Resources.StringImageFormatGif);
 			comboBoxItemFormat.IsDefaultItem = true;
 			m_imageFormatComboBox.Items.Add(comboBoxItemFormat);
-            m_imageFormatComboBox.Items.Add(new ComboBoxItem(1u, Resources.StringImageFormatJpeg));
-            m_imageFormatComboBox.Items.Add(new ComboBoxItem(6u, Resources.StringImageFormatPng));
-            m_imageFormatComboBox.Items.Add(new ComboBoxItem(5u, Resources.StringImageFormatTiff));
+            m_imageFormatComboBox.Items.Add(new ComboBoxItem(1u, Utilities.Resources.StringImageFormatJpeg));
+            m_imageFormatComboBox.Items.Add(new ComboBoxItem(6u, Utilities.Resources.StringImageFormatPng));
+            m_imageFormatComboBox.Items.Add(new ComboBoxItem(5u, Utilities.Resources.StringImageFormatTiff));
         }
 
 		#endregion // Constructors
@@ -471,7 +471,7 @@ namespace Calbelia.Pen.SoftwareConfiguration.Presentation
         {
 			// Button2 makes "No" the default answer, so pressing Enter leaves the settings
 			// unchanged.
-			if (MessageBox.Show(null, Resources.StringExportImageResetConfirmation,Resources.StringConfirmation, MessageBoxButtons.YesNo, MessageBoxIcon.Warning,MessageBoxDefaultButton.Button2) == DialogResult.Yes)
+			if (MessageBox.Show(null, Utilities.Resources.StringExportImageResetConfirmation,Utilities.Resources.StringConfirmation, MessageBoxButtons.YesNo, MessageBoxIcon.Warning,MessageBoxDefaultButton.Button2) == DialogResult.Yes)
 				{
 				// This notification is raised before the selections change. Each combo whose index
 				// then changes raises SelectedIndexChanged and notifies again, so the host gets

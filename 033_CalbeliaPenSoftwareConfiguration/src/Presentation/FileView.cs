@@ -33,7 +33,7 @@ namespace Calbelia.Pen.SoftwareConfiguration.Presentation
 
 			// This must follow InitializeComponent, because m_folderSelection is only created
 			// there.
-			m_folderSelection.LabelText = Resources.StringStorePenDocumentFolderSelectionLabel;		
+			m_folderSelection.LabelText = Utilities.Resources.StringStorePenDocumentFolderSelectionLabel;		
 		}
 
 		protected override void Dispose( bool disposing )

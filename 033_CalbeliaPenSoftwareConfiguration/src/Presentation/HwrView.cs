@@ -54,14 +54,14 @@ namespace Calbelia.Pen.SoftwareConfiguration.Presentation
 		{
 			InitializeComponent();
 
-			m_enableCursiveHandwritingRecognition.Checked = Configuration.RecognizePageContent;
-			m_usePersonalDictionary.Checked = Configuration.UseDictionary;
+			m_enableCursiveHandwritingRecognition.Checked = HandwritingRecognition.Configuration.RecognizePageContent;
+			m_usePersonalDictionary.Checked = HandwritingRecognition.Configuration.UseDictionary;
 			// The dictionary option can be changed only while cursive recognition is on. The
 			// checkbox handler keeps this rule in place after start-up.
 			this.m_usePersonalDictionary.Enabled = m_enableCursiveHandwritingRecognition.Checked;
 			m_disableTrainingLanguages = new ArrayList();
 
-			m_defaultLanguage = Configuration.Language;
+			m_defaultLanguage = HandwritingRecognition.Configuration.Language;
 
 			FillList();
 
@@ -355,7 +355,7 @@ namespace Calbelia.Pen.SoftwareConfiguration.Presentation
 			// SelectedItems[0] exists. The index is saved before the dialog opens so that row can
 			// be updated and selected again afterwards.
 			int selectedIndex = this.m_languageList.SelectedItems[0].Index;
-			if (MessageBox.Show(this, String.Format(Resources.StringConfirmTrainingDisabling, Calbelia.Pen.HandwritingRecognition.Utilities.Convert.ConvertFromLanguageTypeToLocalizedString(m_selectedLanguage)), Resources.StringConfirmation, MessageBoxButtons.YesNo) == DialogResult.Yes)
+			if (MessageBox.Show(this, String.Format(Utilities.Resources.StringConfirmTrainingDisabling, Calbelia.Pen.HandwritingRecognition.Utilities.Convert.ConvertFromLanguageTypeToLocalizedString(m_selectedLanguage)), Utilities.Resources.StringConfirmation, MessageBoxButtons.YesNo) == DialogResult.Yes)
 			{
 				NotifySettingsChanged();
 
@@ -366,7 +366,7 @@ namespace Calbelia.Pen.SoftwareConfiguration.Presentation
 					m_disableTrainingLanguages.Add(m_selectedLanguage);
 				}
 
-				m_languageList.Items[selectedIndex].SubItems[ColumnIndexIsTrained].Text = Resources.StringNo;
+				m_languageList.Items[selectedIndex].SubItems[ColumnIndexIsTrained].Text = Utilities.Resources.StringNo;
 				m_languageList.Items[selectedIndex].SubItems[ColumnIndexLastTrained].Text = String.Empty;
 				this.m_reset.Enabled = false;
 			}
@@ -389,9 +389,9 @@ namespace Calbelia.Pen.SoftwareConfiguration.Presentation
 				}
 			}
 			m_defaultLanguage = m_selectedLanguage;
-			m_languageList.Items[oldDefaultLanguageField].SubItems[ColumnIndexIsDefault].Text = Resources.StringNo;
+			m_languageList.Items[oldDefaultLanguageField].SubItems[ColumnIndexIsDefault].Text = Utilities.Resources.StringNo;
 			int selectedIndex = m_languageList.SelectedItems[0].Index;
-			m_languageList.Items[selectedIndex].SubItems[ColumnIndexIsDefault].Text = Resources.StringYes;
+			m_languageList.Items[selectedIndex].SubItems[ColumnIndexIsDefault].Text = Utilities.Resources.StringYes;
 			m_languageList.Items[selectedIndex].Selected = true;
 			this.m_setAsDefault.Enabled = false;
 			NotifySettingsChanged();
@@ -448,7 +448,7 @@ namespace Calbelia.Pen.SoftwareConfiguration.Presentation
 			// A language queued for discard counts as untrained even while the configuration still
 			// reports it as trained. This keeps Reset disabled for it and leaves its row showing
 			// "No".
-			return Configuration.IsTrained(language) && !m_disableTrainingLanguages.Contains(language);
+			return HandwritingRecognition.Configuration.IsTrained(language) && !m_disableTrainingLanguages.Contains(language);
 		}
 
 		private void FillList()
@@ -464,11 +464,11 @@ namespace Calbelia.Pen.SoftwareConfiguration.Presentation
 		{
 			string localizedLanguage = Calbelia.Pen.HandwritingRecognition.Utilities.Convert.ConvertFromLanguageTypeToLocalizedString(language);
 			bool isDefault = language == m_defaultLanguage; 
-			string localizedDefault = isDefault ? Resources.StringYes : Resources.StringNo; 
+			string localizedDefault = isDefault ? Utilities.Resources.StringYes : Utilities.Resources.StringNo; 
 			bool isTrained = IsLanguageTrained(language);
-			string localizedTrained = isTrained ? Resources.StringYes : Resources.StringNo;
+			string localizedTrained = isTrained ? Utilities.Resources.StringYes : Utilities.Resources.StringNo;
 			// The last-trained column stays empty for untrained languages.
-			string localizedLastTrained = isTrained ? Configuration.GetLastTrained(language).ToString() : string.Empty;
+			string localizedLastTrained = isTrained ? HandwritingRecognition.Configuration.GetLastTrained(language).ToString() : string.Empty;
 			ListViewItem item = new ListViewItem(
 				new string[] {
 								 localizedLanguage,

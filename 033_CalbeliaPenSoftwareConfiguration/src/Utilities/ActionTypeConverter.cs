@@ -55,49 +55,49 @@ namespace Calbelia.Pen.SoftwareConfiguration.Utilities
             bool emailFlag = false, toDoFlag = false, calendarFlag = false;
             foreach (PluginItem pit in factory.GetActionsTypes())
             {
-                if (pit.PluginActionType == IO_ACTIONTYPE.ACTION_EXPORT && !emailFlag)
+                if (pit.PluginActionType == IO_ACTIONTYPE.IO_EXPORT_AS_EMAIL && !emailFlag)
                 {
-                    Actions.Add(ActionType.Email);
+                    Actions.Add(ActionType.OpenAsANewEmail);
                     emailFlag = true;
                 }
-                if (pit.PluginActionType == IO_ACTIONTYPE.ACTION_CONTACT && !toDoFlag)
+                if (pit.PluginActionType == IO_ACTIONTYPE.IO_EXPORT_AS_TODO && !toDoFlag)
                 {
-                    Actions.Add(ActionType.ToDoList);
+                    Actions.Add(ActionType.OpenAsANewToDoEntry);
                     toDoFlag = true;
                 }
-                if (pit.PluginActionType == IO_ACTIONTYPE.ACTION_CALENDAR && !calendarFlag)
+                if (pit.PluginActionType == IO_ACTIONTYPE.IO_EXPORT_AS_CALENDAR && !calendarFlag)
                 {
-                    Actions.Add(ActionType.Calendar);
+                    Actions.Add(ActionType.OpenAsANewCalendarEntry);
                     calendarFlag = true;
                 }
                 // Productivity and communication actions have no flag, so two plugins with the
                 // same ActionID add the same entry twice.
-                if (pit.PluginActionType == IO_ACTIONTYPE.ACTION_PRODUCTIVITY)
+                if (pit.PluginActionType == IO_ACTIONTYPE.IO_EXPORT_AS_DOCUMENT)
                 {
                     if (pit.ActionID == 80)
                     {
-                        Actions.Add(ActionType.Word);
-                        Actions.Add(ActionType.SaveAsDoc);
+                        Actions.Add(ActionType.OpenAsANewWordDocument);
+                        Actions.Add(ActionType.SaveContentAsWordDocument);
                     }
                     else if (pit.ActionID == 144)
                     {
                         Actions.Add(ActionType.ConvertToText);
                     }
                 }
-                if (pit.PluginActionType == IO_ACTIONTYPE.ACTION_COMMUNICATION)
+                if (pit.PluginActionType == IO_ACTIONTYPE.IO_EXPORT_AS_NOTE)
                 {
                     if (pit.ActionID == 64)
-                        Actions.Add(ActionType.PostIt);
+                        Actions.Add(ActionType.OpenAsANewPostItNote);
                     else if (pit.ActionID == 112)
-                        Actions.Add(ActionType.OneNote);
+                        Actions.Add(ActionType.OpenAsANewOneNoteDocument);
                     else if (pit.ActionID == 96)
-                        Actions.Add(ActionType.Journal);
+                        Actions.Add(ActionType.OpenAsANewJournalDocument);
                 }
             }
             // These three are always offered, whatever plugins are present, and come after the
             // plugin-driven entries.
-            Actions.Add(ActionType.SaveAsImage);
-            Actions.Add(ActionType.SaveAsDigitalInk);
+            Actions.Add(ActionType.SaveContentAsAImage);
+            Actions.Add(ActionType.SaveContentAsAIoDocument);
             Actions.Add(ActionType.NoAction);
         }
 

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using Calbelia.Configuration.Registry;
 using Calbelia.Resources;
 using Calbelia.Pen.Rules;
-using Calbelia.Pen.PlugIns.IOPlugIn;
 using Calbelia.Pen.HandwritingRecognition;
 
 namespace Calbelia.Pen.SoftwareConfiguration.Utilities
@@ -698,34 +697,34 @@ namespace Calbelia.Pen.SoftwareConfiguration.Utilities
             string retVal = String.Empty;
             switch (action)
             {
-                case ActionType.Email:
+                case ActionType.OpenAsANewEmail:
                     retVal = StringOpenAsANewEmail;
                     break;
-                case ActionType.ToDoList:
+                case ActionType.OpenAsANewToDoEntry:
                     retVal = StringOpenAsANewToDoEntry;
                     break;
-                case ActionType.Calendar:
+                case ActionType.OpenAsANewCalendarEntry:
                     retVal = StringOpenAsANewCalendarEntry;
                     break;
-                case ActionType.Word:
+                case ActionType.OpenAsANewWordDocument:
                     retVal = StringOpenAsANewWordDocument;
                     break;
-                case ActionType.PostIt:
+                case ActionType.OpenAsANewPostItNote:
                     retVal = StringOpenAsANewPostItNote;
                     break;
-                case ActionType.OneNote:
+                case ActionType.OpenAsANewOneNoteDocument:
                     retVal = StringOpenAsANewOneNoteDocument;
                     break;
-                case ActionType.Journal:
+                case ActionType.OpenAsANewJournalDocument:
                     retVal = StringOpenAsANewJournalDocument;
                     break;
-                case ActionType.SaveAsDoc:
+                case ActionType.SaveContentAsWordDocument:
                     retVal = StringSaveContentAsWordDocument;
                     break;
-                case ActionType.SaveAsImage:
+                case ActionType.SaveContentAsAImage:
                     retVal = StringSaveContentAsAImage;
                     break;
-                case ActionType.SaveAsDigitalInk:
+                case ActionType.SaveContentAsAIoDocument:
                     retVal = StringSaveContentAsAIoDocument;
                     break;
                 case ActionType.ConvertToText:
@@ -751,43 +750,43 @@ namespace Calbelia.Pen.SoftwareConfiguration.Utilities
             ActionType retVal = ActionType.NoAction;
             if (localizedAction == StringOpenAsANewEmail)
             {
-                retVal = ActionType.Email;
+                retVal = ActionType.OpenAsANewEmail;
             }
             else if (localizedAction == StringOpenAsANewToDoEntry)
             {
-                retVal = ActionType.ToDoList;
+                retVal = ActionType.OpenAsANewToDoEntry;
             }
             else if (localizedAction == StringOpenAsANewCalendarEntry)
             {
-                retVal = ActionType.Calendar;
+                retVal = ActionType.OpenAsANewCalendarEntry;
             }
             else if (localizedAction == StringOpenAsANewWordDocument)
             {
-                retVal = ActionType.Word;
+                retVal = ActionType.OpenAsANewWordDocument;
             }
             else if (localizedAction == StringOpenAsANewPostItNote)
             {
-                retVal = ActionType.PostIt;
+                retVal = ActionType.OpenAsANewPostItNote;
             }
             else if (localizedAction == StringOpenAsANewOneNoteDocument)
             {
-                retVal = ActionType.OneNote;
+                retVal = ActionType.OpenAsANewOneNoteDocument;
             }
             else if (localizedAction == StringOpenAsANewJournalDocument)
             {
-                retVal = ActionType.Journal;
+                retVal = ActionType.OpenAsANewJournalDocument;
             }
             else if (localizedAction == StringSaveContentAsWordDocument)
             {
-                retVal = ActionType.SaveAsDoc;
+                retVal = ActionType.SaveContentAsWordDocument;
             }
             else if (localizedAction == StringSaveContentAsAImage)
             {
-                retVal = ActionType.SaveAsImage;
+                retVal = ActionType.SaveContentAsAImage;
             }
             else if (localizedAction == StringSaveContentAsAIoDocument)
             {
-                retVal = ActionType.SaveAsDigitalInk;
+                retVal = ActionType.SaveContentAsAIoDocument;
             }
             else if (localizedAction == StringConvertToText)
             {

@@ -116,7 +116,10 @@ public class ComboBox : System.Windows.Forms.ComboBox
             string data = pen.IdString;
             if (pen.HasPasswordSupport)  
                 data += (pen.PasswordText.Length != 0) ? " | " + pen.PasswordText : string.Empty;
-            this.Items[i] = data;
+            // Replacing the selected item refreshes the box again under Mono, so only a changed
+            // text is replaced.
+            if (!data.Equals(this.Items[i]))
+                this.Items[i] = data;
         }
             
         base.Refresh();
@@ -131,7 +134,8 @@ public class ComboBox : System.Windows.Forms.ComboBox
         if (pen.HasPasswordSupport)  
             data += (pen.PasswordText.Length != 0? " | " + pen.PasswordText : string.Empty);
 
-        this.Items[SelectedIndex] = data;
+        if (!data.Equals(this.Items[SelectedIndex]))
+            this.Items[SelectedIndex] = data;
         base.ResetText();
     }
    

@@ -52,7 +52,7 @@ namespace AnotoStorage
         IPenStrokes penStrokes { get; }
     }
 
-    public interface IStack : IEnumerable { string pageAddress { get; } }
+    public interface IStack : IEnumerable { string pageAddress { get; } int Count { get; } }
     public interface IStacks : IEnumerable { int Count { get; } }
 
     public interface IPen

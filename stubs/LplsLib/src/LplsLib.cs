@@ -193,6 +193,7 @@ namespace LplsLib
     public class PenManager : IPenManager
     {
         private const string DirectorsKey = @"Software\Anoto\Lpls\Directors";
+        private const string LplsKey = @"Software\Anoto\Lpls";
         internal static Dictionary<string, Pen> s_pens = new Dictionary<string, Pen>();
         private int m_role;
 
@@ -202,6 +203,20 @@ namespace LplsLib
 
         /// <summary>What a synchronization does with the pen's strokes: 0 copies, 1 moves (clears the pen).</summary>
         public int Role { get { return m_role; } set { m_role = value; Pen.s_role = value; } }
+
+        /// <summary>Whether the pens' services are sent to the enterprise service at EplsHost (kept in HKLM Software\Anoto\Lpls).</summary>
+        public bool EnableRedirection
+        {
+            get { using (RegistryKey key = Registry.LocalMachine.OpenSubKey(LplsKey, false)) return key != null && (int)key.GetValue("EnableRedirection", 0) != 0; }
+            set { using (RegistryKey key = Registry.LocalMachine.CreateSubKey(LplsKey)) key.SetValue("EnableRedirection", value ? 1 : 0); }
+        }
+
+        /// <summary>The address of the enterprise service.</summary>
+        public string EplsHost
+        {
+            get { using (RegistryKey key = Registry.LocalMachine.OpenSubKey(LplsKey, false)) return key == null ? string.Empty : (string)key.GetValue("EplsHost", string.Empty); }
+            set { using (RegistryKey key = Registry.LocalMachine.CreateSubKey(LplsKey)) key.SetValue("EplsHost", value ?? string.Empty); }
+        }
 
         public Pen GetPen(string penId)
         {

@@ -103,6 +103,9 @@ EXPORT void *GetDesktopWindow(void) { return NULL; }
 EXPORT void *SetCapture(void *hwnd) { return NULL; }
 EXPORT int ReleaseCapture(void) { return 1; }
 EXPORT int GetClassNameA(void *hwnd, char *name, int size) { return fail(1400); }
+/* Menus: Windows Forms here draws its own, so no native menu exists; items are accepted (shell extension). */
+EXPORT int InsertMenuItemA(void *menu, uint32_t item, int by_position, void *info) { return 1; }
+EXPORT int SetMenuItemInfoA(void *menu, uint32_t item, int by_position, void *info) { return 1; }
 EXPORT int keybd_event(int vk, int scan, int flags, int extra) { return 0; }
 
 /* No Win32 message queue runs here: a thread id names no queue. */

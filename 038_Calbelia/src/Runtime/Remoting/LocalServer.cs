@@ -89,7 +89,7 @@ namespace Calbelia.Runtime.Remoting
 		{
 			String uri = LocalConfiguration.GetUri(uriServer, uriType);
 
-			Mutex mutex = EnterPublish(uri); // example: Calbelia.Test.Remoting.IServer, Calbelia.Test.Remoting'.Publish'
+			Calbelia.Threading.Mutex mutex = EnterPublish(uri); // example: Calbelia.Test.Remoting.IServer, Calbelia.Test.Remoting'.Publish'
 			try
 			{
 				if (Client.ObjectAvailable(uriServer, uriType))
@@ -132,7 +132,7 @@ namespace Calbelia.Runtime.Remoting
 		{
 			String uri = LocalConfiguration.GetUri(uriServer, uriType);
 
-			Mutex mutex = EnterPublish(uri); // example: Calbelia.Test.Remoting.IServer, Calbelia.Test.Remoting'.Publish'
+			Calbelia.Threading.Mutex mutex = EnterPublish(uri); // example: Calbelia.Test.Remoting.IServer, Calbelia.Test.Remoting'.Publish'
 			try
 			{
 				UnregisterObject(uriServer, uriType);
@@ -145,20 +145,16 @@ namespace Calbelia.Runtime.Remoting
 		}
 
 		// helpers
-		private static Mutex EnterPublish(String uri)
+		// The publication lock spans processes: the core library's named mutex (System.Threading's is process-local under Mono).
+		private static Calbelia.Threading.Mutex EnterPublish(String uri)
 		{
-			bool created;
-			Mutex mutex = new Mutex(true, uri + ".Publish", out created );
-
-			if (!created)
-			{
-				mutex.WaitOne();
-			}
+			Calbelia.Threading.Mutex mutex = new Calbelia.Threading.Mutex(uri + ".Publish", false, false);
+			mutex.WaitOne();
 
 			return mutex;
 		}
 
-		private static void ExitPublish(Mutex mutex)
+		private static void ExitPublish(Calbelia.Threading.Mutex mutex)
 		{
 			mutex.ReleaseMutex();
 			mutex.Close();

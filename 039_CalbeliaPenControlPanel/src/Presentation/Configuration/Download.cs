@@ -5,8 +5,6 @@ using System.Windows.Forms;
 using System.Resources;
 
 using Calbelia.Pen.Device;
-using Calbelia.Pen.Presentation;
-using Calbelia.Pen.Configuration;
 using Calbelia.Pen.ControlPanel.Applicative;
 
 namespace Calbelia.Pen.ControlPanel.Presentation.Configuration
@@ -38,6 +36,7 @@ namespace Calbelia.Pen.ControlPanel.Presentation.Configuration
         private bool m_isInitializing = false;
         private bool m_isPasswordModified = false;        
         private int[] m_rememberedPassword = null;
+        private const string RememberedPasswordMask = "********";
 
         private IEngine m_engine = null;
 
@@ -84,14 +83,14 @@ namespace Calbelia.Pen.ControlPanel.Presentation.Configuration
             {
                 if (m_checkBoxClearPen.Checked)
                 {
-                    return (PenTransferMode.PenTransferClear);
+                    return (PenTransferMode.Move);
                 }
                 else
                 {
-                    return (PenTransferMode.PenTransferNormal); 
+                    return (PenTransferMode.Copy); 
                 }
             }
-            set { m_checkBoxClearPen.Checked = (value == PenTransferMode.PenTransferClear); }
+            set { m_checkBoxClearPen.Checked = (value == PenTransferMode.Move); }
         }
 
         /// <summary>
@@ -155,9 +154,9 @@ namespace Calbelia.Pen.ControlPanel.Presentation.Configuration
                 bool modified = m_isPasswordModified;
                 if (m_isPasswordModified && m_rememberedPassword != null)
                 {
-                    // Only element 0 of the remembered password is compared. Retyping the same
-                    // text counts as unmodified.
-                    modified = !m_textBoxRemember.Text.Equals(m_rememberedPassword[0].ToString());
+                    // The box still shows the placeholder of the remembered password when it is
+                    // not retyped.
+                    modified = !m_textBoxRemember.Text.Equals(RememberedPasswordMask);
                 }
 
                 return modified;
@@ -172,10 +171,10 @@ namespace Calbelia.Pen.ControlPanel.Presentation.Configuration
             set 
             {
                 m_rememberedPassword = value;
-                // Only the first element is shown. Setting the text fires
-                // OnRememberPasswordTextChanged, which also sets the checkbox's enabled and
-                // checked state.
-                m_textBoxRemember.Text = (m_rememberedPassword == null ? string.Empty : m_rememberedPassword[0].ToString());
+                // The hash cannot be shown, so a remembered password shows as a placeholder. Setting
+                // the text fires OnRememberPasswordTextChanged, which also sets the checkbox's
+                // enabled and checked state.
+                m_textBoxRemember.Text = (m_rememberedPassword == null ? string.Empty : RememberedPasswordMask);
                 // This overrides whatever the text-change handler just set for Enabled.
                 m_checkBoxRemember.Enabled = (value != null);
             }
@@ -578,18 +577,18 @@ namespace Calbelia.Pen.ControlPanel.Presentation.Configuration
                 m_isInitializing = true;
                 this.SynchronizeWhen = pen.SynchronizeWhen;
                 this.TransferMode = pen.TransferMode;
-                // Configuration status maps to a warning mode: DontHide gives 0, HideAll gives 1,
-                // and any other status gives 2.
+                // Configuration status maps to a warning mode, as apply writes them back: None gives
+                // 0, some hidden warnings give 1, and HideAll gives 2.
                 switch (Calbelia.Pen.Configuration.Download.HideDownloadMsgStatus)
                 {
-                    case HideDownloadMessageStatus.DontHideAnyDownloadWarningMessage: //Dont Hide any message
+                    case Calbelia.Pen.Synchronizer.HideMsgStatus.None: //Dont Hide any message
                         this.WarningMessage = 0;
                         break;
-                    case HideDownloadMessageStatus.HideAllDownloadWarningMessage:
-                        this.WarningMessage = 1;//Hide all the warning message.
+                    case Calbelia.Pen.Synchronizer.HideMsgStatus.All:
+                        this.WarningMessage = 2;//Don't prompt any message, but need burn directly
                         break;
                     default:
-                        this.WarningMessage = 2;//Don't prompt any message, but need burn directly
+                        this.WarningMessage = 1;//Keep the warnings hidden one by one.
                         break;                  
                 }
                 if (pen.HasPasswordSupport)

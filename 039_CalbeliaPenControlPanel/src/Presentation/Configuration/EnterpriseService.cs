@@ -10,6 +10,7 @@ using Calbelia.Pen.Device;
 using Calbelia.Pen.Utilities;
 
 using LplsLib;
+using IPen = Calbelia.Pen.Device.IPen;
 
 namespace Calbelia.Pen.ControlPanel.Presentation.Configuration
 {
@@ -760,6 +761,18 @@ namespace Calbelia.Pen.ControlPanel.Presentation.Configuration
 		#endregion
 
 		#region Control Panel Helper Methods
+		/// <summary>
+		/// Gives the address in the form the enterprise service takes: trimmed, with the http
+		/// scheme when it names none.
+		/// </summary>
+		public static string FormatEPLSSupportedURL(string url)
+		{
+			url = url.Trim();
+			if (url.Length != 0 && url.IndexOf("://") < 0)
+				url = "http://" + url;
+			return url;
+		}
+
 		private void OnPenValuesUpdated()
 		{
 			// Edits are recorded only once a control panel event is attached and no load is in

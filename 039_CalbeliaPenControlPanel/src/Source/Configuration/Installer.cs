@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 using System.Configuration.Install;
-using Calbelia.Pen.Configuration;
 using Calbelia.Pen.ControlPanel.Presentation.Configuration;
 
 namespace Calbelia.Pen.ControlPanel.Source.Configuration
@@ -49,9 +48,9 @@ namespace Calbelia.Pen.ControlPanel.Source.Configuration
             // Without the parameter, Download.EplsHost keeps its current value.
             if (redirectURL != null)
             {
-                Download.EplsHost = EnterpriseService.FormatEPLSSupportedURL(redirectURL);
+                Calbelia.Pen.Configuration.Download.EplsHost = EnterpriseService.FormatEPLSSupportedURL(redirectURL);
                 // Logs the formatted value, which is the one stored, not the raw parameter.
-                Context.LogMessage("Information: Redirection URL " + Download.EplsHost);
+                Context.LogMessage("Information: Redirection URL " + Calbelia.Pen.Configuration.Download.EplsHost);
             }
             base.Install(stateSaver);
         }

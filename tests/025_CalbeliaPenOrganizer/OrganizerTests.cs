@@ -1,0 +1,189 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Windows.Forms;
+using Calbelia.Pen.HandwrittenData.Business;
+using Calbelia.Pen.HandwrittenData.Persistence;
+using Calbelia.Runtime.Remoting;
+using Xunit;
+
+namespace Calbelia.Tests
+{
+    /// <summary>
+    /// A repository of its own as the documents folder (set in the settings as the Options dialog does,
+    /// built by 016's Startup as the Organizer's first start does); the former folder is put back.
+    /// </summary>
+    public class OrganizerRepository : IDisposable
+    {
+        private readonly string m_documentsDir = Calbelia.Pen.Configuration.DocumentsDir;
+        public readonly string Folder = Path.Combine(Path.GetTempPath(), "organizer-" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
+
+        public OrganizerRepository()
+        {
+            Calbelia.Pen.Configuration.DocumentsDir = Folder;
+            Calbelia.Pen.HandwrittenData.Utilities.Startup.DocumentsDir.ToString();
+            // Mono keeps registry changes in memory: write them out for the launched programs.
+            using (Microsoft.Win32.RegistryKey paths = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(@"Software\Calbelia\ioSoftware\2.0\Paths", true))
+            {
+                paths.Flush();
+            }
+        }
+
+        /// <summary>Writes a document of blank pages, downloaded at the given time.</summary>
+        public string Write(string name, int pages, DateTime downloaded)
+        {
+            Document document = new Document(Path.Combine(Folder, name));
+            document.HistoryInformation.LastDownloaded = downloaded;
+            for (int i = 0; i < pages; i++)
+            {
+                document.AddPage(Page.BlankPage(System.Drawing.Printing.PaperKind.A4));
+            }
+            DocumentSerializerFactory.Create().Save(document.Name, document);
+            return document.Name;
+        }
+
+        public static int Pages(string path)
+        {
+            return DocumentSerializerFactory.Create().Load(path, Document.ModelType.All).Pages.Length;
+        }
+
+        public void Dispose()
+        {
+            Calbelia.Pen.Configuration.DocumentsDir = m_documentsDir;
+            File.SetAttributes(Folder, FileAttributes.Normal);
+            Directory.Delete(Folder, true);
+        }
+    }
+
+    public class OrganizerTests
+    {
+        /// <summary>Runs the Organizer's launcher as the shell extension does and gives its exit code.</summary>
+        private static int RunLauncher(params string[] args)
+        {
+            string arguments = "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Calbelia.Pen.Organizer.Launcher.exe") + "\"";
+            foreach (string arg in args)
+            {
+                arguments += " \"" + arg + "\"";
+            }
+            ProcessStartInfo startInfo = new ProcessStartInfo("mono", arguments);
+            startInfo.UseShellExecute = false;
+            using (Process launcher = Process.Start(startInfo))
+            {
+                Assert.True(launcher.WaitForExit(60000));
+                return launcher.ExitCode;
+            }
+        }
+
+        [Fact]
+        public void GroupMakesOneDocumentAndUngroupSplitsItAgain()
+        {
+            using (OrganizerRepository repository = new OrganizerRepository())
+            {
+                // Documents are grouped in the order of their downloads: the oldest receives the pages.
+                string first = repository.Write("first.pen", 1, new DateTime(2007, 3, 1));
+                string second = repository.Write("second.pen", 1, new DateTime(2007, 3, 2));
+
+                Assert.Equal(0, RunLauncher("/group", first, second));
+
+                // The first document receives the pages; the other one goes to the Trash.
+                Assert.Equal(2, OrganizerRepository.Pages(first));
+                Assert.False(File.Exists(second));
+                Assert.Equal(1, OrganizerRepository.Pages(Path.Combine(repository.Folder, Calbelia.Pen.HandwrittenData.Business.Folder.TrashFolderName, "second.pen")));
+
+                Assert.Equal(0, RunLauncher("/ungroup", first));
+
+                string[] documents = Directory.GetFiles(repository.Folder, "*.pen");
+                Assert.Equal(2, documents.Length);
+                Assert.All(documents, document => Assert.Equal(1, OrganizerRepository.Pages(document)));
+                Assert.True(File.Exists(Path.Combine(repository.Folder, Calbelia.Pen.HandwrittenData.Business.Folder.TrashFolderName, "first.pen")));
+            }
+        }
+
+        [Fact]
+        public void UngroupOfAOnePageDocumentFailsAndKeepsIt()
+        {
+            using (OrganizerRepository repository = new OrganizerRepository())
+            {
+                string single = repository.Write("single.pen", 1, DateTime.Now);
+
+                Assert.NotEqual(0, RunLauncher("/ungroup", single));
+                Assert.Equal(1, OrganizerRepository.Pages(single));
+            }
+        }
+
+        private static T Find<T>(Control parent, string name) where T : Control
+        {
+            foreach (Control child in parent.Controls)
+            {
+                T found = (child is T && child.Name == name) ? (T)child : Find<T>(child, name);
+                if (found != null)
+                {
+                    return found;
+                }
+            }
+            return null;
+        }
+
+        [Fact]
+        public void WindowOpensOnTheRepositoryAndListsTheDocumentsOfAFolder()
+        {
+            using (OrganizerRepository repository = new OrganizerRepository())
+            using (Form tray = new Form())
+            {
+                Directory.CreateDirectory(Path.Combine(repository.Folder, "Work"));
+                repository.Write(Path.Combine("Work", "minutes.pen"), 1, DateTime.Now);
+                repository.Write(Path.Combine("Work", "sketch.pen"), 2, DateTime.Now);
+                // The tray program's synchronizer, which the window connects to at its start.
+                Calbelia.Pen.Synchronizer.Engine.Start(tray);
+                string[] folders = null;
+                string[] documents = null;
+                Timer timer = new Timer();
+                timer.Interval = 500;
+                timer.Tick += delegate
+                {
+                    if (Application.OpenForms.Count == 0 || !Application.OpenForms[0].Visible)
+                    {
+                        return;
+                    }
+                    Form window = Application.OpenForms[0];
+                    ListView folderList = Find<ListView>(Find<Control>(window, "m_folderPane"), "m_listView");
+                    if (folders == null)
+                    {
+                        folders = new string[folderList.Items.Count];
+                        for (int i = 0; i < folders.Length; i++)
+                        {
+                            folders[i] = folderList.Items[i].Text;
+                        }
+                        // The user clicks the folder.
+                        folderList.Items[Array.IndexOf(folders, "Work")].Selected = true;
+                        return;
+                    }
+                    ListView documentList = Find<ListView>(window, "m_userListView");
+                    documents = new string[documentList.Items.Count];
+                    for (int i = 0; i < documents.Length; i++)
+                    {
+                        documents[i] = documentList.Items[i].Text;
+                    }
+                    timer.Stop();
+                    window.Close();
+                };
+                timer.Start();
+                try
+                {
+                    Assert.Equal(0, Calbelia.Pen.Organizer.Organizer.Main(new string[0]));
+                }
+                finally
+                {
+                    timer.Dispose();
+                    Calbelia.Pen.Synchronizer.Engine.Stop();
+                    // Publishing from this test host registered the host's program as the server: put back the tray program.
+                    LocalServer.Register(typeof(Calbelia.Pen.Synchronizer.ISynchronizer), Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Calbelia.Pen.TrayIcon.exe"));
+                }
+
+                Assert.Equal(new string[] { "Inbox", "All", "Search", Path.GetFileName(repository.Folder.TrimEnd(Path.DirectorySeparatorChar)), "Work", "Samples", "Trash" }, folders);
+                Array.Sort(documents);
+                Assert.Equal(new string[] { "minutes.pen", "sketch.pen" }, documents);
+            }
+        }
+    }
+}

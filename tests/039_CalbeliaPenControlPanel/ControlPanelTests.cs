@@ -1,0 +1,78 @@
+using System.Windows.Forms;
+using Calbelia.Pen.ControlPanel.Presentation;
+using Calbelia.Pen.Device;
+using Xunit;
+
+namespace Calbelia.Tests
+{
+    /// <summary>
+    /// The control panel's window (039) over the device chain of tests/040_CalbeliaPenDevice: it lists the docked
+    /// stand-in pen, authenticates with the remembered password and applies its pages to the pen.
+    /// </summary>
+    public class ControlPanelTests : IClassFixture<DeviceChainFixture>
+    {
+        private DeviceChainFixture m_chain;
+
+        public ControlPanelTests(DeviceChainFixture chain)
+        {
+            m_chain = chain;
+            m_chain.Pen.RememberPassword("secret123");
+        }
+
+        private ControlPanelForm Open()
+        {
+            ControlPanelForm form = new ControlPanelForm(m_chain.Engine);
+            form.Show();
+            System.Windows.Forms.Application.DoEvents();
+            return form;
+        }
+
+        private static T Find<T>(Control form, string name) where T : Control
+        {
+            return (T)form.Controls.Find(name, true)[0];
+        }
+
+        private static void Ok(Form form)
+        {
+            ((Button)form.AcceptButton).PerformClick();
+            System.Windows.Forms.Application.DoEvents();
+        }
+
+        [Fact]
+        public void ContactPageWritesTheOwnerToThePen()
+        {
+            using (ControlPanelForm form = Open())
+            {
+                Assert.True(Find<TextBox>(form, "m_textBoxFullName").Enabled);
+                Find<TextBox>(form, "m_textBoxFullName").Text = "Ann Owner";
+                Find<TextBox>(form, "m_textBoxEmail").Text = "ann@example.org";
+                Ok(form);
+            }
+            LplsLib.UserData userData = m_chain.Pen.UserData;
+            Assert.Equal("Ann Owner", userData.Name);
+            Assert.Equal("ann@example.org", userData.Email);
+        }
+
+        [Fact]
+        public void DownloadWarningSettingReadsBackWhatItWrote()
+        {
+            try
+            {
+                foreach (CheckState state in new[] { CheckState.Unchecked, CheckState.Checked })
+                {
+                    using (ControlPanelForm form = Open())
+                    {
+                        Find<CheckBox>(form, "m_checkBoxWarning").CheckState = state;
+                        Ok(form);
+                    }
+                    using (ControlPanelForm form = Open())
+                        Assert.Equal(state, Find<CheckBox>(form, "m_checkBoxWarning").CheckState);
+                }
+            }
+            finally
+            {
+                Calbelia.Pen.Configuration.Download.ShowAllWarnings();
+            }
+        }
+    }
+}
