@@ -27,7 +27,7 @@ namespace InstallUtil
                             continue;
                         }
                         Installer installer = (Installer) Activator.CreateInstance(type);
-                        installer.Context = new InstallContext(null, new string[0]);
+                        installer.Context = new InstallContext(null, Array.FindAll(args, a => a.StartsWith("/")));
                         Hashtable state = new Hashtable();
                         if (uninstall)
                         {
