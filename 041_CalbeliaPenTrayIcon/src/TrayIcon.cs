@@ -89,8 +89,9 @@ namespace Calbelia.Pen.TrayIcon
 		// DEVICE EVENTS
 		private void OnDeviceEngine(object sender, EventArgs args)
 		{
-			// Subscribing also tells of the pens already known.
-			EventReceiver.Get(((IEngine)sender).Manager).SubscribeEvent((int)PenManagerEvent.NewPen, new EventHandler(OnNewPen), m_form);
+			// Subscribing also tells of the pens already known, during the call: they reach the form's thread
+			// asynchronously, as that thread is the one making the call.
+			EventReceiver.Get(((IEngine)sender).Manager).SubscribeEvent((int)PenManagerEvent.NewPen, new EventHandler(OnNewPen), true, m_form);
 		}
 
 		private void OnNewPen(object sender, EventArgs args)
