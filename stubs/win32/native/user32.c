@@ -1,9 +1,12 @@
 /* Stands in for user32.dll. Windows Forms here draws through Mono's own X11 driver, so no window
    of this library's sort exists: the window calls answer as Windows does for a desktop with no
-   other native windows (nothing found, nothing to move), the clipboard calls keep the native
+   other native windows (nothing found, nothing to move; ShowWindow alone reaches Mono's forms,
+   through Win32Host.User), the clipboard calls keep the native
    clipboard's formats for this process, and the system colours are Windows' defaults. */
 #define _GNU_SOURCE
 #include "common.h"
+#define HOST_CLASS "User"
+#include "host.h"
 #include <pthread.h>
 #include <strings.h>
 #include <sys/syscall.h>
@@ -90,7 +93,12 @@ EXPORT void *FindWindow(const char *cls, const char *title) { return (void *)(in
 EXPORT void *FindWindowA(const char *cls, const char *title) { return FindWindow(cls, title); }
 EXPORT int32_t GetWindowLong(void *hwnd, int32_t index) { return fail(1400); }
 EXPORT int32_t GetWindowLongA(void *hwnd, int32_t index) { return fail(1400); }
-EXPORT int ShowWindow(void *hwnd, int32_t cmd) { return 0; } /* "was not visible" */
+/* The windows are Mono's: Win32Host.User shows or hides the form of the handle. */
+EXPORT int ShowWindow(void *hwnd, int32_t cmd)
+{
+    void *args[] = { &hwnd, &cmd };
+    return host_bool(host_call("ShowWindow", 2, args));
+}
 EXPORT int SetForegroundWindow(void *hwnd) { return 0; }
 EXPORT void *GetForegroundWindow(void) { return NULL; }
 EXPORT void *SetFocus(void *hwnd) { return (void *)(intptr_t)fail(1400); }

@@ -21,11 +21,17 @@ namespace Calbelia.Runtime.Remoting
 	public class EventReceiver: MarshalByRefObject, IDisposable
 	{
 		/// <summary>
-		/// Receivers are keyed by the remote object's own hash code, so different proxies for one
-		/// sender map to the same receiver; objects that are not IRemoteObject all hash to 0.
+		/// Receivers are keyed by the remote object's own hash code and compared with Equals, which
+		/// RemoteObject resolves through GetRemoteThis, so different proxies for one sender map to
+		/// the same receiver; objects that are not IRemoteObject all hash to 0.
 		/// </summary>
-		private class HashCodeProvider : IHashCodeProvider
+		private class HashCodeProvider : IEqualityComparer
 		{
+			public new bool Equals(object x, object y)
+			{
+				return x.Equals(y);
+			}
+
 			public int GetHashCode(object obj)
 			{
 				try
@@ -40,12 +46,8 @@ namespace Calbelia.Runtime.Remoting
 			}
 		}
 
-		/// <summary>
-		/// With a null comparer, key equality falls to Equals, which RemoteObject resolves through
-		/// GetRemoteThis.
-		/// </summary>
 		private static Hashtable m_receivers = new Hashtable(
-			new EventReceiver.HashCodeProvider(), null
+			new EventReceiver.HashCodeProvider()
 		);
 
 		/// <summary>
