@@ -9,6 +9,7 @@
 //   attr <name> <value>                  an attribute of the current area, else of the page
 //   stroke <x,y> <x,y> ...               a pen stroke on the current page (and area, if any)
 using System;
+using System.Runtime.InteropServices;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
@@ -130,7 +131,14 @@ namespace AnotoStorage
         public int copyNumber { get { return m_copy; } }
         public string service { get { return m_service; } }
         public IBounds bounds { get { Bounds b = new Bounds(); foreach (pageArea a in m_areas) b.Add(a.bounds); b.Add(m_strokes.bounds); return b; } }
-        public pageArea getPageArea(string name) { return m_areas.Find(delegate(pageArea a) { return a.name == name; }); }
+        public pageArea getPageArea(string name)
+        {
+            // A page without that area fails the call, as its callers expect (COMException, E_INVALIDARG).
+            pageArea area = m_areas.Find(delegate(pageArea a) { return a.name == name; });
+            if (area == null)
+                throw new COMException("The page has no area " + name, unchecked((int)0x80070057));
+            return area;
+        }
         public IEnumerable pageAreas { get { return m_areas; } }
         public IPenStrokes penStrokes { get { return m_strokes; } }
     }
