@@ -118,8 +118,10 @@ namespace Calbelia.Pen.TrayIcon
 			m_notifyIcon.Icon = Resources.All.GetIcon("BatteryFull.ico");
 			m_balloonManager.OnPenDocked(pen);
 			m_messengerWindowManager.OnPenDocked(pen);
-			// A docked pen is synchronized; the call is remote, so it is made off the form's thread.
-			if (pen.Synchronizeable) new MethodInvoker(pen.Synchronize).BeginInvoke(null, null);
+			// A docked pen is synchronized unless its setting leaves that to the Synchronize command; the call is
+			// remote, so it is made off the form's thread.
+			if (pen.Synchronizeable && pen.SynchronizeWhen != PenSynchronizeWhen.Later)
+				new MethodInvoker(pen.Synchronize).BeginInvoke(null, null);
 		}
 
 		private void OnPenUndocking(object sender, EventArgs args)
