@@ -1,7 +1,5 @@
 using System;
 using System.Diagnostics;
-using System.Drawing.Imaging;
-using System.IO;
 using System.Windows.Forms;
 using Microsoft.Ink;
 using Calbelia.Configuration;
@@ -9,7 +7,6 @@ using Calbelia.Configuration.Registry;
 using Calbelia.Pen.PlugIns;
 using Calbelia.Pen.PlugIns.Business;
 using Calbelia.Pen.HandwrittenData.Business;
-using Calbelia.Pen.PageEditor;
 
 namespace Calbelia.Pen.Actions.MicrosoftActions.Journal
 {
@@ -61,20 +58,7 @@ namespace Calbelia.Pen.Actions.MicrosoftActions.Journal
 				int pageIndex = 1;
 				for (Page page = m_data.GetNextPage(true); page != null; page = m_data.GetNextPage())
 				{
-					string imagePath = Path.Combine(Path.GetTempPath(), Path.GetFileName(m_data.DocumentName.Replace(".pen", string.Empty) + " " + pageIndex.ToString("000") + ".jpg"));
-					DrawingManager drawingManager = new DrawingManager(page);
-					if (page.DrawingArea.Layers.Count > 0)
-					{
-						drawingManager.GraphicsPage.Settings = new GraphicsPageSettings(1);
-						drawingManager.DrawingContext.Bounds = DrawingContext.BoundsType.AreasBounds;
-						drawingManager.CalculateBounds();
-					}
-					else
-					{
-						drawingManager.BackgroundImage = null;
-						drawingManager.DrawingContext.Bounds = DrawingContext.BoundsType.PageBounds;
-					}
-					ImageSerializer.ImageSerializer.SaveAs(new ImageGenerator(drawingManager).GetBitmap(), imagePath, ImageFormat.Jpeg);
+					string imagePath = Outlook.OutlookHelper.GenerateImage(m_data.DocumentName, page, pageIndex);
 					Process.Start(new ProcessStartInfo(JournalApp, "\"" + imagePath + "\""));
 					pageIndex++;
 				}

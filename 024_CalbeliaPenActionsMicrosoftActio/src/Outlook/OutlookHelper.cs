@@ -399,7 +399,7 @@ namespace Calbelia.Pen.Actions.MicrosoftActions.Outlook
 		}
 
 
-		private string GenerateImage(string documentName, Page page, int pageIndex)
+		internal static string GenerateImage(string documentName, Page page, int pageIndex)
 		{
 			// Every ".pen" is removed and the page number is padded to three digits. "Notes.pen"
 			// page 3 gives "Notes 003.jpg" in the temp folder. Path.GetFileName drops any
