@@ -1,8 +1,6 @@
 using System;
 using System.IO;
 using System.Runtime.InteropServices;
-using System.Runtime.InteropServices.ComTypes;
-using System.Text;
 using Calbelia.Pen.HandwrittenData.Business;
 using Calbelia.Pen.HandwrittenData.Persistence;
 using Calbelia.Pen.ShellExtension;
@@ -11,32 +9,6 @@ using Xunit;
 
 namespace Calbelia.Tests
 {
-    /// <summary>The selection as Explorer gives it to the context menu: a data object with CF_HDROP.</summary>
-    public class ShellSelection : System.Runtime.InteropServices.ComTypes.IDataObject
-    {
-        private readonly string[] m_files;
-
-        public ShellSelection(params string[] files) { m_files = files; }
-
-        public void GetData(ref FORMATETC format, out STGMEDIUM medium)
-        {
-            byte[] names = Encoding.Unicode.GetBytes(string.Join("\0", m_files) + "\0\0");
-            IntPtr drop = Marshal.AllocHGlobal(20 + names.Length);
-            Marshal.Copy(new int[] { 20, 0, 0, 0, 1 }, 0, drop, 5);   // DROPFILES, wide names
-            Marshal.Copy(names, 0, drop + 20, names.Length);
-            medium = new STGMEDIUM { tymed = TYMED.TYMED_HGLOBAL, unionmember = drop };
-        }
-
-        public void GetDataHere(ref FORMATETC format, ref STGMEDIUM medium) { throw new NotSupportedException(); }
-        public int QueryGetData(ref FORMATETC format) { return 0; }
-        public int GetCanonicalFormatEtc(ref FORMATETC formatIn, out FORMATETC formatOut) { formatOut = formatIn; return 1; }
-        public void SetData(ref FORMATETC format, ref STGMEDIUM medium, bool release) { throw new NotSupportedException(); }
-        public IEnumFORMATETC EnumFormatEtc(DATADIR direction) { throw new NotSupportedException(); }
-        public int DAdvise(ref FORMATETC format, ADVF advf, IAdviseSink sink, out int connection) { connection = 0; return 1; }
-        public void DUnadvise(int connection) { }
-        public int EnumDAdvise(out IEnumSTATDATA enumAdvise) { enumAdvise = null; return 1; }
-    }
-
     public unsafe class ShellExtensionTests
     {
         private static string WriteDocument(string folder, string subject)
@@ -82,7 +54,7 @@ namespace Calbelia.Tests
                     string second = repository.Write("second.pen", 1, new DateTime(2007, 3, 2));
 
                     Menu menu = new Menu();
-                    IntPtr selection = Marshal.GetComInterfaceForObject(new ShellSelection(first, second), typeof(System.Runtime.InteropServices.ComTypes.IDataObject));
+                    IntPtr selection = Marshal.GetComInterfaceForObject(new Calbelia.Pen.ShellExtension.Example.DropFiles(new[] { first, second }), typeof(System.Runtime.InteropServices.ComTypes.IDataObject));
                     Assert.Equal(0, menu.Initialize(null, (Calbelia.Pen.ShellExtension.IDataObject*)selection, null));
                     int count = menu.QueryContextMenu(null, 0, 100, 0x7FFF, 0);
 
