@@ -16,17 +16,21 @@ namespace Calbelia.Tests
 {
     /// <summary>
     /// One document preview for the whole class, as a program has one: its commands are registered
-    /// once in the shared CommandManager. The file access server is registered as setup does.
+    /// once in the shared CommandManager. The file access server is registered as setup does. The documents
+    /// folder is a repository of its own (set as the Options dialog does, built by 016's Startup as the Organizer's
+    /// start does); the former folder is put back.
     /// </summary>
     public class DocumentPreviewFixture : IDisposable
     {
-        public readonly string Folder = Path.Combine(Path.GetTempPath(), "preview-" + Guid.NewGuid().ToString("N"));
+        private readonly string m_documentsDir = Calbelia.Pen.Configuration.DocumentsDir;
+        public readonly string Folder = Path.Combine(Path.GetTempPath(), "preview-" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
         public readonly Form Form = new Form();
         public readonly DocumentPreview Preview;
 
         public DocumentPreviewFixture()
         {
-            Directory.CreateDirectory(Folder);
+            Calbelia.Pen.Configuration.DocumentsDir = Folder;
+            Calbelia.Pen.HandwrittenData.Utilities.Startup.DocumentsDir.ToString();
             new Calbelia.FileSystem.AccessManager.Server.Installer().Install(new Hashtable());
             Assert.NotNull(Client.CreateObject(typeof(IEngine), 30000));
             Preview = new DocumentPreview();
@@ -36,7 +40,6 @@ namespace Calbelia.Tests
             Form.Show();
             Preview.IsEditor = true;
             Preview.InitializeCommands();
-            Preview.AccessEngine.Engine.AddRepository(Folder);
         }
 
         /// <summary>Writes a document of blank pages and opens it in the preview.</summary>
@@ -76,6 +79,8 @@ namespace Calbelia.Tests
         public void Dispose()
         {
             Form.Dispose();
+            Calbelia.Pen.Configuration.DocumentsDir = m_documentsDir;
+            File.SetAttributes(Folder, FileAttributes.Normal);
             Directory.Delete(Folder, true);
         }
     }
