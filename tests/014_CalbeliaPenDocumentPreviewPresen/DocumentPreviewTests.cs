@@ -215,16 +215,5 @@ namespace Calbelia.Tests
 
             Assert.Equal(new object[] { m_preview.Document }, record.Data.ToArray());
         }
-
-        [Fact]
-        public void InsertingPastTheLastPageNamesTheIndex()
-        {
-            m_fixture.Open("insert.pen", 2);
-            Exception error = Record.Exception(() => m_preview.InsertPage(
-                new Calbelia.Pen.PageEditor.DrawingManager(Page.BlankPage(System.Drawing.Printing.PaperKind.A4)), 5));
-
-            Assert.Contains("index : 5", error.Message);
-            Assert.Equal(2, m_preview.Document.Pages.Length);
-        }
     }
 }

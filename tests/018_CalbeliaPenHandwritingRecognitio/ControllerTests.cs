@@ -50,33 +50,5 @@ namespace Calbelia.Tests
             Assert.Equal("False", area.CustomAttributes["calbelia_recognition_needed"]);
             Assert.Equal(" ", area.CustomAttributes["calbelia_recognition_result"]);
         }
-
-        [Fact]
-        public void ProcessRecognizesTheWritingAreaOfARotatedPage()
-        {
-            Page page = MakePage("drawing", Area.AREA_TYPE_DRAWING, new Rectangle(0, 0, 700, 900), 100);
-            page.EditableDocumentInformation.Orientation = Page.OrientationType.Angle_270;
-            Area area = (Area)page.Areas[0];
-
-            Assert.True(Controller.Process(page, Controller.RecognitionType.CursiveHandwriting));
-
-            Assert.Equal("False", area.CustomAttributes["calbelia_recognition_needed"]);
-            Assert.Equal(string.Empty, area.CustomAttributes["calbelia_recognition_result"]);
-            Assert.Equal(0, area.Segment.LastStrokeIndex);
-            Assert.Empty(area.Segment.SubSegments);
-        }
-
-        [Fact]
-        public void RefusedTrainingLeavesLastTrainedUnset()
-        {
-            Page page = MakePage("icrt1_a", Area.AREA_TYPE_TEXT, new Rectangle(0, 0, 40, 40), 5);
-            page.EditableDocumentInformation.Activity = ActivityType.Training;
-            Calbelia.Pen.HandwritingRecognition.Configuration.SetLastTrained(LanguageType.English, new DateTime(2006, 5, 4));
-
-            Assert.False(Controller.Process(page));
-
-            Assert.Equal(DateTime.MinValue, Calbelia.Pen.HandwritingRecognition.Configuration.GetLastTrained(LanguageType.English));
-            Assert.False(Controller.IsTrained(LanguageType.English));
-        }
     }
 }

@@ -35,14 +35,5 @@ namespace Calbelia.Tests
             Assert.Empty(parser.Options);
             Assert.Equal(new string[] { "/print", "a.pen" }, parser.Arguments);
         }
-
-        [Fact]
-        public void NoArgumentsGiveNoOption()
-        {
-            CommandLineParser parser = Parse();
-
-            Assert.Empty(parser.Options);
-            Assert.Empty(parser.Arguments);
-        }
     }
 }

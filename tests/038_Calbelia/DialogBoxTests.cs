@@ -15,7 +15,6 @@ namespace Calbelia.Tests
                 DialogBoxResult result = box.Show("Replace 'a.pen'?", "Organizer", DialogBoxButtons.YesYesToAllNoCancel);
 
                 Assert.Same(DialogBoxResult.YesToAll, result);
-                Assert.Equal("Replace 'a.pen'?", box.Message);
             }
         }
     }

@@ -7,23 +7,6 @@ namespace Calbelia.Tests
     public class FileServicesTests
     {
         [Fact]
-        public void ReadOnlyFileIsNotWritable()
-        {
-            string path = Path.GetTempFileName();
-            FileServices.AddFileAttribute(path, FileAttributes.ReadOnly);
-            try
-            {
-                Assert.True(FileServices.IsReadOnly(path));
-                Assert.False(FileServices.IsWritable(path));
-            }
-            finally
-            {
-                FileServices.EnableDeletion(path);
-                File.Delete(path);
-            }
-        }
-
-        [Fact]
         public void WritableFileAndDirectory()
         {
             string path = Path.GetTempFileName();

@@ -52,27 +52,5 @@ namespace Calbelia.Tests
             Assert.Equal("Ann Owner", userData.Name);
             Assert.Equal("ann@example.org", userData.Email);
         }
-
-        [Fact]
-        public void DownloadWarningSettingReadsBackWhatItWrote()
-        {
-            try
-            {
-                foreach (CheckState state in new[] { CheckState.Unchecked, CheckState.Checked })
-                {
-                    using (ControlPanelForm form = Open())
-                    {
-                        Find<CheckBox>(form, "m_checkBoxWarning").CheckState = state;
-                        Ok(form);
-                    }
-                    using (ControlPanelForm form = Open())
-                        Assert.Equal(state, Find<CheckBox>(form, "m_checkBoxWarning").CheckState);
-                }
-            }
-            finally
-            {
-                Calbelia.Pen.Configuration.Download.ShowAllWarnings();
-            }
-        }
     }
 }

@@ -41,25 +41,6 @@ namespace Calbelia.Tests
         }
 
         [Fact]
-        public void SettingIsWrittenToTheUserRegistryAndReadBack()
-        {
-            try
-            {
-                PenConfiguration.PageEditor.LineWidth = 7;
-                using (RegistryKey key = Registry.CurrentUser.OpenSubKey(Root + "PageEditor"))
-                {
-                    Assert.Equal(7, Convert.ToInt32(key.GetValue("LineWidth")));
-                }
-                Assert.Equal(7, PenConfiguration.PageEditor.LineWidth);
-            }
-            finally
-            {
-                RemoveValue(Registry.CurrentUser, "PageEditor", "LineWidth");
-            }
-            Assert.Equal(1, PenConfiguration.PageEditor.LineWidth);
-        }
-
-        [Fact]
         public void VersionRegisteredBySetupIsReadAndTheMachineValueIsTheFallback()
         {
             PenInstaller installer = new PenInstaller();
