@@ -16,12 +16,11 @@ namespace Calbelia.Tests
 {
     /// <summary>
     /// The tray program's synchronizer (034) over the device host's Application (022) and the stand-in pen of
-    /// tests/data/034_CalbeliaPenSynchronizer/pen.txt, with the documents folder in a temporary folder.
+    /// tests/data/034_CalbeliaPenSynchronizer/pen.txt.
     /// </summary>
     public class SynchronizerFixture : IDisposable
     {
         public const string PenId = "000-0C8-A2B-034";
-        public readonly string Folder = Path.Combine(Path.GetTempPath(), "inbox-" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
         public readonly string Storage = Path.Combine(Path.GetTempPath(), "anoto-" + Guid.NewGuid().ToString("N"));
         public readonly ManualResetEvent Docked = new ManualResetEvent(false);
         public readonly Calbelia.Pen.Lpls.Application Application;
@@ -63,8 +62,6 @@ namespace Calbelia.Tests
             Application = new Calbelia.Pen.Lpls.Application();
             Assert.True(Application.InitInstance());
             Engine = Calbelia.Pen.Device.Server.Engine.Instance;
-            Directory.CreateDirectory(Folder);
-            Calbelia.Pen.Configuration.DocumentsDir = Folder;
             EventReceiver.Get(Engine.Manager).SubscribeEvent((int)PenManagerEvent.NewPen, delegate(object sender, EventArgs args)
             {
                 IPen pen = ((NewPenArgs)args).Pen;
@@ -109,14 +106,13 @@ namespace Calbelia.Tests
             if (m_lastDocumentSet != null)
                 Calbelia.Pen.Configuration.DocumentSet = m_lastDocumentSet;
             Form.Invoke(new MethodInvoker(System.Windows.Forms.Application.ExitThread));
-            foreach (string dir in new[] { Folder, Storage })
-                if (Directory.Exists(dir))
-                    Directory.Delete(dir, true);
+            if (Directory.Exists(Storage))
+                Directory.Delete(Storage, true);
         }
     }
 
-    [TestCaseOrderer("Calbelia.Tests.DeviceChainOrder", "Calbelia.Tests")]
-    public class SynchronizationTests : IClassFixture<SynchronizerFixture>
+    /// <summary>Each test downloads into a documents folder of its own.</summary>
+    public class SynchronizationTests : IClassFixture<SynchronizerFixture>, IDisposable
     {
         /// <summary>The strokes of the stand-in pen's pages, by page address.</summary>
         private static readonly Dictionary<string, float[][]> Input = new Dictionary<string, float[][]>
@@ -126,10 +122,18 @@ namespace Calbelia.Tests
         };
 
         private SynchronizerFixture m_fixture;
+        private readonly string m_folder = Path.Combine(Path.GetTempPath(), "inbox-" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
 
         public SynchronizationTests(SynchronizerFixture fixture)
         {
             m_fixture = fixture;
+            Directory.CreateDirectory(m_folder);
+            Calbelia.Pen.Configuration.DocumentsDir = m_folder;
+        }
+
+        public void Dispose()
+        {
+            Directory.Delete(m_folder, true);
         }
 
         private static Page LoadPage(string path)
@@ -145,11 +149,11 @@ namespace Calbelia.Tests
         }
 
         [Fact]
-        public void A_TwoPagesBecomeTwoDocumentsWithThePensStrokes()
+        public void TwoPagesBecomeTwoDocumentsWithThePensStrokes()
         {
             IDocumentSet documentSet = m_fixture.Synchronize();
 
-            string[] files = Directory.GetFiles(m_fixture.Folder, "*.pen");
+            string[] files = Directory.GetFiles(m_folder, "*.pen");
             Assert.Equal(2, files.Length);
             Assert.Equal(files.OrderBy(f => f), documentSet.NewDocuments.OrderBy(f => f));
             Assert.Empty(documentSet.UpdatedDocuments);
@@ -164,13 +168,14 @@ namespace Calbelia.Tests
         }
 
         [Fact]
-        public void B_APageSentAgainMergesIntoItsDocument()
+        public void APageSentAgainMergesIntoItsDocument()
         {
-            string[] before = Directory.GetFiles(m_fixture.Folder, "*.pen").OrderBy(f => f).ToArray();
+            m_fixture.Synchronize();
+            string[] before = Directory.GetFiles(m_folder, "*.pen").OrderBy(f => f).ToArray();
 
             IDocumentSet documentSet = m_fixture.Synchronize();
 
-            Assert.Equal(before, Directory.GetFiles(m_fixture.Folder, "*.pen").OrderBy(f => f));
+            Assert.Equal(before, Directory.GetFiles(m_folder, "*.pen").OrderBy(f => f));
             Assert.Empty(documentSet.NewDocuments);
             Assert.Equal(before, documentSet.UpdatedDocuments.OrderBy(f => f));
             foreach (string file in before)

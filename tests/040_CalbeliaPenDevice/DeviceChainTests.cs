@@ -6,8 +6,6 @@ using System.Threading;
 using Calbelia.Pen.Device;
 using Calbelia.Runtime.Remoting;
 using Xunit;
-using Xunit.Abstractions;
-using Xunit.Sdk;
 
 namespace Calbelia.Tests
 {
@@ -64,16 +62,8 @@ namespace Calbelia.Tests
         }
     }
 
-    /// <summary>Runs the tests of a class in the order of their names.</summary>
-    public class DeviceChainOrder : ITestCaseOrderer
-    {
-        public IEnumerable<T> OrderTestCases<T>(IEnumerable<T> testCases) where T : ITestCase
-        {
-            return testCases.OrderBy(t => t.TestMethod.Method.Name);
-        }
-    }
-
-    [TestCaseOrderer("Calbelia.Tests.DeviceChainOrder", "Calbelia.Tests")]
+    /// <summary>The docked pen before any access is granted; the synchronization, which grants it, has a class (and
+    /// so a device host) of its own.</summary>
     public class DeviceChainTests : IClassFixture<DeviceChainFixture>
     {
         private DeviceChainFixture m_chain;
@@ -84,7 +74,7 @@ namespace Calbelia.Tests
         }
 
         [Fact]
-        public void A_EngineDocksTheStandInPen()
+        public void EngineDocksTheStandInPen()
         {
             IPen pen = m_chain.Pen;
             Assert.True(pen.IsDocked);
@@ -95,7 +85,7 @@ namespace Calbelia.Tests
         }
 
         [Fact]
-        public void B_WrongPasswordIsRefused()
+        public void WrongPasswordIsRefused()
         {
             IPen pen = m_chain.Pen;
             Assert.True(pen.HasPasswordSupport);
@@ -117,12 +107,23 @@ namespace Calbelia.Tests
             Assert.Throws<PasswordCanceledException>(() => PenServices.Authenticate(pen, null));
             Assert.False(pen.IsAccessGranted);
         }
+    }
+
+    public class DeviceSynchronizationTests : IClassFixture<DeviceChainFixture>
+    {
+        private DeviceChainFixture m_chain;
+
+        public DeviceSynchronizationTests(DeviceChainFixture chain)
+        {
+            m_chain = chain;
+        }
 
         [Fact]
-        public void C_SynchronizationHandsThePagesToAnotoStorage()
+        public void SynchronizationAuthenticatesWithTheRememberedPasswordAndNotifiesThePages()
         {
             IPen pen = m_chain.Pen;
             pen.RememberPassword("secret123");
+            DateTime start = DateTime.Now;
             SynchCompletionStatus status = (SynchCompletionStatus)(-1);
             List<string> events = new List<string>();
             ManualResetEvent completed = new ManualResetEvent(false);
@@ -130,11 +131,16 @@ namespace Calbelia.Tests
             {
                 ISynchronization synch = ((NewSynchronizationArgs)args).Synchronization;
                 EventReceiver receiver = EventReceiver.Get(synch);
-                foreach (SynchronizationEvent e in new[] { SynchronizationEvent.LocalCopyDone, SynchronizationEvent.Notify, SynchronizationEvent.NotifyApplicationDone })
+                foreach (SynchronizationEvent e in new[] { SynchronizationEvent.LocalCopyDone, SynchronizationEvent.NotifyApplicationDone })
                 {
                     SynchronizationEvent id = e;
                     receiver.AddEvent((int)id, delegate { lock (events) events.Add(id.ToString()); }, false);
                 }
+                receiver.AddEvent((int)SynchronizationEvent.Notify, delegate(object s, EventArgs a)
+                {
+                    NotifyArgs notify = (NotifyArgs)a;
+                    lock (events) events.Add("Notify " + notify.Service + " " + string.Join(" ", (string[])notify.Addresses));
+                }, false);
                 receiver.AddEvent((int)SynchronizationEvent.Completed, delegate(object s, EventArgs a)
                 {
                     status = ((SynchCompletedArgs)a).Status;
@@ -146,12 +152,10 @@ namespace Calbelia.Tests
 
             Assert.True(completed.WaitOne(30000), "the synchronization did not complete");
             Assert.Equal(SynchCompletionStatus.Success, status);
-            Assert.Equal(new[] { "LocalCopyDone", "Notify", "NotifyApplicationDone" }, events);
-            AnotoStorage.IStacks stacks = new AnotoStorage.StrokeStorageClass().getPen(pen.IdString).getStacks("*.*.*.*#*", 0);
-            Assert.Equal(2, stacks.Count);
-            AnotoStorage.IStackPage page = stacks.Cast<AnotoStorage.IStack>().First().Cast<AnotoStorage.IStackPage>().First();
-            Assert.Equal("1.2.3.4", page.pageAddress);
-            Assert.Equal(2, page.getPageArea("subject").penStrokes.Count);
+            Assert.True(pen.IsAccessGranted);
+            // The notification hands the docked pen's pages to the registered application and stamps the pen.
+            Assert.Equal(new[] { "LocalCopyDone", "Notify notes 1.2.3.4#0 1.2.3.5#0", "NotifyApplicationDone" }, events);
+            Assert.InRange(pen.LastDownloadedDocumentTime, start, DateTime.Now);
         }
     }
 }
