@@ -18,7 +18,7 @@ namespace Calbelia.Pen.Organizer.Launcher
         {
             try
             {
-                // The UI language comes from the settings, so that it holds after an automatic update too.
+                /*添加一行试图解决自動更新的语言显示问题*/
                 Calbelia.Pen.Configuration.SetCurrentUICulture();
 
                 return Organizer.Main(args);

@@ -1067,8 +1067,8 @@ namespace Calbelia.Pen.Organizer.Applicative {
 			// other recipient is used as given.
 			string trashFolderPath = Calbelia.Pen.HandwrittenData.Business.FolderView.IsTrashFolder(recipientFolderPath) ? TrashPath : recipientFolderPath;
 			try {
-				View.NavigationPane.BeginUpdate();
 				MoveDocumentsCore(documentPaths, trashFolderPath);
+				View.NavigationPane.BeginUpdate();
 			}
 			catch (Exception e) {
 				string errorMessage = string.Format("Failed to move documents to '{0}', reason{1}", trashFolderPath, e.Message);
@@ -1309,11 +1309,11 @@ namespace Calbelia.Pen.Organizer.Applicative {
 			string trashPath = TrashPath;
 
 			try {
+				MoveDocumentsToTrashCore(documentPaths, trashPath, confirmationRequired);
 				// View can be null when this is called without a window, so every UI call is
 				// guarded.
 				if (View != null)
 					View.NavigationPane.BeginUpdate();
-				MoveDocumentsToTrashCore(documentPaths, trashPath, confirmationRequired);
 			} catch (Exception e) {
 				string errorMessage = string.Format("Failed to move documents to trash, reason{0}", e.Message);
 				TRACE.Error(errorMessage);

@@ -77,7 +77,7 @@ namespace Calbelia.Pen.DocumentPreview.Applicative {
 		public static string PageDown				= typeof(DocumentPreviewCommands).FullName + ".PageDown";
 		public static string VLargeScrollPage		= typeof(DocumentPreviewCommands).FullName + ".VLargeScrollPage";
 	}
-    // Time span chosen on the time line of the preview
+    //在预览窗口中选择时间
     public class TimeSpanSelectorEventArgs : NotificationEventArgs {
         /// <summary>
         /// Data must be an int array with at least two elements, or the properties below throw.
