@@ -12,7 +12,8 @@ using Calbelia.Pen.Printing;
 namespace Calbelia.Tests
 {
     /// <summary>
-    /// Needs a CUPS queue that writes PDF files to ~/PDF (Debian's cups and printer-driver-cups-pdf, see the README).
+    /// Needs a CUPS queue that writes PDF files to PDF in the user's home (Debian's cups and printer-driver-cups-pdf,
+    /// see the README).
     /// </summary>
     public class PrintingTests
     {
@@ -29,15 +30,20 @@ namespace Calbelia.Tests
                 page.InsertStrokes(new ArrayList { new Stroke(0, points, new byte[] { 10, 20 }, 1000, 0, 40, Color.Black.ToArgb(), 2) }, drawing, 0);
                 doc.AddPage(page);
             }
-            doc.Name = Path.Combine(Path.GetTempPath(), "handouts.pen");
+            doc.Name = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".pen");
             return doc;
         }
 
         [Fact]
         public void TwoPageDocumentPrintedAsHandoutsGivesOnePdfSheet()
         {
-            // cups-pdf writes the jobs of a user into ~/PDF.
-            string pdfDir = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "PDF");
+            // cups-pdf writes the jobs of a user into PDF in the home that the passwd file gives, not $HOME.
+            string pdfDir = null;
+            foreach (string line in File.ReadAllLines("/etc/passwd"))
+            {
+                string[] fields = line.Split(':');
+                pdfDir = fields[0] == Environment.UserName ? Path.Combine(fields[5], "PDF") : pdfDir;
+            }
             Directory.CreateDirectory(pdfDir);
             ArrayList before = new ArrayList(Directory.GetFiles(pdfDir, "*.pdf"));
             IPrint print = new PrintComponent();
@@ -70,12 +76,14 @@ namespace Calbelia.Tests
             timer.Start();
             print.Print();
 
-            // The print runs on its own thread while this one goes on with its messages.
+            // The print runs on its own thread while this one goes on with its messages, and the programs'
+            // menus ask whether there is a printer (CommandManager.RefreshUserInterface after each command).
             string pdf = null;
-            for (int i = 0; i < 600 && pdf == null; i++)
+            for (DateTime end = DateTime.Now.AddMinutes(1); DateTime.Now < end && pdf == null; )
             {
-                Thread.Sleep(100);
+                Thread.Sleep(1);
                 Application.DoEvents();
+                Assert.True(print.PrinterAvailable);
                 foreach (string file in Directory.GetFiles(pdfDir, "*.pdf"))
                 {
                     if (!before.Contains(file) && File.ReadAllText(file).Contains("%%EOF"))

@@ -112,8 +112,10 @@ namespace Calbelia.Pen.Printing.Applicative
                 try
                 {
                     // Listing printers can fail when the spooler cannot be reached; any exception
-                    // means no printer.
-                    ret = PrinterSettings.InstalledPrinters.Count > 0 ? true : false;
+                    // means no printer. Mono's InstalledPrinters empties and refills the printer list
+                    // that every PrinterSettings is checked against, so a print running on its thread
+                    // meanwhile finds no printer: the default printer (Mono's: the first one) is asked.
+                    ret = new PrinterSettings().IsValid;
                 }
                 catch
                 {
