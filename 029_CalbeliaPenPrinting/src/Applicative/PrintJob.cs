@@ -422,10 +422,10 @@ namespace Calbelia.Pen.Printing.Applicative
         private void OnToolBarPrintButtonClick(object sender, ToolBarButtonClickEventArgs tbcea)
         {
             ToolBarButton selectedButton = tbcea.Button;
-            if (selectedButton.Tag != null)
+            // Mono's preview buttons carry their own tags (numbers); only the print button's is a
+            // string, the one set above.
+            if (selectedButton.Tag is string)
             {
-                // Any non-string tag on another button would throw here; only the print button is
-                // tagged.
                 string strTag = (string)selectedButton.Tag;
                 if (strTag.CompareTo("PrintButton") == 0)
                 {
