@@ -37,8 +37,9 @@ namespace Calbelia.Pen.Printing.Presentation
 			PageSettings pageSettingsBackup			= (PageSettings)ps.PrintDocument.DefaultPageSettings.Clone();
 			
 			// Margins are in hundredths of an inch and are multiplied by 2.54 here. 100 becomes
-			// 254, and the cast truncates, so 33 becomes 83.
-			if (RegionInfo.CurrentRegion.IsMetric)
+			// 254, and the cast truncates, so 33 becomes 83. Mono's dialog converts them to and from
+			// millimetres itself.
+			if (RegionInfo.CurrentRegion.IsMetric && Type.GetType("Mono.Runtime") == null)
 			{
 				pageSetupDlg.Document.DefaultPageSettings.Margins.Bottom	= (int)(pageSetupDlg.Document.DefaultPageSettings.Margins.Bottom * 2.54f);
 				pageSetupDlg.Document.DefaultPageSettings.Margins.Left		= (int)(pageSetupDlg.Document.DefaultPageSettings.Margins.Left * 2.54f);
