@@ -53,7 +53,7 @@ namespace Calbelia.Pen.DocumentPreview.Presentation
 		{
 			Document doc = m_controller.Document;
 			// The launcher is expected to sit next to this assembly.
-			string cmd = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location)+"\\Calbelia.Pen.DocumentEditor.Launcher.exe";
+			string cmd = Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), "Calbelia.Pen.DocumentEditor.Launcher.exe");
 			try
 			{
 				// Quotes the document name so paths with spaces stay one argument, e.g. "C:\a

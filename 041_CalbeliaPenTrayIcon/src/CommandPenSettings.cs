@@ -31,7 +31,7 @@ namespace Calbelia.Pen.TrayIcon
 			{
 				// The settings program is expected beside this executable; a failed start is
 				// ignored.
-				Process.Start( executablePath + @"\Calbelia.Pen.ControlPanel.exe" );
+				Process.Start( Path.Combine( executablePath, @"Calbelia.Pen.ControlPanel.exe" ) );
 			}
 			catch
 			{

@@ -223,7 +223,7 @@ namespace Calbelia.Pen.DocumentEditor.Applicative
         {
             // The executable is looked up beside the running assembly, not on the PATH, so the two
             // must be deployed in the same folder.
-            string pathControlPanel =  Path.GetDirectoryName( Assembly.GetExecutingAssembly().Location )+"\\Calbelia.Pen.ControlPanel.exe";
+            string pathControlPanel =  Path.Combine( Path.GetDirectoryName( Assembly.GetExecutingAssembly().Location ), "Calbelia.Pen.ControlPanel.exe" );
             // A failure to start the process is only traced; the user sees nothing and the editor
             // keeps running.
             try

@@ -492,7 +492,7 @@ namespace Calbelia.Pen.Organizer.Applicative {
 		public void ControlPanel() {
 			// The control panel executable is expected next to this assembly. A launch failure is
 			// only traced.
-			string tabletManagerPath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + "\\Calbelia.Pen.ControlPanel.exe";
+			string tabletManagerPath = Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), "Calbelia.Pen.ControlPanel.exe");
 
 			try {
 				Process.Start(tabletManagerPath);
@@ -2632,7 +2632,7 @@ namespace Calbelia.Pen.Organizer.Applicative {
 		// -------------------------------------------------------------------------
 		protected void LaunchEditorAsAutonomousProcess(string documentName, int selectedPage) {
 
-			string filePath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + "\\Calbelia.Pen.DocumentEditor.Launcher.exe";
+			string filePath = Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), "Calbelia.Pen.DocumentEditor.Launcher.exe");
 			
 			try {
 				
