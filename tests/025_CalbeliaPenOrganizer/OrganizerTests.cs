@@ -186,4 +186,64 @@ namespace Calbelia.Tests
             }
         }
     }
+
+    /// <summary>A class of its own: the Organizer's window runs once per process.</summary>
+    public class OrganizerEditPageTests
+    {
+        [Fact]
+        public void FilmStripOffersEditPageForTheSelectedPage()
+        {
+            using (OrganizerRepository repository = new OrganizerRepository())
+            using (Form tray = new Form())
+            {
+                repository.Write("sketch.pen", 2, DateTime.Now);
+                Calbelia.Pen.Synchronizer.Engine.Start(tray);
+                bool? offered = null;
+                Timer timer = new Timer();
+                timer.Interval = 500;
+                timer.Tick += delegate
+                {
+                    if (Application.OpenForms.Count == 0 || !Application.OpenForms[0].Visible)
+                    {
+                        return;
+                    }
+                    Calbelia.Pen.Organizer.Presentation.OrganizerView window = (Calbelia.Pen.Organizer.Presentation.OrganizerView)Application.OpenForms[0];
+                    if (window.DocumentPreview.Document == null)
+                    {
+                        // The user clicks the documents folder, then the document.
+                        ListView folderList = (ListView)window.Controls.Find("m_folderPane", true)[0].Controls.Find("m_listView", true)[0];
+                        foreach (ListViewItem folder in folderList.Items)
+                        {
+                            folder.Selected = folder.Text == Path.GetFileName(repository.Folder.TrimEnd(Path.DirectorySeparatorChar));
+                        }
+                        ListView documentList = (ListView)window.Controls.Find("m_userListView", true)[0];
+                        if (documentList.Items.Count > 0)
+                        {
+                            documentList.Items[0].Selected = true;
+                        }
+                        return;
+                    }
+                    timer.Stop();
+                    // The user clicks the second page in the film strip and opens its context menu.
+                    window.DocumentPreview.SelectPage(1);
+                    Calbelia.CommandManagement.CommandManager.Instance.RefreshUserInterface();
+                    offered = window.DocumentPreview.FilmStripItemContextMenu.MenuItems[0].Visible;
+                    window.Close();
+                };
+                timer.Start();
+                try
+                {
+                    Assert.Equal(0, Calbelia.Pen.Organizer.Organizer.Main(new string[0]));
+                }
+                finally
+                {
+                    timer.Dispose();
+                    Calbelia.Pen.Synchronizer.Engine.Stop();
+                    // Publishing from this test host registered the host's program as the server: put back the tray program.
+                    LocalServer.Register(typeof(Calbelia.Pen.Synchronizer.ISynchronizer), Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Calbelia.Pen.TrayIcon.exe"));
+                }
+                Assert.True(offered, "Edit page is not offered");
+            }
+        }
+    }
 }

@@ -2270,6 +2270,7 @@ namespace Calbelia.Pen.Organizer.Applicative {
 			View.DocumentPreview.Visible = true;
 			View.DocumentPreview.TimeLineVisible = false;
 			View.DocumentPreview.EditionToolBarVisible = false;
+			View.DocumentPreview.IsEditor = false;
 		}
 
 
