@@ -492,7 +492,7 @@ namespace Calbelia.Pen.Organizer.Applicative {
 		public void ControlPanel() {
 			// The control panel executable is expected next to this assembly. A launch failure is
 			// only traced.
-			string tabletManagerPath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + "\\Calbelia.Pen.ControlPanel.exe";
+			string tabletManagerPath = Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), "Calbelia.Pen.ControlPanel.exe");
 
 			try {
 				Process.Start(tabletManagerPath);
@@ -2270,6 +2270,7 @@ namespace Calbelia.Pen.Organizer.Applicative {
 			View.DocumentPreview.Visible = true;
 			View.DocumentPreview.TimeLineVisible = false;
 			View.DocumentPreview.EditionToolBarVisible = false;
+			View.DocumentPreview.IsEditor = false;
 		}
 
 
@@ -2632,7 +2633,7 @@ namespace Calbelia.Pen.Organizer.Applicative {
 		// -------------------------------------------------------------------------
 		protected void LaunchEditorAsAutonomousProcess(string documentName, int selectedPage) {
 
-			string filePath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + "\\Calbelia.Pen.DocumentEditor.Launcher.exe";
+			string filePath = Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), "Calbelia.Pen.DocumentEditor.Launcher.exe");
 			
 			try {
 				
