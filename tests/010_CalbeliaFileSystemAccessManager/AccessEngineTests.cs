@@ -159,6 +159,20 @@ namespace Calbelia.Tests
         }
 
         [Fact]
+        public void RepositoryWhoseFolderIsMadeLaterIsWatchedOnceItExists()
+        {
+            string repository = m_server.Repository + "-later";
+            m_server.Engine.AddRepository(Path.Combine(repository, "documents"));
+            Directory.CreateDirectory(Path.Combine(repository, "documents"));
+            Thread.Sleep(1000);
+            string path = Path.Combine(repository, "documents", "new.pen");
+            File.WriteAllText(path, "page");
+
+            Assert.Equal(1, m_server.Changed.WaitFor(path));
+            Directory.Delete(repository, true);
+        }
+
+        [Fact]
         public void FileOutsideEveryRepositoryThrowsNoBaseRepositoryException()
         {
             Assert.Throws<NoBaseRepositoryException>(() => m_server.Engine.AddFile(Path.Combine(Path.GetTempPath(), "outside.pen")));

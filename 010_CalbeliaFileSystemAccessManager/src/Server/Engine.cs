@@ -251,19 +251,60 @@ namespace Calbelia.FileSystem.AccessManager.Server
 				repository = new Folder( this, fullPath );
 				m_repositories[ fullPath ] = repository;
 				m_repositoryList.Add( repository );
-				if( Directory.Exists( fullPath ) )
-				{
-					FileSystemWatcher watcher = new FileSystemWatcher( fullPath );
-					watcher.IncludeSubdirectories = true;
-					watcher.NotifyFilter = NotifyFilters.FileName | NotifyFilters.LastWrite | NotifyFilters.Size;
-					watcher.Changed += new FileSystemEventHandler( OnDiskChanged );
-					watcher.Created += new FileSystemEventHandler( OnDiskChanged );
-					watcher.Deleted += new FileSystemEventHandler( OnDiskChanged );
-					watcher.Renamed += new RenamedEventHandler( OnDiskRenamed );
-					watcher.EnableRaisingEvents = true;
-					m_watchers.Add( watcher );
-				}
+				Watch( fullPath );
 				return repository;
+			}
+		}
+
+		/// <summary>
+		/// Watches the repository's folder; while it is missing, watches the nearest existing
+		/// folder above it until the path below is made, then again.
+		/// </summary>
+		private void Watch( string fullPath )
+		{
+			string folder = fullPath, below = null;
+			while( !Directory.Exists( folder ) )
+			{
+				below = folder;
+				folder = System.IO.Path.GetDirectoryName( folder );
+				if( folder == null ) return;
+			}
+			FileSystemWatcher watcher = new FileSystemWatcher( folder );
+			if( below == null )
+			{
+				watcher.IncludeSubdirectories = true;
+				watcher.NotifyFilter = NotifyFilters.FileName | NotifyFilters.LastWrite | NotifyFilters.Size;
+				watcher.Changed += new FileSystemEventHandler( OnDiskChanged );
+				watcher.Created += new FileSystemEventHandler( OnDiskChanged );
+				watcher.Deleted += new FileSystemEventHandler( OnDiskChanged );
+				watcher.Renamed += new RenamedEventHandler( OnDiskRenamed );
+			}
+			FileSystemEventHandler made = delegate
+			{
+				lock( m_watchers.SyncRoot )
+				{
+					if( !m_watchers.Contains( watcher ) ) return;
+					m_watchers.Remove( watcher );
+				}
+				watcher.Dispose();
+				Watch( fullPath );
+			};
+			if( below != null )
+			{
+				watcher.Filter = System.IO.Path.GetFileName( below );
+				watcher.NotifyFilter = NotifyFilters.DirectoryName;
+				watcher.Created += made;
+				watcher.Renamed += new RenamedEventHandler( made );
+			}
+			lock( m_watchers.SyncRoot )
+			{
+				m_watchers.Add( watcher );
+			}
+			watcher.EnableRaisingEvents = true;
+			// The folder may have been made before the watcher started.
+			if( below != null && Directory.Exists( below ) )
+			{
+				made( this, null );
 			}
 		}
 
