@@ -13,6 +13,17 @@ namespace Calbelia.Pen.PageEditor
 	/// </summary>
 	public class CommandPasteSelection : AbstractReversibleCommand
 	{
+		static CommandPasteSelection()
+		{
+			// Mono's X11 clipboard reads an object that another program copied only in a format
+			// that this program marked serializable by copying one itself; Windows reads it at once.
+			System.Reflection.FieldInfo serializable = typeof( DataFormats.Format ).GetField( "is_serializable", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic );
+			if( serializable != null )
+			{
+				serializable.SetValue( DataFormats.GetFormat( typeof( DraggedSelection ).FullName ), true );
+			}
+		}
+
 		public CommandPasteSelection(String tag, PageControl pageControl) : base(tag)
 		{
 			m_pageControl = pageControl;

@@ -172,6 +172,22 @@ namespace Calbelia.Tests
         }
 
         [Fact]
+        public void CutRemovesTheSelectedStrokeAndPasteAddsItToAnotherPage()
+        {
+            PageControl source = NewPageControl(NewPage(new Rectangle(100, 100, 50, 50), new Rectangle(600, 600, 50, 50)), PageControl.SelectionToolEnum.Point);
+            Mouse(source, "OnMouseDown", 125, 125);
+            Mouse(source, "OnMouseUp", 125, 125);
+
+            Run(source, PageEditorCommands.CutSelection, null);
+            Assert.Equal(1, source.DrawingManager.GraphicsPage.Page.Strokes.Count);
+
+            PageControl target = NewPageControl(NewPage(new Rectangle(10, 10, 20, 20)), PageControl.SelectionToolEnum.Point);
+            Run(target, PageEditorCommands.PasteSelection, null);
+            Assert.Equal(2, target.DrawingManager.GraphicsPage.Page.Strokes.Count);
+            Assert.Equal(1, target.DrawingManager.Selection.Strokes.Count);
+        }
+
+        [Fact]
         public void AnArrowKeyMovesTheSelectionByOnePixelUntilUndone()
         {
             PageControl pageControl = NewPageControl(NewPage(new Rectangle(100, 100, 50, 50)), PageControl.SelectionToolEnum.Point);

@@ -137,7 +137,13 @@ namespace Calbelia.OS
 					{
 						if (objects[i].GetType() == typeof(System.Drawing.Imaging.Metafile))
 						{
-							dataObject.SetData("EnhancedMetafile", true, objects[i]);
+							// Mono's clipboard saves each object for every program that asks for
+							// its format, and libgdiplus cannot save a metafile (the exception
+							// ends the owner): there the metafile goes only as CF_ENHMETAFILE below.
+							if (Type.GetType("Mono.Runtime") == null)
+							{
+								dataObject.SetData("EnhancedMetafile", true, objects[i]);
+							}
 						}
 						else if (objects[i].GetType() == typeof(System.Drawing.Bitmap))
 						{
@@ -220,8 +226,11 @@ namespace Calbelia.OS
             }
             // Scales pixel size to the target DPI. A 960 px wide metafile at 96 dpi rendered at
             // 192 gives 1920 px.
-            int width = (int) ((resolution * mf.Width) / mf.HorizontalResolution);
-            int height = (int) ((resolution * mf.Height) / mf.VerticalResolution);
+            // libgdiplus leaves the resolution of a recorded metafile unset (any value), where
+            // Windows gives that of its reference device: the screen, for the metafiles copied here.
+            bool unset = Type.GetType("Mono.Runtime") != null;
+            int width = (int) ((resolution * mf.Width) / (unset ? g.DpiX : mf.HorizontalResolution));
+            int height = (int) ((resolution * mf.Height) / (unset ? g.DpiY : mf.VerticalResolution));
 
             // Create new bitmap with white background
             Bitmap bm = new Bitmap(width, height, g);
