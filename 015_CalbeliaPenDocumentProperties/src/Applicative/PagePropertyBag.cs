@@ -190,7 +190,9 @@ namespace Calbelia.Pen.DocumentProperties.Applicative
         [LocalizedCategory("CommentAndKeywordsCategory"),
         LocalizedProperty("Keywords"),
         LocalizedDescription("KeywordsDescription"),
-        Localizable(true)]
+        Localizable(true),
+        Editor(typeof(Presentation.KeywordListEditor), typeof(System.Drawing.Design.UITypeEditor)),
+        TypeConverter(typeof(KeywordListTypeConverter))]
         public CaseInsensitiveStringSet Keywords
         {
             get
