@@ -50,7 +50,6 @@ namespace Calbelia.Pen
 			public const string HasPenFileSupport	= Download + "HasPenFileSupport";
 			public const string HideDownloadWarning	= Download + @"HideDownloadWarning\";
 			public const string HideAllDownloadWarning	= HideDownloadWarning + "All";
-			public const string EplsHost			= Download + "EplsHost";
 			public const string DocumentSet			= Download + "DocumentSet";
 
 			public const string SoftwareConfiguration	= @"SoftwareConfiguration\";
@@ -464,21 +463,6 @@ namespace Calbelia.Pen
 				set
 				{
 					m_registry.SetInteger( Constants.FileNaming, (int)value );
-				}
-			}
-
-			/// <summary>
-			/// Address of the enterprise service, set by the control panel's installer.
-			/// </summary>
-			public static string EplsHost
-			{
-				get
-				{
-					return m_registry.GetString( Constants.EplsHost, String.Empty );
-				}
-				set
-				{
-					m_registry.SetString( Constants.EplsHost, value );
 				}
 			}
 

@@ -54,6 +54,17 @@ namespace Calbelia.Tests
         }
 
         [Fact]
+        public void InstallerUrlIsTheEnterprisePageAddress()
+        {
+            Calbelia.Pen.ControlPanel.Source.Configuration.Installer installer = new Calbelia.Pen.ControlPanel.Source.Configuration.Installer();
+            installer.Context = new System.Configuration.Install.InstallContext();
+            installer.Context.Parameters["url"] = "enterprise.example/x";
+            installer.Install(new System.Collections.Hashtable());
+            using (ControlPanelForm form = Open())
+                Assert.Equal("http://enterprise.example/x", Find<TextBox>(form, "m_textBoxURL").Text);
+        }
+
+        [Fact]
         public void DownloadWarningSettingReadsBackWhatItWrote()
         {
             try

@@ -27,7 +27,14 @@ namespace InstallUtil
                             continue;
                         }
                         Installer installer = (Installer) Activator.CreateInstance(type);
-                        installer.Context = new InstallContext(null, Array.FindAll(args, a => a.StartsWith("/")));
+                        // Mono's InstallContext keeps the '/' in the parameter names, lowercases their values and logs
+                        // to the console only when asked; InstallUtil's takes "/name=value" as typed and logs there.
+                        installer.Context = new InstallContext(null, new[] { "LogToConsole=true" });
+                        foreach (string option in Array.FindAll(args, a => a.StartsWith("/")))
+                        {
+                            string[] pair = option.Substring(1).Split(new[] { '=' }, 2);
+                            installer.Context.Parameters[pair[0]] = pair.Length == 2 ? pair[1] : "";
+                        }
                         Hashtable state = new Hashtable();
                         if (uninstall)
                         {

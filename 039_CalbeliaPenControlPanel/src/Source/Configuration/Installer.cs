@@ -45,12 +45,13 @@ namespace Calbelia.Pen.ControlPanel.Source.Configuration
             // Read from the "url" setup parameter, such as /url=... on the InstallUtil command
             // line; it is null when the parameter is not given.
             String redirectURL = Context.Parameters["url"];
-            // Without the parameter, Download.EplsHost keeps its current value.
+            // Without the parameter, the LPLS EplsHost (shown by the enterprise service page) keeps its current value.
             if (redirectURL != null)
             {
-                Calbelia.Pen.Configuration.Download.EplsHost = EnterpriseService.FormatEPLSSupportedURL(redirectURL);
+                LplsLib.PenManager penManager = new LplsLib.PenManager();
+                penManager.EplsHost = EnterpriseService.FormatEPLSSupportedURL(redirectURL);
                 // Logs the formatted value, which is the one stored, not the raw parameter.
-                Context.LogMessage("Information: Redirection URL " + Calbelia.Pen.Configuration.Download.EplsHost);
+                Context.LogMessage("Information: Redirection URL " + penManager.EplsHost);
             }
             base.Install(stateSaver);
         }
