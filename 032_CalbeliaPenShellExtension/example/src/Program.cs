@@ -111,6 +111,9 @@ namespace Calbelia.Pen.ShellExtension.Example
                 Image.FromHbitmap(new IntPtr(bitmap)).Save(files[0] + ".thumbnail.png", ImageFormat.Png);
                 Console.WriteLine("Thumbnail: {0}.thumbnail.png", files[0]);
             }
+            // Explorer's process ends with all its threads; the thumbnail extractor's worker thread
+            // (a foreground thread) would otherwise keep this one running.
+            Environment.Exit(0);
             return 0;
         }
     }
