@@ -102,6 +102,27 @@ namespace Calbelia.Pen.SoftwareConfiguration.Presentation
 
 		private void OnPropertyGridPropertyValueChanged(object sender, PropertyValueChangedEventArgs e)
 		{
+			// Saving the content as an image writes into the rule's folder (Rule.Execute reads
+			// Parameters[0]), which no setting holds: the user chooses it, as for the product's other
+			// saves, or the rule's kind gets back the rule's action.
+			foreach (Rule rule in m_rules)
+			{
+				if (rule.Parameters == null && m_settings.GetAction(rule.Activity) == ActionType.SaveContentAsAImage)
+				{
+					FolderBrowserDialog dialog = new FolderBrowserDialog();
+					dialog.Description = Utilities.Resources.StringSaveContentAsAImage;
+					dialog.SelectedPath = Configuration.DocumentsDir;
+					if (dialog.ShowDialog(this) == DialogResult.OK)
+					{
+						rule.Parameters = new object[] { dialog.SelectedPath };
+					}
+					else
+					{
+						m_settings.SetActionValues(new Rule[] { rule });
+						m_propertyGrid.Refresh();
+					}
+				}
+			}
 			NotifySettingsChanged();
 		}
 
