@@ -52,5 +52,16 @@ namespace Calbelia.Tests
             Assert.Equal("Ann Owner", userData.Name);
             Assert.Equal("ann@example.org", userData.Email);
         }
+
+        [Fact]
+        public void InstallerUrlIsTheEnterprisePageAddress()
+        {
+            Calbelia.Pen.ControlPanel.Source.Configuration.Installer installer = new Calbelia.Pen.ControlPanel.Source.Configuration.Installer();
+            installer.Context = new System.Configuration.Install.InstallContext();
+            installer.Context.Parameters["url"] = "enterprise.example/x";
+            installer.Install(new System.Collections.Hashtable());
+            using (ControlPanelForm form = Open())
+                Assert.Equal("http://enterprise.example/x", Find<TextBox>(form, "m_textBoxURL").Text);
+        }
     }
 }
