@@ -8,8 +8,8 @@ namespace Calbelia.Pen.Synchronizer
 	{
 		/// <summary>
 		/// Adds a pen stroke to the page, moved by (dx, dy). The stored pen strokes carry neither
-		/// pressure nor time, so the forces are full and the times zero. Returns false for a stroke
-		/// without points.
+		/// pressure nor time, so the forces are full and the times zero; the colour is the pen's ink
+		/// (PenBlue, also the editor's default line colour). Returns false for a stroke without points.
 		/// </summary>
 		protected bool TreatStroke(AnotoStorage.IPenStroke lplsStroke, float dx, float dy, ref Page page)
 		{
@@ -23,7 +23,7 @@ namespace Calbelia.Pen.Synchronizer
 				points[i] = new PointF(lplsStroke.getX(i) + dx, lplsStroke.getY(i) + dy);
 				forces[i] = byte.MaxValue;
 			}
-			page.Strokes.Add(new Stroke(page.Strokes.Count, points, forces, 0, 0, 0, 0, 1));
+			page.Strokes.Add(new Stroke(page.Strokes.Count, points, forces, 0, 0, 0, Calbelia.Pen.Anoto.Colors.PenBlue.ToArgb(), 1));
 			return true;
 		}
 	}

@@ -158,6 +158,8 @@ namespace Calbelia.Tests
                 Page page = LoadPage(file);
                 Assert.Equal(SynchronizerFixture.PenId, page.PenId);
                 Assert.Equal(Input[page.Address], Strokes(page));
+                // Strokes stored transparent can't be seen in the preview, the editor or the export.
+                Assert.All(page.Strokes.Cast<Stroke>(), s => Assert.Equal(255, System.Drawing.Color.FromArgb(s.Color).A));
             }
             // The Organizer's Inbox reads the last set through ISynchronizer.
             Assert.Equal(documentSet.NewDocuments, Calbelia.Pen.Synchronizer.Engine.Instance.LastDocumentSet.NewDocuments);
