@@ -30,6 +30,7 @@ namespace Calbelia.Tests
         private readonly string m_documentsDir = Calbelia.Pen.Configuration.DocumentsDir;
         private readonly byte[] m_lastDocumentSet = Calbelia.Pen.Configuration.DocumentSet;
         private readonly ManualResetEvent m_completed = new ManualResetEvent(false);
+        private readonly ManualResetEvent m_synchronized = new ManualResetEvent(false);
         private IDocumentSet m_documentSet;
 
         public SynchronizerFixture()
@@ -72,6 +73,10 @@ namespace Calbelia.Tests
                 if (pen.IsDocked)
                     Docked.Set();
             }, false);
+            EventReceiver.Get(Engine.Synchronizer).AddEvent((int)Calbelia.Pen.Device.SynchronizerEvent.NewSynchronization, delegate(object sender, EventArgs args)
+            {
+                EventReceiver.Get(((NewSynchronizationArgs)args).Synchronization).AddEvent((int)SynchronizationEvent.Completed, delegate { m_synchronized.Set(); }, false);
+            }, false);
             Calbelia.Pen.Synchronizer.Engine.Start(Form);
             EventReceiver.Get(Calbelia.Pen.Synchronizer.Engine.Instance).AddEvent((int)Calbelia.Pen.Synchronizer.SynchronizerEvent.NewDocumentSet, new EventHandler(OnNewDocumentSet), false);
             // The synchronizer asks for the device engine asynchronously: a request made after it is answered after it.
@@ -81,14 +86,18 @@ namespace Calbelia.Tests
             Thread.Sleep(1000);
         }
 
-        /// <summary>Docks the pen, synchronizes it and returns the document set once it is completed.</summary>
+        /// <summary>Docks the pen, synchronizes it and returns the document set once it is completed (null when the
+        /// pen handed over no page).</summary>
         public IDocumentSet Synchronize()
         {
             Assert.True(Docked.WaitOne(20000), "the stand-in pen was not docked");
             IPen pen = Engine.Manager.GetPen(Calbelia.Pen.Pal.Pen.IdStringToNum(PenId));
             m_completed.Reset();
+            m_synchronized.Reset();
+            m_documentSet = null;
             Engine.Synchronizer.Start(pen);
-            Assert.True(m_completed.WaitOne(60000), "the synchronization did not complete");
+            Assert.True(m_synchronized.WaitOne(60000), "the synchronization did not complete");
+            Assert.True(m_documentSet == null || m_completed.WaitOne(60000), "the document set did not complete");
             return m_documentSet;
         }
 
@@ -166,21 +175,17 @@ namespace Calbelia.Tests
         }
 
         [Fact]
-        public void B_APageSentAgainMergesIntoItsDocument()
+        public void B_APenSynchronizedAgainHandsOverNothingTwice()
         {
             string[] before = Directory.GetFiles(m_fixture.Folder, "*.pen").OrderBy(f => f).ToArray();
 
-            IDocumentSet documentSet = m_fixture.Synchronize();
+            Assert.Null(m_fixture.Synchronize());
 
             Assert.Equal(before, Directory.GetFiles(m_fixture.Folder, "*.pen").OrderBy(f => f));
-            Assert.Empty(documentSet.NewDocuments);
-            Assert.Equal(before, documentSet.UpdatedDocuments.OrderBy(f => f));
             foreach (string file in before)
             {
                 Page page = LoadPage(file);
-                float[][] input = Input[page.Address];
-                Assert.Equal(input.Concat(input), Strokes(page));
-                Assert.Equal(2, page.Layers.Count);
+                Assert.Equal(Input[page.Address], Strokes(page));
             }
         }
     }

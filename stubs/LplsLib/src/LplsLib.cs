@@ -7,7 +7,9 @@
 //   id <pen id>          the pen id, e.g. 000-0C8-A2B-001
 //   password <text>      a password set on the pen (optional)
 //   memory <bytes>       the pen's memory size (optional)
-//   page/area/attr/stroke lines: the pages the pen holds (see the AnotoStorage stand-in)
+//   page/area/attr/stroke lines: the pages the pen holds (see the AnotoStorage stand-in); a
+//                        synchronization hands over only the strokes not handed over before (their
+//                        number per page is kept in HKLM Software\Anoto\Lpls\Pens\<pen id>)
 // Directors are found as COM would by their ProgID: the classes of the loaded assemblies that
 // carry [ProgId] with the registered value and implement the director's interface.
 using System;
@@ -378,7 +380,7 @@ namespace LplsLib
         private void Sync()
         {
             IDockingDirector docking = PenManager.Director<IDockingDirector>("DockingDirector");
-            string pages = m_pages;
+            string pages = NewPages();
             docking.LocalCopyStarted(m_id, pages.Length);
             int syncId = AnotoStorage.Storage.Add(m_id, pages);
             docking.LocalCopyProgress(m_id, pages.Length);
@@ -407,6 +409,36 @@ namespace LplsLib
                 dispatch.NotifyApplicationProgress(m_id, StorageHandlerLib.ErrorCodes.T_OK, "", service.Key);
             }
             dispatch.NotifyApplicationDone(m_id);
+        }
+
+        /// <summary>The pages with the strokes that were not handed over before, as a pen hands
+        /// over each stroke once; a page handed over before with no new stroke is left out.</summary>
+        private string NewPages()
+        {
+            System.Text.StringBuilder result = new System.Text.StringBuilder(), page = null;
+            string name = null;
+            int handed = 0, strokes = 0;
+            using (RegistryKey key = Registry.LocalMachine.CreateSubKey(@"Software\Anoto\Lpls\Pens\" + m_id))
+                foreach (string line in (m_pages + "page").Split('\n'))
+                {
+                    string[] w = line.Trim().Split(new char[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
+                    if (w.Length > 0 && w[0] == "page")
+                    {
+                        if (name != null && (strokes > handed || key.GetValue(name) == null))
+                        {
+                            result.Append(page);
+                            key.SetValue(name, strokes);
+                        }
+                        name = w.Length > 1 ? w[1] + "#" + (w.Length > 3 ? w[3] : "0") : null;
+                        handed = name == null ? 0 : (int)key.GetValue(name, 0);
+                        strokes = 0;
+                        page = new System.Text.StringBuilder();
+                    }
+                    if (page == null || (w.Length > 0 && w[0] == "stroke" && strokes++ < handed))
+                        continue;
+                    page.Append(line).Append('\n');
+                }
+            return result.ToString();
         }
     }
 }
