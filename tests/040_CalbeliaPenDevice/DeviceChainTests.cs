@@ -153,5 +153,21 @@ namespace Calbelia.Tests
             Assert.Equal("1.2.3.4", page.pageAddress);
             Assert.Equal(2, page.getPageArea("subject").penStrokes.Count);
         }
+
+        [Fact]
+        public void D_TheTransactionLogListsThePensOutbox()
+        {
+            IPen pen = m_chain.Pen;
+            pen.RememberPassword("secret123");
+            pen.OpenServiceEnabled = true;
+            using (TransactionLog log = new TransactionLog(pen.Outbox))
+            {
+                // One row per item of the pen file's outbox: service, time, status, URL, message, error.
+                System.Windows.Forms.ListView items = (System.Windows.Forms.ListView)log.Controls.Find("m_lvItems", true)[0];
+                System.Windows.Forms.ListViewItem item = Assert.Single(items.Items.Cast<System.Windows.Forms.ListViewItem>());
+                Assert.Equal("FormsService", item.SubItems[0].Text);
+                Assert.Equal("http://localhost/forms/17", item.SubItems[3].Text);
+            }
+        }
     }
 }

@@ -10,6 +10,10 @@
 //   page/area/attr/stroke lines: the pages the pen holds (see the AnotoStorage stand-in); a
 //                        synchronization hands over only the strokes not handed over before (their
 //                        number per page is kept in HKLM Software\Anoto\Lpls\Pens\<pen id>)
+//   outbox <status> <time> <service> <page> <error> <url|-> [message]
+//                        an open-service item: status 0 queued, 1 committed, 2 processing,
+//                        4 opened, -1 failed; time (UTC) yyyy-MM-ddTHH:mm:ss; error an ErrorCodes
+//                        name or number
 // Directors are found as COM would by their ProgID: the classes of the loaded assemblies that
 // carry [ProgId] with the registered value and implement the director's interface.
 using System;
@@ -181,6 +185,47 @@ namespace LplsLib
         void RemoveAllItems();
     }
 
+    /// <summary>An open-service item of the pen, from an outbox line of the pen file.</summary>
+    internal class OutboxItem : IOutboxItem
+    {
+        private int m_status, m_error, m_seconds;
+        private string m_service, m_page, m_url, m_message;
+        private bool m_clicked, m_processed;
+
+        internal OutboxItem(string line)
+        {
+            string[] w = line.Trim().Split(new char[] { ' ', '\t' }, 8, StringSplitOptions.RemoveEmptyEntries);
+            m_status = int.Parse(w[1]);
+            m_seconds = (int)(DateTime.Parse(w[2], System.Globalization.CultureInfo.InvariantCulture) - new DateTime(1970, 1, 1)).TotalSeconds;
+            m_service = w[3];
+            m_page = w[4];
+            m_error = (int)Enum.Parse(typeof(ErrorCodes), w[5]);
+            m_url = w[6] == "-" ? string.Empty : w[6];
+            m_message = w.Length > 7 ? w[7] : string.Empty;
+        }
+
+        public int Error { get { return m_error; } }
+        public string Message { get { return m_message; } }
+        public string pageAddress { get { return m_page; } }
+        public int pidgetId { get { return 0; } }
+        public string ServiceName { get { return m_service; } }
+        public int status { get { return m_status; } }
+        public string Url { get { return m_url; } }
+        public bool Clicked { get { return m_clicked; } set { m_clicked = value; } }
+        public bool Processed { get { return m_processed; } }
+        public int TimestampSecond { get { return m_seconds; } }
+        public int TimestampMilliSecond { get { return 0; } }
+
+        /// <summary>Sends the item to its service. The service providers are not on this machine:
+        /// the item fails as when its service can't be reached.</summary>
+        public void Process()
+        {
+            m_processed = true;
+            m_status = -1;
+            m_error = (int)ErrorCodes.L_ERROR_ANOTO_SERVICE_CONNECTION_FAILED;
+        }
+    }
+
     internal class Outbox : IOutbox
     {
         internal List<IOutboxItem> m_items = new List<IOutboxItem>();
@@ -316,6 +361,7 @@ namespace LplsLib
                 if (w[0] == "id") m_id = w[1].Trim();
                 else if (w[0] == "password") m_password = w[1].Trim();
                 else if (w[0] == "memory") m_memory = uint.Parse(w[1].Trim());
+                else if (w[0] == "outbox") m_outbox.m_items.Add(new OutboxItem(line));
                 else pages.Append(line.TrimEnd('\r')).Append('\n');
             }
             m_pages = pages.ToString();
