@@ -29,6 +29,7 @@ namespace Calbelia.Tests
         private readonly string m_documentsDir = Calbelia.Pen.Configuration.DocumentsDir;
         private readonly byte[] m_lastDocumentSet = Calbelia.Pen.Configuration.DocumentSet;
         private readonly ManualResetEvent m_completed = new ManualResetEvent(false);
+        private readonly ManualResetEvent m_synchronized = new ManualResetEvent(false);
         private IDocumentSet m_documentSet;
 
         public SynchronizerFixture()
@@ -69,6 +70,10 @@ namespace Calbelia.Tests
                 if (pen.IsDocked)
                     Docked.Set();
             }, false);
+            EventReceiver.Get(Engine.Synchronizer).AddEvent((int)Calbelia.Pen.Device.SynchronizerEvent.NewSynchronization, delegate(object sender, EventArgs args)
+            {
+                EventReceiver.Get(((NewSynchronizationArgs)args).Synchronization).AddEvent((int)SynchronizationEvent.Completed, delegate { m_synchronized.Set(); }, false);
+            }, false);
             Calbelia.Pen.Synchronizer.Engine.Start(Form);
             EventReceiver.Get(Calbelia.Pen.Synchronizer.Engine.Instance).AddEvent((int)Calbelia.Pen.Synchronizer.SynchronizerEvent.NewDocumentSet, new EventHandler(OnNewDocumentSet), false);
             // The synchronizer asks for the device engine asynchronously: a request made after it is answered after it.
@@ -78,14 +83,18 @@ namespace Calbelia.Tests
             Thread.Sleep(1000);
         }
 
-        /// <summary>Docks the pen, synchronizes it and returns the document set once it is completed.</summary>
+        /// <summary>Docks the pen, synchronizes it and returns the document set once it is completed (null when the
+        /// pen handed over no page).</summary>
         public IDocumentSet Synchronize()
         {
             Assert.True(Docked.WaitOne(20000), "the stand-in pen was not docked");
             IPen pen = Engine.Manager.GetPen(Calbelia.Pen.Pal.Pen.IdStringToNum(PenId));
             m_completed.Reset();
+            m_synchronized.Reset();
+            m_documentSet = null;
             Engine.Synchronizer.Start(pen);
-            Assert.True(m_completed.WaitOne(60000), "the synchronization did not complete");
+            Assert.True(m_synchronized.WaitOne(60000), "the synchronization did not complete");
+            Assert.True(m_documentSet == null || m_completed.WaitOne(60000), "the document set did not complete");
             return m_documentSet;
         }
 
@@ -129,6 +138,8 @@ namespace Calbelia.Tests
             m_fixture = fixture;
             Directory.CreateDirectory(m_folder);
             Calbelia.Pen.Configuration.DocumentsDir = m_folder;
+            // A pen whose strokes were not handed over yet (the stand-in pen counts them per page).
+            Microsoft.Win32.Registry.LocalMachine.DeleteSubKeyTree(@"Software\Anoto\Lpls\Pens\" + SynchronizerFixture.PenId, false);
         }
 
         public void Dispose()
@@ -162,28 +173,26 @@ namespace Calbelia.Tests
                 Page page = LoadPage(file);
                 Assert.Equal(SynchronizerFixture.PenId, page.PenId);
                 Assert.Equal(Input[page.Address], Strokes(page));
+                // Strokes stored transparent can't be seen in the preview, the editor or the export.
+                Assert.All(page.Strokes.Cast<Stroke>(), s => Assert.Equal(255, System.Drawing.Color.FromArgb(s.Color).A));
             }
             // The Organizer's Inbox reads the last set through ISynchronizer.
             Assert.Equal(documentSet.NewDocuments, Calbelia.Pen.Synchronizer.Engine.Instance.LastDocumentSet.NewDocuments);
         }
 
         [Fact]
-        public void APageSentAgainMergesIntoItsDocument()
+        public void APenSynchronizedAgainHandsOverNothingTwice()
         {
             m_fixture.Synchronize();
             string[] before = Directory.GetFiles(m_folder, "*.pen").OrderBy(f => f).ToArray();
 
-            IDocumentSet documentSet = m_fixture.Synchronize();
+            Assert.Null(m_fixture.Synchronize());
 
             Assert.Equal(before, Directory.GetFiles(m_folder, "*.pen").OrderBy(f => f));
-            Assert.Empty(documentSet.NewDocuments);
-            Assert.Equal(before, documentSet.UpdatedDocuments.OrderBy(f => f));
             foreach (string file in before)
             {
                 Page page = LoadPage(file);
-                float[][] input = Input[page.Address];
-                Assert.Equal(input.Concat(input), Strokes(page));
-                Assert.Equal(2, page.Layers.Count);
+                Assert.Equal(Input[page.Address], Strokes(page));
             }
         }
     }
