@@ -1793,7 +1793,10 @@ namespace Calbelia.Pen.Organizer.Presentation
 
             // Copies the name back from the document in the list, not from e.Label, so the preview
             // title follows the outcome of the rename handlers.
-            m_controller.View.DocumentPreview.Document.Name = ((IDocumentTag)clickedListView.Items[e.Item].Tag).Document.Name;
+            if (m_controller.View.DocumentPreview.Document != null)
+            {
+                m_controller.View.DocumentPreview.Document.Name = ((IDocumentTag)clickedListView.Items[e.Item].Tag).Document.Name;
+            }
             m_controller.View.DocumentPreview.UpdateTitle();
 
             // The rename event handlers have already run above, so the document's Name reflects
