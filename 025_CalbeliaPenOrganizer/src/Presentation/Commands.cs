@@ -1410,8 +1410,9 @@ namespace Calbelia.Pen.Organizer.Presentation
 				}
 
 				// Leading and trailing spaces are trimmed before validation and before the new
-				// path is built, so "  Notes " becomes "Notes".
-				if(!this.ValidateFolderName(labelEditEventArgs.Label.Trim(' ')))
+				// path is built, so "  Notes " becomes "Notes". Mono's list view label editor keeps
+				// the newline of the Return that ends the edit, at the caret: it is dropped.
+				if(!this.ValidateFolderName(labelEditEventArgs.Label.Replace("\n", "").Trim(' ')))
 				{
 					labelEditEventArgs.CancelEdit = true;
 					return;
@@ -1419,7 +1420,7 @@ namespace Calbelia.Pen.Organizer.Presentation
 
 				string newFullName = Path.GetDirectoryName(folder.Name) +
 					Path.DirectorySeparatorChar +
-					labelEditEventArgs.Label.Trim(' ');
+					labelEditEventArgs.Label.Replace("\n", "").Trim(' ');
 
 				// CancelEdit is the inverse of the rename result: a refused rename restores the
 				// old label.
