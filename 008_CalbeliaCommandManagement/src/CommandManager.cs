@@ -154,16 +154,11 @@ namespace Calbelia.CommandManagement
 		/// Brings every bound control in line with its commands: the tool tip, text, image and
 		/// colour that are supplied (null, -1 and Color.Empty mean none), then visibility, enabled,
 		/// mark and drop permission, each true when any of the control's contexts gives true.
-		/// DragDrop wrappers come last, so their drop permission stands. Runs only outside command
-		/// executions; each execution refreshes when it ends.
+		/// DragDrop wrappers come last, so their drop permission stands. Each execution refreshes
+		/// when it ends.
 		/// </summary>
 		public void RefreshUserInterface()
 		{
-			if (m_executionDepth > 0)
-			{
-				return;
-			}
-
 			ArrayList controls = new ArrayList();
 			foreach (object control in m_commandContextPairsForControl.Keys)
 			{
