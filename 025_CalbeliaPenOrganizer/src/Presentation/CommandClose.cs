@@ -25,8 +25,10 @@ namespace Calbelia.Pen.Organizer.Presentation
 			// e must be a CancelEventArgs, as on a closing event; any other type makes the cast
 			// throw InvalidCastException.
 			System.ComponentModel.CancelEventArgs ce = (System.ComponentModel.CancelEventArgs)e;
-			// The controller has already closed the view, so the pending close is cancelled.
-			ce.Cancel = true;
+			// The controller has already closed the view, so the pending close is cancelled; a modal
+			// view's close goes on, since Mono enables the windows its ShowDialog disabled only
+			// once it is closed.
+			ce.Cancel = !((System.Windows.Forms.Form)sender).Modal;
 		}
 		#endregion
 		
