@@ -2753,9 +2753,12 @@ namespace Calbelia.Pen.DocumentPreview.Presentation
 			}
 			Point screenPoint = m_filmStrip.PointToScreen(new Point(e.X,e.Y));
 			bool found;
-			m_filmStrip.GetPageIndexAt(screenPoint, out found);
+			int pageIndex = m_filmStrip.GetPageIndexAt(screenPoint, out found);
 			if(found)
 			{
+				// The right-clicked page becomes the current one, which the item menu acts on; Mono's
+				// ListView raises no Click on a right click, which does it on Windows.
+				SelectPage(pageIndex, true);
 				m_filmStrip.ContextMenu = contextMenuFilmStripItem;
 			}
 			else
