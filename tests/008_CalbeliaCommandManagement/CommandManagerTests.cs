@@ -80,6 +80,25 @@ namespace Calbelia.Tests
             }
         }
 
+        /// <summary>Lets the switch run and refreshes while it executes, as a command showing a dialog does.</summary>
+        private class ShowDialogCommand : AbstractCommand
+        {
+            public SwitchCommand Inner;
+            public MenuItem InnerItem;
+            public bool InnerItemEnabledInside;
+
+            public ShowDialogCommand() : base("ShowDialog")
+            {
+            }
+
+            public override void Execute(object sender, EventArgs e)
+            {
+                Inner.CanRun = true;
+                Manager.RefreshUserInterface();
+                InnerItemEnabledInside = InnerItem.Enabled;
+            }
+        }
+
         private class ClickableButton : Button
         {
             public void RaiseClick()
@@ -151,6 +170,24 @@ namespace Calbelia.Tests
             command.CanRun = true;
             manager.RefreshUserInterface();
             Assert.True(item.Enabled);
+        }
+
+        [Fact]
+        public void RefreshDuringACommandsExecutionUpdatesTheControls()
+        {
+            CommandManager manager = new CommandManager();
+            SwitchCommand inner = new SwitchCommand();
+            ShowDialogCommand show = new ShowDialogCommand();
+            show.Inner = inner;
+            show.InnerItem = new MenuItem("Switch");
+            manager.Commands.Add(inner);
+            manager.Commands.Add(show);
+            inner.InvocationContexts.Add(show.InnerItem, MenuItemEvents.Click);
+            inner.CanRun = false;
+            manager.RefreshUserInterface();
+
+            show.ExecuteCommand(null, EventArgs.Empty);
+            Assert.True(show.InnerItemEnabledInside);
         }
 
         [Fact]
