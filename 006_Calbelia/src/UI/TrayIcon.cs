@@ -1,4 +1,5 @@
 using System;
+using System.Threading;
 using System.Windows.Forms;
 using MenuForms = System.Windows.Forms;
 using Calbelia.UI;
@@ -37,12 +38,17 @@ namespace Calbelia.UI
 		private MenuForms.NotifyIcon _trayIcon;
 
 		/// <summary>
+		/// The thread that made the tray program's icon, where the balloons are shown and hidden.
+		/// </summary>
+		private SynchronizationContext _context;
+
+		/// <summary>
 		/// Gets or sets the tray program's icon the balloons show over; without one, no balloon is shown.
 		/// </summary>
 		public MenuForms.NotifyIcon TrayIcon
 		{
 			get { return _trayIcon; }
-			set { _trayIcon = value; }
+			set { _trayIcon = value; _context = SynchronizationContext.Current; }
 		}
 
 		/// <summary>
@@ -63,7 +69,9 @@ namespace Calbelia.UI
 				case NotifyIconInfoTip.Warning: tipIcon = MenuForms.ToolTipIcon.Warning; break;
 				case NotifyIconInfoTip.Error: tipIcon = MenuForms.ToolTipIcon.Error; break;
 			}
-			_trayIcon.ShowBalloonTip(timeout < 0 ? 30000 : timeout, title, text, tipIcon);
+			// Mono's X driver deadlocks when a NotifyIcon is changed off the thread that made it (the balloons'
+			// timer calls here): the change is posted to that thread.
+			_context.Post(delegate { _trayIcon.ShowBalloonTip(timeout < 0 ? 30000 : timeout, title, text, tipIcon); }, null);
 		}
 
 		/// <summary>
@@ -73,9 +81,8 @@ namespace Calbelia.UI
 		{
 			if (_trayIcon == null || !_trayIcon.Visible)
 				return;
-			// The shell drops an icon's balloon when the icon is removed and added again.
-			_trayIcon.Visible = false;
-			_trayIcon.Visible = true;
+			// The shell drops an icon's balloon when the icon is removed and added again (on the icon's thread, as above).
+			_context.Post(delegate { _trayIcon.Visible = false; _trayIcon.Visible = true; }, null);
 		}
 	}
 	/// <summary>
