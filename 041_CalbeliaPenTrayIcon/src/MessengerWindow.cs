@@ -86,12 +86,13 @@ namespace Calbelia.Pen.TrayIcon {
 			// Showing while minimized and then hiding makes the native window exist before
 			// Show(int, int, int) passes Handle to ShowWindow.
 			this.WindowState = FormWindowState.Minimized;
+			// Set before the window exists: Mono maps a hidden form again when ShowInTaskbar changes.
+			this.ShowInTaskbar = false;
 			this.Show();
 			// This must be base.Hide. This class's own Hide does nothing while the state is still
 			// hidden.
 			base.Hide();
 			this.WindowState = FormWindowState.Normal;
-			this.ShowInTaskbar = false;
 			this.TopMost = true;
 			this.MaximizeBox = false;
 			this.MinimizeBox = false;
