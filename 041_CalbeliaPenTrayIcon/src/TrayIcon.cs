@@ -49,14 +49,14 @@ namespace Calbelia.Pen.TrayIcon
 			IntPtr handle = m_form.Handle;
 
 			ContextMenu menu = new ContextMenu();
-			AddCommand(new CommandSynchronize("Synchronize", m_controller), menu.MenuItems.Add("Synchronize"));
-			AddCommand(new CommandOrganize("Organize"), menu.MenuItems.Add("Organizer"));
-			AddCommand(new CommandPenSettings("PenSettings"), menu.MenuItems.Add("Pen settings"));
-			AddCommand(new CommandSoftwareUpdate("SoftwareUpdate"), menu.MenuItems.Add("Software update"));
-			m_transactionLogItem = menu.MenuItems.Add("Transaction log");
+			AddCommand(new CommandSynchronize("Synchronize", m_controller), menu.MenuItems.Add(Resources.All.GetString("MenuSynchronize", Pen.Configuration.CurrentUICulture)));
+			AddCommand(new CommandOrganize("Organize"), menu.MenuItems.Add(Resources.All.GetString("MenuOrganize", Pen.Configuration.CurrentUICulture)));
+			AddCommand(new CommandPenSettings("PenSettings"), menu.MenuItems.Add(Resources.All.GetString("MenuPenSettings", Pen.Configuration.CurrentUICulture)));
+			AddCommand(new CommandSoftwareUpdate("SoftwareUpdate"), menu.MenuItems.Add(Resources.All.GetString("MenuSoftwareUpdate", Pen.Configuration.CurrentUICulture)));
+			m_transactionLogItem = menu.MenuItems.Add(Resources.All.GetString("MenuTransactionLog", Pen.Configuration.CurrentUICulture));
 			m_transactionLogItem.Enabled = false;
 			menu.MenuItems.Add("-");
-			AddCommand(new CommandExit("Exit", m_controller), menu.MenuItems.Add("Exit"));
+			AddCommand(new CommandExit("Exit", m_controller), menu.MenuItems.Add(Resources.All.GetString("MenuExit", Pen.Configuration.CurrentUICulture)));
 			menu.Popup += new EventHandler(OnMenuPopup);
 
 			m_notifyIcon.Icon = Resources.All.GetIcon("NoPen.ico");
