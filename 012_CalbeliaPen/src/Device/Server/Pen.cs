@@ -1087,7 +1087,17 @@ namespace Calbelia.Pen.Device.Server
 				{
 					if (m_passwordUI != null)
 					{
-						m_passwordUI.Activate();
+						try
+						{
+							m_passwordUI.Activate();
+						}
+						catch (System.Runtime.Remoting.RemotingException)
+						{
+							// The form's program has ended without reporting done (Mono reports the refused
+							// connection so): this caller takes the UI over.
+							m_passwordUI = null;
+							return true;
+						}
 					}
 					return false;
 				}
