@@ -57,7 +57,7 @@ namespace Calbelia.Pen.Organizer.Presentation
             this.m_smallImageList = new System.Windows.Forms.ImageList(this.components);
             this.m_toolTip = new System.Windows.Forms.ToolTip(this.components);
             this.m_framedControl = new Calbelia.Pen.Utilities.UI.ArtWork.FramedControl();
-            this.m_listView = new System.Windows.Forms.ListView();
+            this.m_listView = new Calbelia.UI.Wrappers.SortableListView();
             this.m_treeView = new System.Windows.Forms.TreeView();
             this.m_toolBar = new Calbelia.Pen.Organizer.FolderPane.FolderPaneToolBar();
             this.m_framedControl.SuspendLayout();
@@ -1140,7 +1140,7 @@ namespace Calbelia.Pen.Organizer.Presentation
 		/// </summary>
 		private void OnListViewOrTreeViewMouseDown(object sender, MouseEventArgs e)
 		{
-			if (sender.GetType() == typeof(ListView))
+			if (sender is ListView)
 			{
 				ListViewItem item = m_listView.GetItemAt(e.X, e.Y);
 				if (item != null && (Folder)item.Tag != m_currentFolder)

@@ -3,13 +3,22 @@ using System.Windows.Forms;
 namespace Calbelia.UI.Wrappers
 {
   /// <summary>
-  /// A list view that keeps the sort order of each column and the column it is sorted on.
+  /// A list view that keeps the sort order of each column and the column it is sorted on, and
+  /// begins a label edit as Windows does.
   /// </summary>
   public class SortableListView : ListView
   {
     private SortOrder[] m_defaultColumnSortings = new SortOrder[0];
     private int m_sortColumnIndex = 0;
     private bool m_justified = false;
+    private Timer m_labelEditTimer = new Timer();
+    private ListViewItem m_labelEditItem = null;
+
+    public SortableListView()
+    {
+      m_labelEditTimer.Interval = SystemInformation.DoubleClickTime;
+      m_labelEditTimer.Tick += new System.EventHandler(OnLabelEditTimerTick);
+    }
 
     /// <summary>
     /// Gets the default sort order of each column (ascending until set); the array is kept, so
@@ -50,6 +59,39 @@ namespace Calbelia.UI.Wrappers
         m_justified = value;
         Justify();
       }
+    }
+
+    /// <summary>
+    /// Mono's ListView begins a label edit as soon as a selected item is pressed, by either button
+    /// and by the first click of a double-click; Windows begins it only when a single left click on
+    /// the selected item is not followed by a second one within the double-click time. So the press
+    /// is handled with LabelEdit off, and the edit is begun here the Windows way.
+    /// </summary>
+    protected override void OnMouseDown(MouseEventArgs e)
+    {
+      m_labelEditTimer.Stop();
+      if (LabelEdit)
+      {
+        m_labelEditItem = GetItemAt(e.X, e.Y);
+        if (e.Button == MouseButtons.Left && e.Clicks == 1 && ModifierKeys == Keys.None && m_labelEditItem != null
+          && m_labelEditItem.Selected)
+          m_labelEditTimer.Start();
+        LabelEdit = false;
+        BeginInvoke(new MethodInvoker(OnMouseDownHandled));
+      }
+      base.OnMouseDown(e);
+    }
+
+    private void OnMouseDownHandled()
+    {
+      LabelEdit = true;
+    }
+
+    private void OnLabelEditTimerTick(object sender, System.EventArgs e)
+    {
+      m_labelEditTimer.Stop();
+      if (MouseButtons == MouseButtons.None && m_labelEditItem.Selected)
+        m_labelEditItem.BeginEdit();
     }
 
     protected override void OnResize(System.EventArgs e)
