@@ -42,6 +42,30 @@ namespace Calbelia.Tests
             return document.Name;
         }
 
+        /// <summary>Runs the Organizer's window as its launcher does, with the tray program's synchronizer, which the
+        /// window connects to at its start; the tick handler does the user's part every half second.</summary>
+        public static void Run(EventHandler tick)
+        {
+            using (Form tray = new Form())
+            using (Timer timer = new Timer())
+            {
+                Calbelia.Pen.Synchronizer.Engine.Start(tray);
+                timer.Interval = 500;
+                timer.Tick += tick;
+                timer.Start();
+                try
+                {
+                    Assert.Equal(0, Calbelia.Pen.Organizer.Organizer.Main(new string[0]));
+                }
+                finally
+                {
+                    Calbelia.Pen.Synchronizer.Engine.Stop();
+                    // Publishing from this test host registered the host's program as the server: put back the tray program.
+                    LocalServer.Register(typeof(Calbelia.Pen.Synchronizer.ISynchronizer), Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Calbelia.Pen.TrayIcon.exe"));
+                }
+            }
+        }
+
         public static int Pages(string path)
         {
             return DocumentSerializerFactory.Create().Load(path, Document.ModelType.All).Pages.Length;
@@ -128,18 +152,13 @@ namespace Calbelia.Tests
         public void WindowOpensOnTheRepositoryAndListsTheDocumentsOfAFolder()
         {
             using (OrganizerRepository repository = new OrganizerRepository())
-            using (Form tray = new Form())
             {
                 Directory.CreateDirectory(Path.Combine(repository.Folder, "Work"));
                 repository.Write(Path.Combine("Work", "minutes.pen"), 1, DateTime.Now);
                 repository.Write(Path.Combine("Work", "sketch.pen"), 2, DateTime.Now);
-                // The tray program's synchronizer, which the window connects to at its start.
-                Calbelia.Pen.Synchronizer.Engine.Start(tray);
                 string[] folders = null;
                 string[] documents = null;
-                Timer timer = new Timer();
-                timer.Interval = 500;
-                timer.Tick += delegate
+                OrganizerRepository.Run(delegate(object timer, EventArgs e)
                 {
                     if (Application.OpenForms.Count == 0 || !Application.OpenForms[0].Visible)
                     {
@@ -164,21 +183,9 @@ namespace Calbelia.Tests
                     {
                         documents[i] = documentList.Items[i].Text;
                     }
-                    timer.Stop();
+                    ((Timer)timer).Stop();
                     window.Close();
-                };
-                timer.Start();
-                try
-                {
-                    Assert.Equal(0, Calbelia.Pen.Organizer.Organizer.Main(new string[0]));
-                }
-                finally
-                {
-                    timer.Dispose();
-                    Calbelia.Pen.Synchronizer.Engine.Stop();
-                    // Publishing from this test host registered the host's program as the server: put back the tray program.
-                    LocalServer.Register(typeof(Calbelia.Pen.Synchronizer.ISynchronizer), Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Calbelia.Pen.TrayIcon.exe"));
-                }
+                });
 
                 Assert.Equal(new string[] { "Inbox", "All", "Search", Path.GetFileName(repository.Folder.TrimEnd(Path.DirectorySeparatorChar)), "Work", "Samples", "Trash" }, folders);
                 Array.Sort(documents);
@@ -194,14 +201,10 @@ namespace Calbelia.Tests
         public void FilmStripOffersEditPageForTheSelectedPage()
         {
             using (OrganizerRepository repository = new OrganizerRepository())
-            using (Form tray = new Form())
             {
                 repository.Write("sketch.pen", 2, DateTime.Now);
-                Calbelia.Pen.Synchronizer.Engine.Start(tray);
                 bool? offered = null;
-                Timer timer = new Timer();
-                timer.Interval = 500;
-                timer.Tick += delegate
+                OrganizerRepository.Run(delegate(object timer, EventArgs e)
                 {
                     if (Application.OpenForms.Count == 0 || !Application.OpenForms[0].Visible)
                     {
@@ -223,25 +226,13 @@ namespace Calbelia.Tests
                         }
                         return;
                     }
-                    timer.Stop();
+                    ((Timer)timer).Stop();
                     // The user clicks the second page in the film strip and opens its context menu.
                     window.DocumentPreview.SelectPage(1);
                     Calbelia.CommandManagement.CommandManager.Instance.RefreshUserInterface();
                     offered = window.DocumentPreview.FilmStripItemContextMenu.MenuItems[0].Visible;
                     window.Close();
-                };
-                timer.Start();
-                try
-                {
-                    Assert.Equal(0, Calbelia.Pen.Organizer.Organizer.Main(new string[0]));
-                }
-                finally
-                {
-                    timer.Dispose();
-                    Calbelia.Pen.Synchronizer.Engine.Stop();
-                    // Publishing from this test host registered the host's program as the server: put back the tray program.
-                    LocalServer.Register(typeof(Calbelia.Pen.Synchronizer.ISynchronizer), Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Calbelia.Pen.TrayIcon.exe"));
-                }
+                });
                 Assert.True(offered, "Edit page is not offered");
             }
         }
