@@ -31,6 +31,8 @@ public class RendezvousObject : PublishedObject
         Console.WriteLine(published.GetRemoteHashCode());
         Console.ReadLine();
         published.Dispose();
+        Console.WriteLine();
+        Console.ReadLine();
     }
 }";
 
@@ -58,10 +60,15 @@ public class RendezvousObject : PublishedObject
                     IRemoteObject remote = (IRemoteObject)await created;
                     Assert.NotNull(remote);
                     Assert.Equal(int.Parse(server.StandardOutput.ReadLine()), remote.GetRemoteHashCode());
+
+                    // Once the server has unpublished, this process no longer finds it (as a client reconnecting then does).
+                    server.StandardInput.WriteLine();
+                    server.StandardOutput.ReadLine();
+                    Assert.Null(Client.GetObject(uriServer, typeof(IRemoteObject), 100));
                 }
                 finally
                 {
-                    server.StandardInput.WriteLine();
+                    server.StandardInput.Close();
                     if (!server.WaitForExit(10000))
                         server.Kill();
                     File.Delete(exe);

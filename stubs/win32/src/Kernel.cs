@@ -50,6 +50,7 @@ namespace Win32Host
                 if (name != null && s_byName.TryGetValue(name, out e))
                 {
                     error = ERROR_ALREADY_EXISTS;
+                    Follow(e);
                     return Duplicate(e);
                 }
                 e = new Entry();
@@ -90,7 +91,10 @@ namespace Win32Host
                 error = 0;
                 Entry e;
                 if (s_byName.TryGetValue(name, out e))
+                {
+                    Follow(e);
                     return Duplicate(e);
+                }
                 string folder = Path.Combine(s_root, "event." + Uri.EscapeDataString(name));
                 if (!Alive(folder))
                 {
@@ -297,17 +301,7 @@ namespace Win32Host
                     try
                     {
                         if (e.Manual)
-                        {
-                            bool set = File.Exists(file);
-                            if (set != local.WaitOne(0))
-                            {
-                                SyncRegistry(true);
-                                if (set)
-                                    local.Set();
-                                else
-                                    local.Reset();
-                            }
-                        }
+                            Follow(e);
                         else if (File.Exists(file))
                         {
                             string taken = file + "." + s_pid;
@@ -322,6 +316,25 @@ namespace Win32Host
                     }
                 }
                 Thread.Sleep(20);
+            }
+        }
+
+        // Brings a named manual-reset event of this process in step with its shared state. Done at
+        // once when the process takes the name again, as Windows has one event for all processes:
+        // a reset made elsewhere (a server that unpublishes) is seen there, not after the next poll.
+        private static void Follow(Entry e)
+        {
+            if (e.Folder == null || !e.Manual)
+                return;
+            EventWaitHandle local = (EventWaitHandle)e.Local;
+            bool set = File.Exists(Path.Combine(e.Folder, "set"));
+            if (set != local.WaitOne(0))
+            {
+                SyncRegistry(true);
+                if (set)
+                    local.Set();
+                else
+                    local.Reset();
             }
         }
 
