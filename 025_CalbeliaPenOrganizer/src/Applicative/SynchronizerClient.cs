@@ -91,7 +91,7 @@ namespace Calbelia.Pen.Organizer.Applicative
             // Handlers are added only once the subscription is confirmed. Each new document set
             // then gets its own subscription.
             eventReceiver.AddEvent((int)Synchronizer.SynchronizerEvent.NewDocumentSet, new EventHandler(OnNewDocumentSet));
-            eventReceiver.AddEvent((int)Runtime.Remoting.EventSenderEvent.Disposed, new EventHandler(OnSynchronizerPostDisposed));            
+            eventReceiver.AddEvent((int)Runtime.Remoting.EventSenderEvent.PostDisposed, new EventHandler(OnSynchronizerPostDisposed));            
         }
 
         private void OnSynchronizerPostDisposed(object sender, EventArgs args)
@@ -100,7 +100,7 @@ namespace Calbelia.Pen.Organizer.Applicative
             // After the service goes away, every receiver is closed and a new proxy is requested.
             // OnSynchronizer runs when it arrives and subscribes again, so this reconnection
             // repeats after each disposal.
-            Runtime.Remoting.Client.GetObject(typeof(Synchronizer.ISynchronizer), new EventHandler(OnSynchronizer));
+            Runtime.Remoting.Client.GetObject(typeof(Synchronizer.ISynchronizer), new EventHandler(OnSynchronizer), (System.Windows.Forms.Control)Controller.View);
         }
 
         public void OnNewDocumentSet(Object sender, EventArgs args)
