@@ -92,6 +92,7 @@ namespace Calbelia.Pen.TrayIcon
 			// Subscribing also tells of the pens already known, during the call: they reach the form's thread
 			// asynchronously, as that thread is the one making the call.
 			EventReceiver.Get(((IEngine)sender).Manager).SubscribeEvent((int)PenManagerEvent.NewPen, new EventHandler(OnNewPen), true, m_form);
+			EventReceiver.Get(((IEngine)sender).Synchronizer).SubscribeEvent((int)Device.SynchronizerEvent.NewSynchronization, new EventHandler(OnNewSynchronization), false);
 		}
 
 		private void OnNewPen(object sender, EventArgs args)
@@ -138,6 +139,25 @@ namespace Calbelia.Pen.TrayIcon
 			bool accessGranted = ((AccessChangeArgs)args).Granted;
 			m_balloonManager.OnPenAccessChanged(pen, accessGranted);
 			m_messengerWindowManager.OnPenAccessChanged(pen, accessGranted);
+		}
+
+		// SYNCHRONIZATION EVENTS
+		private void OnNewSynchronization(object sender, EventArgs args)
+		{
+			// Joined before the synchronization starts, as the event is raised before it is activated.
+			EventReceiver receiver = EventReceiver.Get(((NewSynchronizationArgs)args).Synchronization);
+			receiver.AddEvent((int)SynchronizationEvent.Started, new EventHandler(OnSynchStarted), true, m_form);
+			receiver.AddEvent((int)SynchronizationEvent.OpenServiceDone, new EventHandler(OnSynchOpenServiceDone), true, m_form);
+		}
+
+		private void OnSynchStarted(object sender, EventArgs args)
+		{
+			m_balloonManager.OnSynchStarted(((ISynchronization)sender).Pen);
+		}
+
+		private void OnSynchOpenServiceDone(object sender, EventArgs args)
+		{
+			m_messengerWindowManager.OnSynchOpenServiceDone(((ISynchronization)sender).Pen);
 		}
 
 		// SYNCHRONIZER EVENTS
