@@ -7,9 +7,9 @@
 //   id <pen id>          the pen id, e.g. 000-0C8-A2B-001
 //   password <text>      a password set on the pen (optional)
 //   memory <bytes>       the pen's memory size (optional)
-//   page/area/attr/stroke lines: the pages the pen holds (see the AnotoStorage stand-in); a
-//                        synchronization hands over only the strokes not handed over before (their
-//                        number per page is kept in HKLM Software\Anoto\Lpls\Pens\<pen id>)
+//   page/area/attr/stroke lines: the pages the pen holds (see the AnotoStorage stand-in); each
+//                        synchronization reads them again and hands over only the strokes not handed
+//                        over before (their number per page is kept in HKLM Software\Anoto\Lpls\Pens\<pen id>)
 //   outbox <status> <time> <service> <page> <error> <url|-> [message]
 //                        an open-service item: status 0 queued, 1 committed, 2 processing,
 //                        4 opened, -1 failed; time (UTC) yyyy-MM-ddTHH:mm:ss; error an ErrorCodes
@@ -426,6 +426,10 @@ namespace LplsLib
         private void Sync()
         {
             IDockingDirector docking = PenManager.Director<IDockingDirector>("DockingDirector");
+            // The pen holds whatever was written since: the pen file's pages are read again.
+            string file = Environment.GetEnvironmentVariable("CALBELIA_STANDIN_PEN");
+            if (File.Exists(file))
+                m_pages = new Pen(File.ReadAllText(file)).m_pages;
             string pages = NewPages();
             docking.LocalCopyStarted(m_id, pages.Length);
             int syncId = AnotoStorage.Storage.Add(m_id, pages);
