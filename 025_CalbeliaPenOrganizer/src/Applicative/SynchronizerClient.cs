@@ -10,7 +10,7 @@ namespace Calbelia.Pen.Organizer.Applicative
         public SynchronizerClient(Controller controller)
         {
             Controller = controller;
-            Synchronizer.ISynchronizer synchronizer = (Synchronizer.ISynchronizer)Runtime.Remoting.Client.CreateObject(typeof(Synchronizer.ISynchronizer));
+            Synchronizer.ISynchronizer synchronizer = m_synchronizer = (Synchronizer.ISynchronizer)Runtime.Remoting.Client.CreateObject(typeof(Synchronizer.ISynchronizer));
             // If the proxy cannot be created, nothing is subscribed and no reconnection is ever
             // scheduled.
             if (synchronizer != null)
@@ -63,13 +63,14 @@ namespace Calbelia.Pen.Organizer.Applicative
             set { m_controller = value; }
         }
         private Controller m_controller = null;
+        private Synchronizer.ISynchronizer m_synchronizer = null;
 
 
         // Events
 
         public void OnSynchronizer(object sender, EventArgs args)
         {
-            Synchronizer.ISynchronizer synchronizer = (Synchronizer.ISynchronizer) sender;
+            Synchronizer.ISynchronizer synchronizer = m_synchronizer = (Synchronizer.ISynchronizer) sender;
             Runtime.Remoting.EventReceiver eventReceiver = Runtime.Remoting.EventReceiver.Get(synchronizer);
             eventReceiver.Subscribe(new EventHandler(OnSynchronizerSubscribe));
 
@@ -84,7 +85,10 @@ namespace Calbelia.Pen.Organizer.Applicative
 
         public void OnSynchronizerSubscribe(object sender, EventArgs args)
         {
-            Synchronizer.ISynchronizer synchronizer = (Synchronizer.ISynchronizer) sender;
+            // The synchronizer asked for, not sender: Mono resolves the synchronizer that the tray
+            // sends to a proxy it still holds under the same published name, which a restarted tray
+            // publishes again, so sender can be the gone tray's proxy (connection refused).
+            Synchronizer.ISynchronizer synchronizer = m_synchronizer;
 
             Runtime.Remoting.EventReceiver eventReceiver = Runtime.Remoting.EventReceiver.Get(synchronizer);
             
