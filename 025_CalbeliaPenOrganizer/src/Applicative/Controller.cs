@@ -1661,7 +1661,7 @@ namespace Calbelia.Pen.Organizer.Applicative {
 			}
 
 			DocumentGroupingView.FileComboBox.Focus();
-			DocumentGroupingView.Hide();
+			((Form)DocumentGroupingView).DialogResult = DialogResult.OK;
 			View.NavigationPane.EndUpdate();
 		}
 
