@@ -1654,6 +1654,8 @@ namespace Calbelia.Pen.Organizer.Applicative {
 					}
 				} 
 				SelectDocument(recipientDocument);
+				// The list is read again, as the recipient's pages and the Inbox's counts have changed.
+				Refresh();
 			}
 			catch	(Exception e)	{
 				string errorMessage = string.Format("Error during document group, reason {0}", e.Message);
