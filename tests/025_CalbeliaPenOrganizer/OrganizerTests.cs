@@ -237,4 +237,67 @@ namespace Calbelia.Tests
             }
         }
     }
+
+    /// <summary>A class of its own: the Organizer's window runs once per process.</summary>
+    public class OrganizerGroupTests
+    {
+        [Fact]
+        public void GroupDialogsOkLeavesTheWindowUsableAndListsTheGroupedDocument()
+        {
+            using (OrganizerRepository repository = new OrganizerRepository())
+            {
+                repository.Write("first.pen", 1, new DateTime(2007, 3, 1));
+                repository.Write("second.pen", 1, new DateTime(2007, 3, 2));
+                bool grouped = false;
+                bool? enabled = null;
+                string rows = null;
+                OrganizerRepository.Run(delegate(object timer, EventArgs e)
+                {
+                    if (Application.OpenForms.Count == 0 || !Application.OpenForms[0].Visible)
+                    {
+                        return;
+                    }
+                    Form window = Application.OpenForms[0];
+                    ListView documentList = (ListView)window.Controls.Find("m_userListView", true)[0];
+                    foreach (Form dialog in Application.OpenForms)
+                    {
+                        if (dialog is Calbelia.Pen.Organizer.Presentation.DocumentGroupingView && dialog.Visible)
+                        {
+                            // The user clicks OK in the Group dialog (the first use of the dialog).
+                            ((Button)dialog.Controls.Find("m_okButton", true)[0]).PerformClick();
+                            return;
+                        }
+                    }
+                    if (!grouped)
+                    {
+                        // The user clicks the documents folder, selects both documents, then Action → Group.
+                        ListView folderList = (ListView)window.Controls.Find("m_folderPane", true)[0].Controls.Find("m_listView", true)[0];
+                        foreach (ListViewItem folder in folderList.Items)
+                        {
+                            folder.Selected = folder.Text == Path.GetFileName(repository.Folder.TrimEnd(Path.DirectorySeparatorChar));
+                        }
+                        if (documentList.Items.Count == 2)
+                        {
+                            documentList.Items[0].Selected = documentList.Items[1].Selected = true;
+                            grouped = true;
+                            // Clicked after this tick, as Mono runs no tick of a timer while its tick runs.
+                            window.BeginInvoke(new MethodInvoker(window.Menu.MenuItems[4].MenuItems[0].PerformClick));
+                        }
+                        return;
+                    }
+                    ((Timer)timer).Stop();
+                    enabled = window.Enabled;
+                    foreach (ListViewItem row in documentList.Items)
+                    {
+                        rows += row.Text + " " + row.SubItems[2].Text + ";";
+                    }
+                    // Mono's disabled window ignores Close.
+                    window.Enabled = true;
+                    window.Close();
+                });
+                Assert.True(enabled, "the Organizer's window stays disabled");
+                Assert.Equal("first.pen 2;", rows);
+            }
+        }
+    }
 }
