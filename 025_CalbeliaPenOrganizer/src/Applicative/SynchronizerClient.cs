@@ -123,7 +123,7 @@ namespace Calbelia.Pen.Organizer.Applicative
             Runtime.Remoting.EventReceiver eventReceiver = Runtime.Remoting.EventReceiver.Get(documentSet);
 
             eventReceiver.AddEvent((int)Synchronizer.DocumentSetEvent.Updated, new EventHandler(OnDocumentSetUpdated), true, (System.Windows.Forms.Control)m_controller.View);
-            eventReceiver.AddEvent((int)Synchronizer.DocumentSetEvent.Completed, new EventHandler(OnDocumentSetCompleted), true, (System.Windows.Forms.Control)m_controller.View);
+            eventReceiver.SubscribeEvent((int)Synchronizer.DocumentSetEvent.Completed, new EventHandler(OnDocumentSetCompleted), true, (System.Windows.Forms.Control)m_controller.View);
         }
 
         public void OnDocumentSetUpdated(Object sender, EventArgs args)
