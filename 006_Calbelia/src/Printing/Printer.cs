@@ -38,6 +38,7 @@ public class Printer: IDisposable {
   protected unsafe virtual void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing) {
     // The printer handle is released through the spooler call.
     Module.ClosePrinter(_h.ToPointer());
+    _h = IntPtr.Zero;
   }
 
   public PrinterInfo Info {
