@@ -118,7 +118,7 @@ namespace Calbelia.TerminalService
       for(int i = 0; i < processes.Length; i++) {
         // Each check goes through Process.Session, which looks the id up again in the session
         // snapshot.
-        if(processes[i].Session.Id == sessionId)
+        if(processes[i].Session != null && processes[i].Session.Id == sessionId)
           sessionProcesses.Add(processes[i]);
       }
       return (Process[]) sessionProcesses.ToArray(typeof(Process));
