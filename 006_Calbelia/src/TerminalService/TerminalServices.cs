@@ -121,10 +121,13 @@ namespace Calbelia.TerminalService
 		/// </summary>
 		protected override void Dispose(bool disposing)
 		{
-			// If the window was never created, reading Handle here creates it just to unregister.
-			IntPtr handle = Handle;
-			if (WTSUnRegisterSessionNotification(handle) == 0)
-				throw new Win32Exception();
+			// Unregistering only happens on an explicit dispose while the window still exists.
+			if (disposing && IsHandleCreated)
+			{
+				IntPtr handle = Handle;
+				if (WTSUnRegisterSessionNotification(handle) == 0)
+					throw new Win32Exception();
+			}
 			base.Dispose(disposing);
 		}
 
