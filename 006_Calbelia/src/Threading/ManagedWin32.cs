@@ -97,6 +97,8 @@ namespace Calbelia.Threading
 			// Passing true for manualReset keeps the event signalled until Reset is called;
 			// initial state is non-signalled.
 			IntPtr dupEvent = new IntPtr(CreateEvent( null, true, false, name) );
+			if (dupEvent == IntPtr.Zero)
+				throw new Win32Exception();
 			Handle = dupEvent;
 			// CreateEvent succeeds and opens the existing event when the name is already taken, so
 			// only the last error tells a new event from a shared one. This must be read right
@@ -174,6 +176,8 @@ namespace Calbelia.Threading
 		public unsafe AutoResetEvent( string name, out bool createdNew )
 		{
 			IntPtr dupEvent = new IntPtr(CreateEvent( null, false, false, name) );
+			if (dupEvent == IntPtr.Zero)
+				throw new Win32Exception();
 			Handle = dupEvent;
 			// Must run straight after CreateEvent so the last error still belongs to it.
 			createdNew = (Marshal.GetLastWin32Error()!=ERROR_ALREADY_EXISTS);
