@@ -217,6 +217,8 @@ namespace Calbelia.CommandManagement
             }
 			catch (Exception exception)
 			{
+                // A run that failed is kept out of the history.
+                this.Reversible = false;
                 // Exceptions from Execute are logged here and not rethrown. Only the message of
                 // the first inner exception is included.
                 m_trace.Error("AbstractCommand.ExecuteCommand, Exception " + Environment.NewLine +
