@@ -793,9 +793,10 @@ namespace Calbelia.CommandManagement.Executors
 
 			base.LinkEventHandlerForControlEventPair(controlInstance, eventType);
 
-			// SetToolTip uses this instance, so it works only after at least one Link call. Each
-			// Link replaces it with a fresh ToolTip.
-			m_tp = new ToolTip();
+			// SetToolTip uses this instance, so it works only after at least one Link call. The
+			// first Link creates it and later Link calls reuse it.
+			if (m_tp == null)
+				m_tp = new ToolTip();
             }
 
         protected override void UnlinkEventHandlerForControlEventPair(object controlInstance, AbstractEvents eventType)
