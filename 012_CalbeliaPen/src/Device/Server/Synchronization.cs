@@ -229,10 +229,10 @@ namespace Calbelia.Pen.Device.Server
 		public void LplsOnLocalCopyDone(LplsLib.ErrorCodes status)
 		{
 			base.RaiseEvent(0x32, this, new LocalCopyDoneArgs(status));
-			// Local service finishes only once both the copy and the application notifications are
-			// done; whichever arrives last sets the event.
+			// Local service finishes once both the copy and the application notifications are
+			// done, whichever arrives last setting the event, or at once when the copy fails.
 			m_localCopyDone = (status == LplsLib.ErrorCodes.T_OK);
-			if (m_notifyApplicationDone)
+			if (m_notifyApplicationDone || !m_localCopyDone)
 				m_localServiceDone.Set();
 		}
 
