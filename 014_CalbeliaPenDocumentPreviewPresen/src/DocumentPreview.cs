@@ -1449,11 +1449,11 @@ namespace Calbelia.Pen.DocumentPreview.Presentation
 				{
 					return false;
 				}
-				// A failed or cancelled save still returns true here, so the caller proceeds with
-				// closing.
+				// A failed or cancelled save returns false here, so the caller does not proceed
+				// with closing.
 				if(result == DialogResult.Yes)
 				{
-					SaveDocument();
+					return SaveDocument();
 				}
 			}
 			return true;
@@ -1485,9 +1485,18 @@ namespace Calbelia.Pen.DocumentPreview.Presentation
 
 			// The document is renamed before saving, so the save goes to the new path. It is then
 			// reopened from that path, which reloads the pages and resets modification state.
+			string previousName = this.Document.Name;
+			Calbelia.Pen.HandwrittenData.Business.Document savedDocument = this.Document;
 			this.Document.Name = saveFileDialog.FileName;
-			this.SaveDocument(false);
-			this.OpenDocument(saveFileDialog.FileName);
+			if(!this.SaveDocument(false))
+			{
+				savedDocument.Name = previousName;
+				return false;
+			}
+			if(this.Document == savedDocument)
+			{
+				this.OpenDocument(saveFileDialog.FileName);
+			}
 			return true;
 		}
 
@@ -1545,10 +1554,12 @@ namespace Calbelia.Pen.DocumentPreview.Presentation
 				file.Unlock();
 				ret = (sr != SerializeResult.Cancel);
 			}
-			// Reached on every non-early path, including Cancel, so the modified flags are cleared
-			// even when nothing was written.
-			this.SomePagesAreModified = false;
-            CommandManager.ResetAllContexts();
+			// The modified flags are cleared only when the document was saved.
+			if (ret)
+			{
+				this.SomePagesAreModified = false;
+				CommandManager.ResetAllContexts();
+			}
 
 			return (ret);
 		}
