@@ -153,9 +153,9 @@ namespace Calbelia.Pen.DocumentPreview.Presentation
 		{
 			get
 			{
-				// Refetches the sub-command. If it is missing, this getter returns an empty
-				// tooltip instead of throwing.
-				m_subCommand = (AbstractReversibleCommand) (m_controller.SelectedPageControl.GetCommand(m_subCommandName));
+				// Fetches the sub-command when none is recorded yet. If it is missing, this getter
+				// returns an empty tooltip instead of throwing.
+				if(m_subCommand == null) m_subCommand = (AbstractReversibleCommand) (m_controller.SelectedPageControl.GetCommand(m_subCommandName));
 
 				if(m_subCommand == null)
 				{
