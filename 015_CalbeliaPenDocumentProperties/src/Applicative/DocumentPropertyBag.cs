@@ -35,7 +35,7 @@ namespace Calbelia.Pen.DocumentProperties.Applicative
         object ICloneable.Clone()
         {
             // Rebuilt through the constructor, so Info is cloned again, as in the base class.
-            return new DocumentPropertyBag(FileName, Version, NumberOfPages, Info, CreatedTime, LastModifiedTime, LastDownloadedTime, LockedState);
+            return new DocumentPropertyBag(m_fileName, Version, NumberOfPages, Info, CreatedTime, LastModifiedTime, LastDownloadedTime, LockedState);
         }
 
         public new DocumentPropertyBag Clone()
