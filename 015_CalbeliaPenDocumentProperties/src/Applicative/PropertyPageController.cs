@@ -88,7 +88,6 @@ namespace Calbelia.Pen.DocumentProperties.Applicative
                         if (area.GetEnumType() == Area.AreaType.Drawing)
                         {
                             area.RecognitionDirty = true;
-                            break;
                         }
                     }
                 }
