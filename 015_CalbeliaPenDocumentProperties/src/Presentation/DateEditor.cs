@@ -31,6 +31,7 @@ namespace Calbelia.Pen.DocumentProperties.Presentation
                   picker.Value = (DateTime) val;
                }
 
+               m_dateChanged = false;
                picker.ValueChanged += new EventHandler(OnDateChanged);
                
                m_service.DropDownControl(picker);
