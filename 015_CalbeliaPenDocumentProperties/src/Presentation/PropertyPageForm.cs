@@ -42,7 +42,7 @@ namespace Calbelia.Pen.DocumentProperties.Presentation
 
         private void SubscribeUserPreferenceChanges()
         {
-            // SystemEvents is static and holds a reference to this handler; nothing shown here
+            // SystemEvents is static and holds a reference to this handler; Dispose
             // unsubscribes it.
             Microsoft.Win32.SystemEvents.UserPreferenceChanged += new Microsoft.Win32.UserPreferenceChangedEventHandler(OnUserPreferenceChanged);
         }
@@ -65,6 +65,7 @@ namespace Calbelia.Pen.DocumentProperties.Presentation
 		{
 			if( disposing )
 			{
+				Microsoft.Win32.SystemEvents.UserPreferenceChanged -= new Microsoft.Win32.UserPreferenceChangedEventHandler(OnUserPreferenceChanged);
 				if (components != null) 
 				{
 					components.Dispose();
