@@ -717,10 +717,10 @@ namespace Calbelia.Pen.HandwrittenData.Business
 
 				int nAMPM = 0;
 				if( (areaLastModified != null) &&
-					(areaLastModified.Name == "startpm") )
+					(areaLastModified.Name == "startpm") && (nHour != 12) )
 					nAMPM = 12;
 
-				// PM adds 12 hours. The result is not range-checked; a TimeSpan built from
+				// PM adds 12 hours to an hour other than 12. The result is not range-checked; a TimeSpan built from
 				// out-of-range values carries over into days.
 				CalendarStartTime =  new TimeSpan( nHour + nAMPM, nMinute, 0);
 			}
@@ -749,10 +749,10 @@ namespace Calbelia.Pen.HandwrittenData.Business
 				
 				Area areaLastModified = page.GetLastModifiedArea( alAreaAMPM );
 
-				// PM adds 12 to the hour before the range check, so a written 12 with PM becomes
-				// 24 and is rejected.
+				// PM adds 12 to the hour before the range check, except for a written 12, which
+				// stays 12.
 				if( (areaLastModified != null) &&
-					(areaLastModified.Name == "endpm") )
+					(areaLastModified.Name == "endpm") && (nHour != 12) )
 					nHour += 12;
 
 				// Check that hours and minutes are valid before to construct the TimeSpan object
