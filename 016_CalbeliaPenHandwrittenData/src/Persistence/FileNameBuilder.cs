@@ -217,7 +217,7 @@ namespace Calbelia.Pen.HandwrittenData.Persistence
             {
                 do
                 {
-                    path = Path.GetDirectoryName(fullName) + Path.DirectorySeparatorChar + string.Format(Resources.Manager.GetString("NewFileNameFormat"), Path.GetFileNameWithoutExtension(fullName), num) + Path.GetExtension(fullName);
+                    path = Path.Combine(Path.GetDirectoryName(fullName), string.Format(Resources.Manager.GetString("NewFileNameFormat"), Path.GetFileNameWithoutExtension(fullName), num) + Path.GetExtension(fullName));
                     num++;
                 }
                 while (File.Exists(path));
