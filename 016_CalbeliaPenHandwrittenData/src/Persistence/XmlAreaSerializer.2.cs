@@ -77,9 +77,9 @@ namespace Calbelia.Pen.HandwrittenData.Persistence
 			Check.Require.AreEqual( XmlTags.AreaNode.StrokesNode.Name, m_reader.Name );
 			Check.Require.AreEqual( XmlNodeType.Element, m_reader.NodeType );
 
-			bool lookForMoreNodes = true;
-			// Assumes a non-empty Strokes element. An empty one has no end tag, so the loop runs
-			// on until the Area end tag or the end of the document.
+			bool lookForMoreNodes = !m_reader.IsEmptyElement;
+			// An empty Strokes element has no end tag, so it holds no strokes and nothing more is
+			// read for it.
 			while( lookForMoreNodes && m_reader.Read() )
 			{
 				switch( m_reader.Name )
