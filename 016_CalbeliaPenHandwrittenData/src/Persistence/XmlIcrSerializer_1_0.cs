@@ -179,11 +179,12 @@ namespace Calbelia.Pen.HandwrittenData.Persistence
 
             fieldName = string.Empty;
             text = string.Empty;
-            // MoveToAttribute moves the reader onto the attribute, but IsEmptyElement and Read
-            // below still refer to the owning element.
+            // MoveToAttribute moves the reader onto the attribute; MoveToElement returns it to the
+            // owning element before IsEmptyElement and Read below.
             if (m_reader.MoveToAttribute(XmlTags.IcrNode.FieldsNode.FieldNode.NameAttribute.Name))
             {
                 fieldName = m_reader.Value;
+                m_reader.MoveToElement();
                 text = string.Empty;
                 bool continueToRead = true;
                 // A self-closing Field element leaves text empty.
