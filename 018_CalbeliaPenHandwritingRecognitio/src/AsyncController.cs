@@ -79,8 +79,8 @@ namespace Calbelia.Pen.HandwritingRecognition
         public void UpdateRecognition(string fileName, RecognizedEventHandler handler)
         {
             AsyncCallback callBack = new AsyncCallback(this.RecognizedResults);
-            // One delegate is reused for every call, so RecognizedResults can call EndInvoke on it
-            // for any pending call.
+            // One delegate is reused for every call; RecognizedResults calls EndInvoke on the
+            // delegate carried by each pending call's result.
             if (m_asyncDelegate == null)
                 m_asyncDelegate = new RecognizingAsyncDelegate(Recognize);
 
@@ -130,7 +130,7 @@ namespace Calbelia.Pen.HandwritingRecognition
             if (onResult != null)
             {
                 string fileName = ((NotificationData)ar.AsyncState).FileName;
-                onResult(this, new RecognizedEventArgs(fileName, m_asyncDelegate.EndInvoke(ar)));
+                onResult(this, new RecognizedEventArgs(fileName, ((RecognizingAsyncDelegate)((AsyncResult)ar).AsyncDelegate).EndInvoke(ar)));
             }
         }
 
