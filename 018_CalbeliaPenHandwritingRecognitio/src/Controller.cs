@@ -65,7 +65,10 @@ namespace Calbelia.Pen.HandwritingRecognition
             // Process the training files that disables the training. This is a different process
             // than the training program. This prepares the new task.
             ProcessPendingTrainingDisablingCommands();
-            return m_recognizer.StartEngine();
+            bool started = m_recognizer.StartEngine();
+            if (!started)
+                m_recognizer = null;
+            return started;
         }
        
         static public bool StartEngine(RecognizerAdapter recognizer)
@@ -75,7 +78,10 @@ namespace Calbelia.Pen.HandwritingRecognition
             // Process the training files that disables the training. This is a different process
             // than the training program. This prepares the new task.
             ProcessPendingTrainingDisablingCommands();
-            return m_recognizer.StartEngine();
+            bool started = m_recognizer.StartEngine();
+            if (!started)
+                m_recognizer = null;
+            return started;
         }
         
         static public void StopEngine()
