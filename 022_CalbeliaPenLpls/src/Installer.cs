@@ -26,6 +26,8 @@ namespace Calbelia.Pen.Lpls
 
 		private System.ComponentModel.Container components = null;
 
+		private bool directorsRegistered = false;
+
 		public Installer()
 		{
             InitializeComponent();
@@ -68,6 +70,7 @@ namespace Calbelia.Pen.Lpls
 			// Registration happens at commit, not during install, and uses savedState so the
 			// earlier handlers are kept for uninstall.
 			Configuration.RegisterDirectors(savedState);
+			directorsRegistered = true;
 
 			base.Commit(savedState);
 		}
@@ -77,8 +80,11 @@ namespace Calbelia.Pen.Lpls
 			Context.LogMessage("Information: " + this.ToString() + string.Format(".Rollback()"));
 
 			Context.LogMessage("Information:   Configuration.UnregisterDirectors()");
-			// Puts back the handlers saved at commit, or clears them when none were saved.
-			Configuration.UnregisterDirectors(savedState);
+			// Puts back the handlers saved at commit; nothing is reset when commit has not registered them.
+			if (directorsRegistered)
+			{
+				Configuration.UnregisterDirectors(savedState);
+			}
 
 			base.Rollback(savedState);
 		}
