@@ -10,6 +10,7 @@ using System.CodeDom.Compiler;
 using System.Reflection;
 using Calbelia.Pen.HandwrittenData.Business;
 using System.Drawing.Imaging;
+using Calbelia.Diagnostics.Traces;
 
 namespace Calbelia.Pen.Actions.MapiActions.Mapi
 {
@@ -62,6 +63,8 @@ namespace Calbelia.Pen.Actions.MapiActions.Mapi
         private string[] m_attachments = null;
 
         private static string[] m_mailClients = null;
+
+        private static LogTrace m_logTrace = new LogTrace(System.Diagnostics.TraceLevel.Error);
 
         #endregion
 
@@ -180,8 +183,8 @@ namespace Calbelia.Pen.Actions.MapiActions.Mapi
             //change default mail client to suit the mail invoked in pen.
             string defaultMailClient = MakeDefaultMailClient(m_mailClient.RegistryKey);
 
-            // The previous default is restored after this block even if sending throws, because
-            // every exception is caught inside it.
+            // The previous default is restored even if sending throws. This runs on its own
+            // thread, so a failure is logged rather than thrown.
             try
             {
                 // The first call passes true and later calls use the parameterless overload; null
@@ -220,7 +223,7 @@ namespace Calbelia.Pen.Actions.MapiActions.Mapi
             }
             catch (Exception ex)
             {
-                
+                m_logTrace.Error("MapiHelper.CreateEmail() : " + ex.Message + ex.StackTrace);
             }
 
             //Put back Default Mail client
