@@ -103,7 +103,7 @@ namespace Calbelia.Pen.Actions.MicrosoftActions.Word
             try
             {
                 // This flag decides both whether Word is visible and whether the document is saved
-                // and Word closed once the first batch is done.
+                // and Word closed once the last batch is done.
                 bool displayWord = (saveAsLocation == null);
 
                 m_msWordApplication.GetType().InvokeMember(Visible,
@@ -200,12 +200,16 @@ namespace Calbelia.Pen.Actions.MicrosoftActions.Word
                     //
                     // explicitly save as a Word 97 file
                     //
-                    if (displayWord == false)
+                    // The next call clears DocumentName after the last batch, so the name for the
+                    // saved file is taken first.
+                    string documentName = data.DocumentName;
+                    Page[] nextPages = data.GetNextPages();
+                    if (displayWord == false && nextPages == null)
                     {
                         string ofn = string.Empty;
                         try
                         {
-                            ofn = Path.GetFileName(data.DocumentName);
+                            ofn = Path.GetFileName(documentName);
                             // Example: "C:\Pen\Notes.pen" with location "D:\Out" gives
                             // "D:\Out\Notes.doc".
                             ofn = Path.GetFileNameWithoutExtension(ofn) + FileExtension;
@@ -244,7 +248,7 @@ namespace Calbelia.Pen.Actions.MicrosoftActions.Word
                     // Get next set of pages and add page break
                     // but only if not the last
                     //
-                    pages = data.GetNextPages();
+                    pages = nextPages;
                     // Between batches a break is added only while Word is displayed, which keeps
                     // consecutive batches on separate pages.
                     if (pages != null)
@@ -269,8 +273,9 @@ namespace Calbelia.Pen.Actions.MicrosoftActions.Word
             finally
             {
                 // The application reference is released on every path; if the constructor failed,
-                // it is null and this call throws from inside finally.
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(m_msWordApplication);
+                // it is null and there is nothing to release.
+                if (m_msWordApplication != null)
+                    System.Runtime.InteropServices.Marshal.ReleaseComObject(m_msWordApplication);
             }
         }
 
