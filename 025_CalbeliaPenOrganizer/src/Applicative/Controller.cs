@@ -81,7 +81,7 @@ namespace Calbelia.Pen.Organizer.Applicative {
 
 			/// <summary>
 			/// Documents with fewer pages sort first. Ties between single-page documents from the
-			/// same book are ordered by the full page address string. All other ties fall back to
+			/// same book are ordered by page number. All other ties fall back to
 			/// the last download time, oldest first when ascending.
 			/// </summary>
 			protected int CompareWithoutOrderCorrection(object o1, object o2) {
@@ -110,17 +110,16 @@ namespace Calbelia.Pen.Organizer.Applicative {
 					// time.
 					if ((d1Fields.Length >= 3) && (d2Fields.Length >= 3)) {
 						string d1Book = BookAddress(d1Fields);
-						// These page numbers are parsed but not used in the comparison. PageNumber
+						// These page numbers order two pages of the same book. PageNumber
 						// converts field 3, so Convert.ToInt32 throws on an address with fewer
 						// than four fields or with a non-numeric fourth field.
 						int d1PageNumber = PageNumber(d1Fields);
 						string d2Book = BookAddress(d2Fields);
 						int d2PageNumber = PageNumber(d2Fields);
 						if (d1Book == d2Book) {
-							// For two pages of the same book the whole address string is compared
-							// ordinally by culture rules, not numerically. For example, "…10" can
-							// sort before "…9".
-							return p1.CompareTo(p2);
+							// For two pages of the same book the page numbers are compared
+							// numerically.
+							return d1PageNumber.CompareTo(d2PageNumber);
 						}
 					}
 				}
@@ -978,7 +977,9 @@ namespace Calbelia.Pen.Organizer.Applicative {
 				}
 
 				// Delete the folder
-				Persistence.DeleteFolder(folderPath, true);
+				if (GetFilesRecursively(folderPath).Length == 0) {
+					Persistence.DeleteFolder(folderPath, true);
+				}
 
 				// Refresh Repository
 				LoadRepository();
@@ -1748,12 +1749,13 @@ namespace Calbelia.Pen.Organizer.Applicative {
 			// Save and select the result
 			DocumentSerializer loadDocument = DocumentSerializerFactory.Create();
 
-			// A failed save is only traced, and the sources are still moved to the trash below.
+			// A failed save is traced, and the sources are then left in place.
 			try {
 				loadDocument.Save(document.Name, document);
 			} catch (Exception e) {
 				string errorMessage = string.Format("Failed to save document {0}, reason {1}", document.Name, e.Message);
 				TRACE.Error(errorMessage);
+				return null;
 			}
 
 			// Remove documents
