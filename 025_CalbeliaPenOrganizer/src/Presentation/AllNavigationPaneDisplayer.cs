@@ -53,7 +53,7 @@ namespace Calbelia.Pen.Organizer.Presentation
     {
       get
       {
-        string title = Path.GetFileName(m_documentContainer.Name);
+        string title = (m_documentContainer == null) ? string.Empty : Path.GetFileName(m_documentContainer.Name);
         // A container named "C:\Docs\Inbox" holding 3 documents gives "Inbox (3)".
         return title + string.Format(" ({0})", ((m_documentContainer == null) ? (0) : (m_documentContainer.Documents.Length)));
       }
