@@ -78,7 +78,7 @@ namespace Calbelia.Pen.Organizer.Presentation
 			}
 
 			// The remembered page is reselected at its position after the removals.
-			if (m_controller.FilmStrip.DropOccured) 
+			if (m_controller.FilmStrip.DropOccured && page != null) 
 			{
 				int index = m_controller.FilmStrip.GetPageIndex(page);
 				m_controller.FilmStrip.SelectedPageIndexes  = new int[]{index};
