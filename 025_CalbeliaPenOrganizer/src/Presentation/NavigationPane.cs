@@ -1220,6 +1220,8 @@ namespace Calbelia.Pen.Organizer.Presentation
                 // Setting the same style again is a no-op, so visibility is not recomputed.
                 if (m_style == value) return;
 
+                ClearListViewHoverSelection();
+                m_previouslyHoveredListItemIndex = -1;
                 m_style = value;
 
                 // Unfilled is stored but never shown alone. It only appears beside Inbox, so
@@ -1635,7 +1637,8 @@ namespace Calbelia.Pen.Organizer.Presentation
 
         protected void ClearListViewHoverSelection()
         {
-            if (m_previouslyHoveredListItemIndex != -1)
+            // The list may have lost rows since the hover, for example after a drop removed them.
+            if (m_previouslyHoveredListItemIndex != -1 && m_previouslyHoveredListItemIndex < CurrentListView.Items.Count)
             {
                 // Only restores the colour. m_previouslyHoveredListItemIndex is updated by
                 // SetListViewHoverSelection after this call.
@@ -1722,6 +1725,8 @@ namespace Calbelia.Pen.Organizer.Presentation
         protected void ClearPreviouslySelectedListView(System.Windows.Forms.ListView currentlyClickedListView)
         {
             NavigationPaneStyle previousStyle = m_style;
+            ClearListViewHoverSelection();
+            m_previouslyHoveredListItemIndex = -1;
             // Tracks which list the user is in without calling the Style setter, so visibility and
             // displayer stay unchanged. Clicking the unfiled list switches to Unfilled. Clicking
             // any other list while in Unfilled switches back to Inbox. Otherwise the style is left
