@@ -48,8 +48,8 @@ namespace Calbelia.Pen.Organizer.Presentation
 		{
 			get
 			{
-                string l_name = Path.GetFileName(PathServices.MakeNiceDirectoryName(m_documentContainer.Name));
-                return string.Format(l_name + String.Format(" ({0})", m_documentContainer == null ? 0 : m_documentContainer.Documents.Length));
+                string l_name = m_documentContainer == null ? String.Empty : Path.GetFileName(PathServices.MakeNiceDirectoryName(m_documentContainer.Name));
+                return l_name + String.Format(" ({0})", m_documentContainer == null ? 0 : m_documentContainer.Documents.Length);
 			}
 		}
 
