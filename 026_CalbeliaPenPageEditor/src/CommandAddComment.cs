@@ -75,7 +75,7 @@ namespace Calbelia.Pen.PageEditor
 		/// </summary>
 		public override void Undo()
 		{
-			m_pageControl.DrawingManager = m_originalDrawingManager;
+			m_pageControl.DrawingManager = m_originalDrawingManager.Clone();
 			m_pageControl.Invalidate();
 		}
 		
