@@ -89,6 +89,13 @@ namespace Calbelia.Pen.PlugIns.Business
 			m_penProps = activePenDocument;
             
 		}
+		/// <summary>
+		/// Restores the action table from a serialization stream
+		/// </summary>
+		protected PluginFactory(SerializationInfo info, StreamingContext context)
+		{
+			Serialize(info, context);
+		}
 		~PluginFactory()
 		{
 			System.GC.Collect(System.GC.MaxGeneration);
