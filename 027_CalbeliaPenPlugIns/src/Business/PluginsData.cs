@@ -122,10 +122,14 @@ namespace Calbelia.Pen.PlugIns.Business
             {
                 if( ((Document)m_documents[m_docIndex]).Pages.Length <= m_pageIndex )
                 {
-                    // Only one document is skipped per call, so a following document with no pages
-                    // makes the index below throw IndexOutOfRangeException.
+                    // Following documents with no pages are skipped as well, so the index below
+                    // stays in range.
                     m_docIndex++;
                     m_pageIndex = 0;
+                    while( m_documents.Count > m_docIndex && 0 == ((Document)m_documents[m_docIndex]).Pages.Length )
+                    {
+                        m_docIndex++;
+                    }
                     if( m_documents.Count > m_docIndex )
                     {
 						m_documentName = ((Document)m_documents[m_docIndex]).Name;
