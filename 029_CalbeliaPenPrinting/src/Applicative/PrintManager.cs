@@ -46,6 +46,11 @@ namespace Calbelia.Pen.Printing.Applicative
         /// </summary>
         private PageSetup m_pageSetup;
 
+        /// <summary>
+        /// The PrintController given by the caller, applied to every PrintJob created.
+        /// </summary>
+        private PrintController m_printController;
+
         #endregion
 
         #region | PROPERTIES |
@@ -67,10 +72,17 @@ namespace Calbelia.Pen.Printing.Applicative
         /// </example>
         public PrintController PrintController
         {
-            // Throws in multi-document mode until PageSetup() or Print() has created a job,
-            // because m_printJob starts null there.
-            get { return m_printJob.PrintController; }
-            set { m_printJob.PrintController = value; }
+            // In multi-document mode m_printJob starts null, so the stored value is used until a
+            // job exists.
+            get { return m_printJob != null ? m_printJob.PrintController : m_printController; }
+            set
+            {
+                m_printController = value;
+                if (m_printJob != null)
+                {
+                    m_printJob.PrintController = value;
+                }
+            }
         }
 
         /// <summary>
@@ -413,6 +425,10 @@ namespace Calbelia.Pen.Printing.Applicative
                     // Prints on the calling thread so this PrintDocument finishes before the loop
                     // replaces m_printJob with the next one.
                     m_printJob.UseThreadToPrint = false;
+                    if (m_printController != null)
+                    {
+                        m_printJob.PrintController = m_printController;
+                    }
                     if (m_pageSetup != null)
                     {
                         // Assigns the shared page settings object, not a copy, so all documents
