@@ -138,6 +138,7 @@ namespace Calbelia.Pen.Printing.Applicative
 
 			m_printDocument				= ps.PrintDocument;
 			m_printWhat					= ps.PrintWhat;
+			m_action					= ps.Action;
 			m_printBackground			= ps.PrintBackground;
 			m_printFrame				= ps.PrintFrame;
 			m_printProperties			= ps.PrintProperties;
