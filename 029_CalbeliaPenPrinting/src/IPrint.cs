@@ -10,8 +10,8 @@ namespace Calbelia.Pen.Printing
 	public interface IPrint
 	{
         /// <summary>
-        /// Write only; a single document with the same name as the current one leaves the print
-        /// state unchanged.
+        /// Write only; a single document with the same name as the current one keeps the print
+        /// settings, and that document is the one printed.
         /// </summary>
         Document[] Documents { set; } 
         /// <summary>

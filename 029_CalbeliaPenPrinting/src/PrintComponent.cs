@@ -20,13 +20,19 @@ namespace Calbelia.Pen.Printing
         {
             set
             {
-                // Setting the same single document again, matched by name only, keeps the existing
-                // controller and its page index and settings.
+                // Setting the same single document again, matched by name, keeps the existing
+                // controller and its page index and settings; a newly loaded copy of it is
+                // handed to the controller, so its current pages are printed.
                 if (m_documents != null &&
                     m_documents.Length == 1 &&
                     value.Length == 1 &&
                     m_documents[0].Name == value[0].Name)
                 {
+                    if (m_controller != null && !object.ReferenceEquals(m_documents[0], value[0]))
+                    {
+                        m_controller.Document = value[0];
+                    }
+                    m_documents = value;
                     return;
                 }
                 // Any other change drops the controller so the next use builds one for the new

@@ -211,6 +211,21 @@ namespace Calbelia.Pen.Printing.Applicative
             }
         }
 
+        /// <summary>
+        /// Sets the document to print, keeping the settings; the print range starts again at all
+        /// of its pages.
+        /// </summary>
+        public Document Document
+        {
+            set
+            {
+                m_doc = value;
+                m_printSettings.PrintDocument.PrinterSettings.FromPage = 1;
+                m_printSettings.PrintDocument.PrinterSettings.ToPage = m_doc.Pages.Length;
+                m_printSettings.PrintDocument.PrinterSettings.MaximumPage = m_doc.Pages.Length;
+            }
+        }
+
         #endregion
 
         #region | CONSTRUCTORS |

@@ -172,6 +172,20 @@ namespace Calbelia.Pen.Printing.Applicative
             set { m_printMultiDoc = value; }
         }
 
+        /// <summary>
+        /// Sets the document of a single-document manager, which keeps its settings.
+        /// </summary>
+        public Document Document
+        {
+            set
+            {
+                DesignByContract.Check.Require.IsTrue(value.Pages.Length > 0,
+                    "The document must contain at least one page",
+                    typeof(ApplicationException));
+                m_printJob.Document = value;
+            }
+        }
+
         #endregion
 
         #region | CONSTRUCTORS |
