@@ -176,6 +176,7 @@ namespace Calbelia.Pen.Search.Applicative
             m_state = StateType.Visiting;
             m_visitor.NbOfDocsToVisit = m_nbOfDocsToVisit;
             m_visitor.ProgressHandler = ((IExecution)this).ProgressHandler;
+            m_finishedEvent.Reset();
             ((IExecution)this).ProgressHandler(this, new ProgressEventArgs(0, 0, false, 0));
             // With nothing to visit, no thread is started. Finish is reported at once with rate 1,
             // so the visited/total rate of 0/0 is never computed.
@@ -264,6 +265,11 @@ namespace Calbelia.Pen.Search.Applicative
         {
             // Reset before walking, because Explore increments it for each file it adds.
             m_nbOfDocsToVisit = 0;
+
+            // Each exploration fills a fresh tree rooted at the same path.
+            Folder root = new Folder();
+            root.Name = m_folder.Name;
+            m_folder = root;
 
             Explore(((IConfiguration)this).Folder);
 
