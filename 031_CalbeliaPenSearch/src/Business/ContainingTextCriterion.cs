@@ -129,8 +129,8 @@ namespace Calbelia.Pen.Search.Business
             }
 
             //Keywords
-            Regex regexKeywords = this.MatchesExactly ? new Regex(Regex.Escape(this.Text), options) :  new Regex(".*" + Regex.Escape(this.Text) + ".*", options);
-            // The keyword pattern has no anchors in either mode. Case matters only when
+            Regex regexKeywords = this.MatchesExactly ? new Regex("^" + Regex.Escape(this.Text) + "$", options) :  new Regex(".*" + Regex.Escape(this.Text) + ".*", options);
+            // The keyword pattern is anchored only when MatchesExactly is set. Case matters only when
             // IsCaseSensitive is set.
             foreach(string keyword in info.Keywords)
             {
