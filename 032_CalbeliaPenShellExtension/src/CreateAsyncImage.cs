@@ -70,7 +70,7 @@ namespace Calbelia.Pen.ShellExtension
 
 		protected virtual void Dispose(bool disposing)
 		{
-			if (disposing)
+			if (disposing && m_bitmap != null)
 				m_bitmap.Dispose();
 		}
 
@@ -90,7 +90,7 @@ namespace Calbelia.Pen.ShellExtension
 
 		public CreateAsyncImageManager()
 		{
-			m_queue = new System.Collections.Queue();
+			m_queue = System.Collections.Queue.Synchronized(new System.Collections.Queue());
 			m_evKilled = new ManualResetEvent(false);
 			m_evDataAvailable = new ManualResetEvent(false);
 			m_thread = new Thread(new ThreadStart(RunThread));
