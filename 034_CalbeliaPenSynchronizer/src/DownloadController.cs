@@ -79,9 +79,9 @@ namespace Calbelia.Pen.Synchronizer
 			}
 			catch (Device.PenNotAvailableException)
 			{
-				// An unreachable pen counts as "no UI needed", so Download takes the direct
-				// authenticate-and-start path.
-				return false;
+				// An unreachable pen counts as "UI needed", so Download shows the UI and waits
+				// for the pen.
+				return true;
 			}
 		}
 		
@@ -136,6 +136,8 @@ namespace Calbelia.Pen.Synchronizer
 			if (Configuration.Download.HasPenFileSupport == true)
 			{	// PenFileSupport required
 				CheckDocumentsDir(deviceSynch);
+				if (!Directory.Exists(HandwrittenData.Utilities.Startup.DocumentsDir))
+				{ return; }
 			}
 			deviceSynch.Start();
 		}
