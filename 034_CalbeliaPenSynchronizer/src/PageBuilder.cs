@@ -112,12 +112,23 @@ namespace Calbelia.Pen.Synchronizer
                     return false;
 
                 // The new layer starts at the current end of the page's stroke list.
-                area.Layers.Add(new Layer(0, page.Strokes.Count, lplsArea.penStrokes.Count));
+                int beginCount = page.Strokes.Count;
+                int newCount = 0;
+                float x = 0;
+                float y = 0;
+                if (!m_PADProvided && lplsArea.type == "drawing")
+                {
+                    x = -lplsArea.penStrokes.bounds.left;
+                    y = -lplsArea.penStrokes.bounds.top;
+                }
 
 				foreach (AnotoStorage.IPenStroke lplsStroke in lplsArea.penStrokes)
 				{
-					TreatStroke(lplsStroke, 0, 0, ref page);
+					if (TreatStroke(lplsStroke, x, y, ref page))
+						newCount++;
 				}
+
+                area.Layers.Add(new Layer(0, beginCount, newCount));
 
                 // Gives the page a whole-page layer only if it has none yet.
                 if (page.Layers.Count == 0)
