@@ -441,14 +441,21 @@ namespace Calbelia.Collections
 		#region -- Boolean Operators --
 		public static bool operator == (CaseInsensitiveStringSet set1, CaseInsensitiveStringSet set2)
 		{
-			// set1 is dereferenced, so comparing a null left operand throws, and even a null ==
-			// null test fails.
+			// Two null operands are equal; a single null operand is unequal to any set.
+			if ( object.ReferenceEquals(set1, set2) )
+			{
+				return true;
+			}
+			if ( object.ReferenceEquals(set1, null) || object.ReferenceEquals(set2, null) )
+			{
+				return false;
+			}
 			return set1.Equals(set2);
 		}
 		
 		public static bool operator != (CaseInsensitiveStringSet set1, CaseInsensitiveStringSet set2)
 		{
-			return !set1.Equals(set2);
+			return !(set1 == set2);
 		}
 		#endregion
 	}
