@@ -92,9 +92,8 @@ namespace Calbelia.Collections
 			
 			Check.Require.IsTrue( !Empty ); // can't peek into an empty stack
 			
-			// The front index is moved only by Dequeue and Clear; Push does not move it when it
-			// overwrites the oldest item, so once the buffer has wrapped this can return a newer
-			// item.
+			// The front index is moved by Dequeue and Clear, and by Push when it overwrites the
+			// oldest item, so this always returns the oldest item.
 			object itemToReturn = m_circularBuffer.GetValue(m_firstItemIndex);
 			return itemToReturn;
 		}
@@ -161,6 +160,10 @@ namespace Calbelia.Collections
 			// there's no template type for most of the circular buffer because it uses
 			// an array internally
 			
+			// when full, the oldest item is overwritten, so the front moves to the next oldest
+			if ( Full )
+				m_firstItemIndex = (m_firstItemIndex + 1) % MaxSize;
+			
 			m_circularBuffer.SetValue( item, m_nextFreeSlotIndex );
 			
 			// move to the next available slot
@@ -209,8 +212,7 @@ namespace Calbelia.Collections
 			// can't peek into an empty stack
 			Check.Require.IsTrue( !Empty );
 			
-			// Reads the front even when a wrap in Push has overwritten it, which the stack end
-			// would not do.
+			// Reads the oldest item at the front of the buffer.
 			object itemToReturn = m_circularBuffer.GetValue(m_firstItemIndex);
 			// set the first item index 
 			m_firstItemIndex = (m_firstItemIndex + 1) % MaxSize;
