@@ -27,16 +27,24 @@ namespace Calbelia.Collections
 		//-------------------------------------------------------------------------
 		// Equals (Object member function)
 		//
-		// This method should never be used with StringSets that 
-		// contain formatting elements (, spaces, etc...). A better implementation
-		// should be used in that case.
-		//
 		//-------------------------------------------------------------------------
 		public override bool Equals(object otherSet)
 		{
-			// Equal when the joined sorted strings hash the same; an argument that is not a
-			// StringSet throws on the cast.
-			return this.GetHashCode() == ((StringSet) otherSet).GetHashCode();
+			// Equal when both sets hold the same strings; an argument that is not a
+			// StringSet is never equal.
+			StringSet other = otherSet as StringSet;
+			if (other == null || other.Count != this.Count)
+			{
+				return false;
+			}
+			foreach (string element in (IEnumerable) this)
+			{
+				if (!other.Contains(element))
+				{
+					return false;
+				}
+			}
+			return true;
 		}
 		//-------------------------------------------------------------------------
 		// GetHashCode (Object member function)
