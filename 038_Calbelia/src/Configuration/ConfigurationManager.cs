@@ -82,10 +82,15 @@ namespace Calbelia.Configuration
 		
 		string[] IConfiguration.GetValueNames( string keyPath )
 		{
-			// A missing path leaves element null, so the Count access below throws. Text child
+			// A missing path returns no names. Text child
 			// nodes are listed too, under the name "#text".
 			XmlNode element = UnderlyingXmlDocument.SelectSingleNode( '/' + RootElement + keyPath ) ;
 			string[] returnValue ;
+
+			if ( element == null )
+			{
+				return new string[0] ;
+			}
 
 			returnValue = new string[ element.ChildNodes.Count ] ;
 
@@ -312,7 +317,13 @@ namespace Calbelia.Configuration
 			// The source must exist. The target is created or overwritten first, and only then is
 			// the source removed.
 			Check.Require.IsTrue( ((IConfiguration)this).Contains( originalKeyPath ), "Key not found", typeof( ArgumentException ) ) ;
-			SetValue( targetKeyPath, GetValue( originalKeyPath ) ) ;
+			XmlNode source = UnderlyingXmlDocument.SelectSingleNode( '/' + RootElement + originalKeyPath ) ;
+			SetValue( targetKeyPath, string.Empty ) ;
+			XmlNode target = UnderlyingXmlDocument.SelectSingleNode( '/' + RootElement + targetKeyPath ) ;
+			while ( source.HasChildNodes )
+			{
+				target.AppendChild( source.FirstChild ) ;
+			}
 			((IConfiguration)this).Remove( originalKeyPath ) ;
 		}
 
