@@ -445,7 +445,7 @@ namespace Calbelia.Configuration.Registry
 			// original key are not carried over.
 			SetValue( targetKeyPath, GetValue( originalKeyPath ) );
 						
-			((IConfiguration)this).Remove(originalKeyPath);
+			((IConfiguration)this).RemoveValue(originalKeyPath);
 		}	
 
 		//-------------------------------------------------------------------------
