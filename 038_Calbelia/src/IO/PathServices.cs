@@ -152,6 +152,9 @@ namespace Calbelia.IO
 			string _pathA = GetShortPath(pathA).ToLower();
 			string _pathB = GetShortPath(pathB).ToLower();
 
+			if (_pathA.Length == 0 || _pathB.Length == 0)
+				return false;
+
 			if (_pathA.Length > _pathB.Length)
 			{
 				return _pathA.StartsWith(_pathB);
@@ -254,7 +257,9 @@ namespace Calbelia.IO
 			//	Root
 			root = Path.GetPathRoot(path);
 			directory = Path.GetDirectoryName(path);
-			if (directory.Length > 0)
+			if (directory == null)
+				directory = root;
+			else if (directory.Length > 0 && !directory.EndsWith(DirectorySeparator))
 				directory += Path.DirectorySeparatorChar;
 
 			// fileName is taken before the root is stripped, while directory still holds the full
