@@ -161,7 +161,7 @@ namespace Calbelia.OS
 						if (objects[i].GetType() == typeof(System.Drawing.Imaging.Metafile))
 						{
 							//Handle to current metafile
-							IntPtr H = ((Metafile)objects[i]).GetHenhmetafile();
+							IntPtr H = ((Metafile)((Metafile)objects[i]).Clone()).GetHenhmetafile();
 
 							// Handle to copy of current metafile
 							// I have to do this since GetHEnhMetaFile will invalidate the handle
@@ -188,8 +188,8 @@ namespace Calbelia.OS
 							
 							//Try to open the clipboard
 							User32.OpenClipboard(hWnd2);
-							// Format 8 is CF_DIB.
-							User32.SetClipboardData(8, hHandle);
+							// Format 2 is CF_BITMAP.
+							User32.SetClipboardData(2, hHandle);
 							User32.CloseClipboard();
 						}
 					}
