@@ -149,13 +149,24 @@ namespace Calbelia.OS
          */
         public static extern IntPtr WindowFromPoint(System.Drawing.Point Point);
         
-        [DllImport("user32.dll")]
+        [DllImport("user32.dll", EntryPoint = "GetWindowRect")]
+        private static extern bool GetWindowRectNative(IntPtr hWnd, ref System.Drawing.Rectangle Rect);
+
         /*
          * Retrieves the dimensions of the bounding rectangle of the specified window. 
          * The dimensions are given in screen coordinates that are relative to the upper-left 
          * corner of the screen.
          */
-        public static extern bool GetWindowRect(IntPtr hWnd, ref System.Drawing.Rectangle Rect);
+        public static bool GetWindowRect(IntPtr hWnd, ref System.Drawing.Rectangle Rect)
+        {
+            bool ok = GetWindowRectNative(hWnd, ref Rect);
+            if (ok)
+            {
+                Rect.Width -= Rect.X;
+                Rect.Height -= Rect.Y;
+            }
+            return ok;
+        }
         
         [DllImport("user32.dll")]
         public static extern IntPtr GetDesktopWindow();
