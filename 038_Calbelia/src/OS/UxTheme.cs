@@ -9,7 +9,7 @@ namespace Calbelia.OS
         /// <summary>
         /// Each size is the capacity in chars of the StringBuilder before it.
         /// </summary>
-        [DllImport("uxtheme.dll")]
+        [DllImport("uxtheme.dll", CharSet = CharSet.Unicode)]
         public static extern bool GetCurrentThemeName(System.Text.StringBuilder ThemeFileName, 
             Int32 SizeThemeFileName, 
             System.Text.StringBuilder ColorScheme, 
