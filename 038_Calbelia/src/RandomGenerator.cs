@@ -18,6 +18,7 @@ namespace Calbelia
     public static RandomGenerator Make()
     {
       RandomGenerator generator = new RandomGenerator();
+      generator.Seed(1);
 
       return generator;
     }
