@@ -324,6 +324,11 @@ namespace Calbelia.Runtime.Remoting
 				m_id = id;
 			}
 
+			public override object InitializeLifetimeService()
+			{
+				return null;
+			}
+
 			public void Notify (int id, object sender, EventArgs args)
 			{
 				m_handler(sender, args);
