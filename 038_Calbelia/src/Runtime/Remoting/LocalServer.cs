@@ -120,7 +120,7 @@ namespace Calbelia.Runtime.Remoting
 
 		public static bool Unpublish(MarshalByRefObject obj)
 		{
-			return Unpublish(obj, null, null);
+			return Unpublish(obj, null, obj.GetType());
 		}
 
 		public static bool Unpublish(MarshalByRefObject obj, Type uriType)
