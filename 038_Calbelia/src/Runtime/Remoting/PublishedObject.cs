@@ -17,7 +17,7 @@ namespace Calbelia.Runtime.Remoting
 
 		private class PublishedObjectFactory : IPublishedObjectFactory
 		{
-			private static System.Type m_type;
+			private System.Type m_type;
 			public PublishedObjectFactory(System.Type type)
 			{
 				m_type = type;
