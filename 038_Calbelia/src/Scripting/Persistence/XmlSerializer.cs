@@ -232,7 +232,7 @@ namespace Calbelia.Scripting.Persistence
 			string name = nameAttribute.InnerText;
 			object[] arguments;
 			ParameterTable parameters = ReadParameterNodes(node.ChildNodes, out arguments, script);
-			string key = Function.BuildKey("Boolean", "Boolean", parameters);
+			string key = Function.BuildKey("Boolean", name, parameters);
 			BooleanFunctionCondition fc = new BooleanFunctionCondition(script.Functions[key], arguments);
 			return fc;
 		}
@@ -326,7 +326,7 @@ namespace Calbelia.Scripting.Persistence
 			XmlNode typeAttribute = node.Attributes.GetNamedItem(XmlCommandNames.FunctionNode.TypeAttribute.NAME);
 			object[] arguments;
 			ParameterTable parameters = ReadParameterNodes(node.ChildNodes, out arguments, script);
-			string key = Function.BuildKey("Boolean", "Boolean", parameters);
+			string key = Function.BuildKey("Boolean", name, parameters);
 			BooleanFunctionCondition fc = new BooleanFunctionCondition(script.Functions[key], arguments);
 			return fc;
 		}
