@@ -53,16 +53,24 @@ namespace Calbelia.Threading
 		{
 			// This starts the queue only when nothing is running. Otherwise the running item's own
 			// StartNext call will continue the queue.
+			IActivationItem itemToStart = null;
 			lock (SyncRoot)
 			{
 				// Check there's no running item
 				if (m_current == null)
 				{
 					// Check if there are outstanding queued items
-					if (m_queue.Count > 0)
-						StartNext();
+					if ((m_queue.Count > 0) && (m_locked <= 0))
+					{
+						m_current = (IActivationItem)m_queue[0];
+						m_queue.RemoveAt(0);
+						itemToStart = m_current;
+					}
 				}
 			}
+			// If there is an item to start outside the lock, do so
+			if (itemToStart != null)
+				itemToStart.Run(this);
 		}
 
 		/// <summary>
