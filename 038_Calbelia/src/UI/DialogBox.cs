@@ -343,6 +343,7 @@ namespace Calbelia.UI
             Title = caption;
             // This blocks until the dialog closes. Each button closes it through its DialogResult,
             // after its Click handler has set m_result.
+            m_result = DialogBoxResult.Cancel;
             ShowDialog(owner);
             // The form's own DialogResult cannot tell Yes from Yes to all, because both buttons
             // map to DialogResult.Yes. The value returned here comes from the click handlers
@@ -365,6 +366,7 @@ namespace Calbelia.UI
             // button-set check passes.
             Message = text;
             Title = caption;
+            m_result = DialogBoxResult.Cancel;
             ShowDialog();//default owner is then ActiveForm
             return (DialogBoxResult);
         }
@@ -457,9 +459,8 @@ namespace Calbelia.UI
         private System.ComponentModel.Container components = null;
         private System.Drawing.Icon m_customIcon = null;
         /// <summary>
-        /// This stays null until a button's click handler runs. Closing the window without clicking
-        /// a button leaves it null on first use, or with the previous answer when the instance is
-        /// shown again.
+        /// Each Show sets this to Cancel before showing, and a button's click handler then records
+        /// its answer. Closing the window without clicking a button leaves it as Cancel.
         /// </summary>
         private DialogBoxResult m_result = null;
         #endregion
