@@ -739,6 +739,7 @@ namespace Calbelia.Pen.Device
             catch (Exception exception)
             {
                 String message = exception.Message;
+                MessageBox.Show(this, message, this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 
