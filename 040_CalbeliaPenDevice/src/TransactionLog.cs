@@ -642,9 +642,12 @@ namespace Calbelia.Pen.Device
 		void OnOutboxItemChanged(object sender, EventArgs args)
 		{
 			IOutboxItem item = ((OutboxItemChangedArgs)args).Item;
-			// If the row is not found, GetListViewItem returns null and Refresh throws on the Tag
-			// assignment.
-			Refresh(item, GetListViewItem(item));
+			// If the row is not found, GetListViewItem returns null and the change is ignored.
+			ListViewItem lvItem = GetListViewItem(item);
+			if (lvItem != null)
+			{
+				Refresh(item, lvItem);
+			}
 		}
 
 		void OnOutboxItemRemoving(object sender, EventArgs args)
