@@ -36,7 +36,7 @@ namespace Calbelia.Pen.Utilities.UI
 		public ToolBar IoToolBar
 		{
 			get{return m_toolBar;}
-			set{m_toolBar = value;}
+			set{panelToolBar.Controls.Remove(m_toolBar); m_toolBar = value; panelToolBar.Controls.Add(m_toolBar);}
 		}
 		#endregion Public things 
 	
