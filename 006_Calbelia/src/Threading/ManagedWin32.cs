@@ -110,6 +110,8 @@ namespace Calbelia.Threading
 		{
 			// Same as the overload above, but whether the event already existed is not reported.
 			IntPtr dupEvent = new IntPtr(CreateEvent( null, true, false, name) );
+			if (dupEvent == IntPtr.Zero)
+				throw new Win32Exception();
 			Handle = dupEvent;
 		}
 
@@ -186,6 +188,8 @@ namespace Calbelia.Threading
 		public unsafe AutoResetEvent( string name )
 		{
 			IntPtr dupEvent = new IntPtr(CreateEvent( null, false, false, name) );
+			if (dupEvent == IntPtr.Zero)
+				throw new Win32Exception();
 			Handle = dupEvent;
 		}		private AutoResetEvent( IntPtr handle )
 		{
