@@ -41,6 +41,19 @@ namespace Calbelia.Tests
             }
         }
 
+        /// <summary>A reversible command whose run fails.</summary>
+        private class FailingCommand : IncrementCommand
+        {
+            public FailingCommand(int[] counter) : base("Failing", counter)
+            {
+            }
+
+            public override void Execute(object sender, EventArgs e)
+            {
+                throw new InvalidOperationException("the run fails");
+            }
+        }
+
         private class TwoIncrements : MacroCommand
         {
             public TwoIncrements(int[] counter) : base("Two")
@@ -230,6 +243,24 @@ namespace Calbelia.Tests
             manager.UndoLastCommand();
             Assert.Equal(0, counter[0]);
             Assert.False(manager.CanUndoLastCommand());
+        }
+
+        [Fact]
+        public void FailedCommandIsNotRecordedAndKeepsRedo()
+        {
+            int[] counter = new int[1];
+            CommandManager manager = NewManagerWithUndoRedo(new MenuItem(), new MenuItem());
+            manager.Commands.Add(new IncrementCommand("Single", counter));
+            manager.Commands.Add(new FailingCommand(counter));
+
+            manager.Commands["Single"].ExecuteCommand(null, EventArgs.Empty);
+            manager.UndoLastCommand();
+            manager.Commands["Failing"].ExecuteCommand(null, EventArgs.Empty);
+
+            Assert.False(manager.CanUndoLastCommand());
+            Assert.True(manager.CanRedoLastCommand());
+            manager.RedoLastCommand();
+            Assert.Equal(1, counter[0]);
         }
     }
 }
