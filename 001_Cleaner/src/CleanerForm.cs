@@ -11,19 +11,19 @@ using System.Diagnostics;
 
 namespace Cleaner
 {
-    // Summary description for Form1.
-    public class Form1 : System.Windows.Forms.Form
+    // Summary description for CleanerForm.
+    public class CleanerForm : System.Windows.Forms.Form
     {
-        private System.Windows.Forms.Button button1;
-        private System.Windows.Forms.Panel panel1;
+        private System.Windows.Forms.Button cleanButton;
+        private System.Windows.Forms.Panel buttonPanel;
         private System.Windows.Forms.RichTextBox LogTB;
-        private System.Windows.Forms.Button button2;
+        private System.Windows.Forms.Button closeButton;
         /// <summary>
         /// Required designer variable.
         /// </summary>
         private System.ComponentModel.Container components = null;
 
-        public Form1()
+        public CleanerForm()
         {
             //
             // Required for Windows Form Designer support
@@ -53,30 +53,30 @@ namespace Cleaner
         /// </summary>
         private void InitializeComponent()
         {
-            this.button1 = new System.Windows.Forms.Button();
-            this.panel1 = new System.Windows.Forms.Panel();
+            this.cleanButton = new System.Windows.Forms.Button();
+            this.buttonPanel = new System.Windows.Forms.Panel();
             this.LogTB = new System.Windows.Forms.RichTextBox();
-            this.button2 = new System.Windows.Forms.Button();
-            this.panel1.SuspendLayout();
+            this.closeButton = new System.Windows.Forms.Button();
+            this.buttonPanel.SuspendLayout();
             this.SuspendLayout();
             // 
-            // button1
+            // cleanButton
             // 
-            this.button1.Location = new System.Drawing.Point(16, 16);
-            this.button1.Name = "button1";
-            this.button1.TabIndex = 0;
-            this.button1.Text = "Clean";
-            this.button1.Click += new System.EventHandler(this.button1_Click);
+            this.cleanButton.Location = new System.Drawing.Point(16, 16);
+            this.cleanButton.Name = "cleanButton";
+            this.cleanButton.TabIndex = 0;
+            this.cleanButton.Text = "Clean";
+            this.cleanButton.Click += new System.EventHandler(this.cleanButton_Click);
             // 
-            // panel1
+            // buttonPanel
             // 
-            this.panel1.Controls.Add(this.button2);
-            this.panel1.Controls.Add(this.button1);
-            this.panel1.Dock = System.Windows.Forms.DockStyle.Bottom;
-            this.panel1.Location = new System.Drawing.Point(0, 238);
-            this.panel1.Name = "panel1";
-            this.panel1.Size = new System.Drawing.Size(472, 88);
-            this.panel1.TabIndex = 3;
+            this.buttonPanel.Controls.Add(this.closeButton);
+            this.buttonPanel.Controls.Add(this.cleanButton);
+            this.buttonPanel.Dock = System.Windows.Forms.DockStyle.Bottom;
+            this.buttonPanel.Location = new System.Drawing.Point(0, 238);
+            this.buttonPanel.Name = "buttonPanel";
+            this.buttonPanel.Size = new System.Drawing.Size(472, 88);
+            this.buttonPanel.TabIndex = 3;
             // 
             // LogTB
             // 
@@ -88,24 +88,24 @@ namespace Cleaner
             this.LogTB.TabIndex = 4;
             this.LogTB.Text = "";
             // 
-            // button2
+            // closeButton
             // 
-            this.button2.Location = new System.Drawing.Point(104, 16);
-            this.button2.Name = "button2";
-            this.button2.Size = new System.Drawing.Size(64, 24);
-            this.button2.TabIndex = 1;
-            this.button2.Text = "Close";
-            this.button2.Click += new System.EventHandler(this.button2_Click);
+            this.closeButton.Location = new System.Drawing.Point(104, 16);
+            this.closeButton.Name = "closeButton";
+            this.closeButton.Size = new System.Drawing.Size(64, 24);
+            this.closeButton.TabIndex = 1;
+            this.closeButton.Text = "Close";
+            this.closeButton.Click += new System.EventHandler(this.closeButton_Click);
             // 
-            // Form1
+            // CleanerForm
             // 
             this.AutoScaleBaseSize = new System.Drawing.Size(5, 13);
             this.ClientSize = new System.Drawing.Size(472, 326);
             this.Controls.Add(this.LogTB);
-            this.Controls.Add(this.panel1);
-            this.Name = "Form1";
+            this.Controls.Add(this.buttonPanel);
+            this.Name = "CleanerForm";
             this.Text = "Installer Cleaner";
-            this.panel1.ResumeLayout(false);
+            this.buttonPanel.ResumeLayout(false);
             this.ResumeLayout(false);
 
         }
@@ -211,7 +211,7 @@ namespace Cleaner
             // it.
             if (ShowForm) 
             {
-                Application.Run(new Form1());
+                Application.Run(new CleanerForm());
             }
         }
 
@@ -538,7 +538,7 @@ namespace Cleaner
             return ReturnString; 
         }
 
-        private void button1_Click(object sender, System.EventArgs e)
+        private void cleanButton_Click(object sender, System.EventArgs e)
         {
             LogTB.Clear();
 
@@ -813,7 +813,7 @@ namespace Cleaner
             ExitWindowsEx(2,4);
         }
 
-        private void button2_Click(object sender, System.EventArgs e)
+        private void closeButton_Click(object sender, System.EventArgs e)
         {
             Close();
         }
