@@ -123,7 +123,7 @@ namespace Calbelia.Pen.Device.Server
 			IQuery query = new DenyQuery();
 			// A DenyQuery refuses unless a UI handler accepts it, so with no subscriber the
 			// synchronization never runs.
-			base.RaiseEvent(0x28, this, new AllowStartSynchArgs(query));
+			base.RaiseEvent((int)Device.SynchronizationEvent.AllowStart, this, new AllowStartSynchArgs(query));
 			if (query.Accepted)
 				Synchronize();
 		}
@@ -134,7 +134,7 @@ namespace Calbelia.Pen.Device.Server
 			// cancels.
 			m_pen.Undocking -= new EventHandler(OnPenUndocking);
 			m_inProgress = false;
-			base.RaiseEvent(0x40, this, new SynchCompletedArgs(Device.SynchCompletionStatus.Success));
+			base.RaiseEvent((int)Device.SynchronizationEvent.Completed, this, new SynchCompletedArgs(Device.SynchCompletionStatus.Success));
 			m_pen.LastSynchronizationTime = DateTime.Now;
 		}
 
@@ -145,7 +145,7 @@ namespace Calbelia.Pen.Device.Server
 			m_inProgress = false;
 			// The context is the status passed to Cancel or CancelAll, so it must be a
 			// SynchCompletionStatus.
-			base.RaiseEvent(0x40, this, new SynchCompletedArgs((Device.SynchCompletionStatus)context));
+			base.RaiseEvent((int)Device.SynchronizationEvent.Completed, this, new SynchCompletedArgs((Device.SynchCompletionStatus)context));
 		}
 
 		public object Key
@@ -167,7 +167,7 @@ namespace Calbelia.Pen.Device.Server
 		private void OnStarted()
 		{
 			m_inProgress = true;
-			base.RaiseEvent(0x29, this, EventArgs.Empty);
+			base.RaiseEvent((int)Device.SynchronizationEvent.Started, this, EventArgs.Empty);
 			// Set after the event so a cancel during the event still goes through the queue cancel
 			// path.
 			m_started = true;
@@ -176,25 +176,25 @@ namespace Calbelia.Pen.Device.Server
 		internal void OnOpenServiceStarted(Device.IOutboxItem[] items)
 		{
 			m_openServiceInProgress = true;
-			base.RaiseEvent(0x2c, this, new OpenServiceStartedArgs(items));
+			base.RaiseEvent((int)Device.SynchronizationEvent.OpenServiceStarted, this, new OpenServiceStartedArgs(items));
 		}
 
 		internal void OnOpenServiceDone(Device.SynchCompletionStatus status)
 		{
 			m_openServiceInProgress = false;
-			base.RaiseEvent(0x2e, this, new OpenServiceDoneArgs(status));
+			base.RaiseEvent((int)Device.SynchronizationEvent.OpenServiceDone, this, new OpenServiceDoneArgs(status));
 		}
 
 		internal void OnOpenServiceProgress(Device.IOutboxItem item, int processed)
 		{
-			base.RaiseEvent(0x2d, this, new OpenServiceProgressArgs(item, processed));
+			base.RaiseEvent((int)Device.SynchronizationEvent.OpenServiceProgress, this, new OpenServiceProgressArgs(item, processed));
 		}
 
 		internal void OnLocalServiceStarted()
 		{
 			m_localServiceDone.Reset();
 			m_localServiceInProgress = true;
-			base.RaiseEvent(0x2f, this, EventArgs.Empty);
+			base.RaiseEvent((int)Device.SynchronizationEvent.LocalServiceStarted, this, EventArgs.Empty);
 		}
 
 		internal void OnLocalServiceDone(Device.SynchCompletionStatus status)
@@ -202,7 +202,7 @@ namespace Calbelia.Pen.Device.Server
 			// Also signals the wait here so both done paths leave the event set.
 			m_localServiceDone.Set();
 			m_localServiceInProgress = false;
-			base.RaiseEvent(0x3f, this, new LocalServiceDoneArgs(status));
+			base.RaiseEvent((int)Device.SynchronizationEvent.LocalServiceDone, this, new LocalServiceDoneArgs(status));
 		}
 
 		// From Pal
@@ -212,23 +212,23 @@ namespace Calbelia.Pen.Device.Server
 			UInt32 size = ((Pal.UploadingArgs) args).Size;
 			bool terminated = ((Pal.UploadingArgs) args).Terminated;
 
-			base.RaiseEvent(0x2a, this, new UploadingArgs(size, terminated));
+			base.RaiseEvent((int)Device.SynchronizationEvent.Uploading, this, new UploadingArgs(size, terminated));
 		}
 
 		// From Lpls
 		public void LplsOnLocalCopyStarted(int dataSize)
 		{
-			base.RaiseEvent(0x30, this, new LocalCopyStartedArgs(dataSize));
+			base.RaiseEvent((int)Device.SynchronizationEvent.LocalCopyStarted, this, new LocalCopyStartedArgs(dataSize));
 		}
 
 		public void LplsOnLocalCopyProgress(int bytesRead)
 		{
-			base.RaiseEvent(0x31, this, new LocalCopyProgressArgs(bytesRead));
+			base.RaiseEvent((int)Device.SynchronizationEvent.LocalCopyProgress, this, new LocalCopyProgressArgs(bytesRead));
 		}
 
 		public void LplsOnLocalCopyDone(LplsLib.ErrorCodes status)
 		{
-			base.RaiseEvent(0x32, this, new LocalCopyDoneArgs(status));
+			base.RaiseEvent((int)Device.SynchronizationEvent.LocalCopyDone, this, new LocalCopyDoneArgs(status));
 			// Local service finishes once both the copy and the application notifications are
 			// done, whichever arrives last setting the event, or at once when the copy fails.
 			m_localCopyDone = (status == LplsLib.ErrorCodes.T_OK);
@@ -238,22 +238,22 @@ namespace Calbelia.Pen.Device.Server
 
 		public void LplsOnMissingApplication(string completeService)
 		{
-			base.RaiseEvent(0x36, this, new MissingApplicationArgs(completeService));
+			base.RaiseEvent((int)Device.SynchronizationEvent.MissingApplication, this, new MissingApplicationArgs(completeService));
 		}
 
 		public void LplsOnLimitedApplication(string completeService, string currentService)
 		{
-			base.RaiseEvent(0x37, this, new LimitedApplicationArgs(completeService, currentService));
+			base.RaiseEvent((int)Device.SynchronizationEvent.LimitedApplication, this, new LimitedApplicationArgs(completeService, currentService));
 		}
 
 		public void LplsOnNotifyApplicationStarted()
 		{
-			base.RaiseEvent(0x33, this, EventArgs.Empty);
+			base.RaiseEvent((int)Device.SynchronizationEvent.NotifyApplicationStarted, this, EventArgs.Empty);
 		}
 
 		public void LplsOnNotify(string service, object addresses, int syncID)
 		{
-			base.RaiseEvent(0x34, this, new NotifyArgs(service, addresses, syncID, m_notifications));
+			base.RaiseEvent((int)Device.SynchronizationEvent.Notify, this, new NotifyArgs(service, addresses, syncID, m_notifications));
 			// Only the first notification of this synchronization stamps the pen's download time.
 			if (m_notifications == 0)
 				m_pen.LastDownloadedDocumentTime = DateTime.Now;
@@ -262,12 +262,12 @@ namespace Calbelia.Pen.Device.Server
 
 		public void LplsOnNotifyApplicationProgress(StorageHandlerLib.ErrorCodes errorCode, string progid, string service)
 		{
-			base.RaiseEvent(0x35, this, new NotifyApplicationProgressArgs(errorCode, progid, service));
+			base.RaiseEvent((int)Device.SynchronizationEvent.NotifyApplicationProgress, this, new NotifyApplicationProgressArgs(errorCode, progid, service));
 		}
 
 		public void LplsOnNotifyApplicationDone()
 		{
-			base.RaiseEvent(0x3e, this, EventArgs.Empty);
+			base.RaiseEvent((int)Device.SynchronizationEvent.NotifyApplicationDone, this, EventArgs.Empty);
 			m_notifyApplicationDone = true;
 			if (m_localCopyDone)
 				m_localServiceDone.Set();
@@ -276,40 +276,40 @@ namespace Calbelia.Pen.Device.Server
 		public bool LplsOnAllowTemplateDownload()
 		{
 			IQuery query = new DenyQuery();
-			base.RaiseEvent(0x38, this, new AllowTemplateDownloadArgs(query));
+			base.RaiseEvent((int)Device.SynchronizationEvent.AllowTemplateDownload, this, new AllowTemplateDownloadArgs(query));
 			return query.Accepted;
 		}
 
 		public void LplsOnTemplateUpdateStarted(bool localUpdate)
 		{
-			base.RaiseEvent(0x39, this, new TemplateUpdateStartedArgs(localUpdate));
+			base.RaiseEvent((int)Device.SynchronizationEvent.TemplateUpdateStarted, this, new TemplateUpdateStartedArgs(localUpdate));
 		}
 
 		public void LplsOnTemplateUpdateDone(LplsLib.ErrorCodes status)
 		{
-			base.RaiseEvent(0x3a, this, new TemplateUpdateDoneArgs(status));
+			base.RaiseEvent((int)Device.SynchronizationEvent.TemplateUpdateDone, this, new TemplateUpdateDoneArgs(status));
 		}
 
 		public bool LplsOnAllowPadDownload()
 		{
 			IQuery query = new DenyQuery();
-			base.RaiseEvent(0x3b, this, new AllowPadDownloadArgs(query));
+			base.RaiseEvent((int)Device.SynchronizationEvent.AllowPadDownload, this, new AllowPadDownloadArgs(query));
 			return query.Accepted;
 		}
 
 		public void LplsOnPadDownloadStarted()
 		{
-			base.RaiseEvent(0x3c, this, EventArgs.Empty);
+			base.RaiseEvent((int)Device.SynchronizationEvent.PadDownloadStarted, this, EventArgs.Empty);
 		}
 
 		public void LplsOnPadDownloadDone(StorageHandlerLib.ErrorCodes errorCode, int httpStatus)
 		{
-			base.RaiseEvent(0x3d, this, new PadDownloadDoneArgs(errorCode, httpStatus));
+			base.RaiseEvent((int)Device.SynchronizationEvent.PadDownloadDone, this, new PadDownloadDoneArgs(errorCode, httpStatus));
 		}
 
 		public void LplsOnError(LplsLib.ErrorCodes errorCode)
 		{
-			base.RaiseEvent(0x2b, this, new LplsErrorArgs(errorCode));
+			base.RaiseEvent((int)Device.SynchronizationEvent.Error, this, new LplsErrorArgs(errorCode));
 		}
 
 		// Private methods

@@ -77,7 +77,7 @@ namespace Calbelia.Pen.Device.Server
 				m_queue.Start(item);
 			}
 
-			base.RaiseEvent(0x14, this, new NewSynchronizationArgs(item));
+			base.RaiseEvent((int)Device.SynchronizerEvent.NewSynchronization, this, new NewSynchronizationArgs(item));
 			m_queue.Unlock(false); // Activate item
 		}
 
