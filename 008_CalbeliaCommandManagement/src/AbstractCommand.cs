@@ -46,7 +46,7 @@ namespace Calbelia.CommandManagement
 		{
 			// Only the empty string is rejected, with ArgumentException. The name becomes the
 			// registry key in CommandsList through ToString.
-			Check.Require.IsTrue(commandName != (string) String.Empty, "commandName is empty string", typeof(ArgumentException));
+			Check.Require.IsTrue(commandName != String.Empty, "commandName is empty string", typeof(ArgumentException));
 
 			m_commandName = commandName;
 			// Each command gets its own invocation context list, built with a reference to this
