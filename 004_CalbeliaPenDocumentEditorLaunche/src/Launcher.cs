@@ -25,7 +25,7 @@ namespace Calbelia.Pen.DocumentEditor.Launcher
                 TRACE.Error("Editor crash: {0}{1}\r\n {2}", 
                     ex.Message,    
                     (null != ex.InnerException) ? ex.InnerException.Message : string.Empty,
-                    ex.StackTrace.ToString());
+                    ex.StackTrace);
                 // A nonzero exit code signals failure to whatever started the process.
                 return -1;
             }

@@ -18,7 +18,8 @@ namespace Calbelia.Pen.Organizer.Launcher
         {
             try
             {
-                /*添加一行试图解决自動更新的语言显示问题*/
+                // The UI culture is set before the organizer starts, so its forms and messages load
+                // in the user's interface language.
                 Calbelia.Pen.Configuration.SetCurrentUICulture();
 
                 return Organizer.Main(args);
@@ -26,7 +27,7 @@ namespace Calbelia.Pen.Organizer.Launcher
             catch (Exception e)
             {
                 // A crash is logged and reported as exit code -1.
-                TRACE.Error("Organizer crash: {0}\r\n {1}", new object[]{e.Message, e.StackTrace.ToString()});
+                TRACE.Error("Organizer crash: {0}\r\n {1}", new object[]{e.Message, e.StackTrace});
                 return -1;
             }
         }
