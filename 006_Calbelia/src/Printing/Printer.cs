@@ -5,10 +5,10 @@ using Microsoft.Win32;
 
 namespace Calbelia.Printing {
 public class Printer: IDisposable {
-  private IntPtr _h;
+  private IntPtr _handle;
 
   private Printer(IntPtr h) {
-    _h = h;
+    _handle = h;
   }
 
   /// <summary>
@@ -37,15 +37,15 @@ public class Printer: IDisposable {
 
   protected unsafe virtual void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing) {
     // The printer handle is released through the spooler call.
-    Module.ClosePrinter(_h.ToPointer());
-    _h = IntPtr.Zero;
+    Module.ClosePrinter(_handle.ToPointer());
+    _handle = IntPtr.Zero;
   }
 
   public PrinterInfo Info {
     get {
       unsafe {
         // Each read builds a new PrinterInfo, so the caller must dispose every instance it gets.
-        return new PrinterInfo(_h.ToPointer());
+        return new PrinterInfo(_handle.ToPointer());
       }
     }
   }
