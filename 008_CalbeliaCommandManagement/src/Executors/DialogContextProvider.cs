@@ -795,8 +795,8 @@ namespace Calbelia.CommandManagement.Executors
 
 			// SetToolTip uses this instance, so it works only after at least one Link call. The
 			// first Link creates it and later Link calls reuse it.
-			if (m_tp == null)
-				m_tp = new ToolTip();
+			if (m_toolTip == null)
+				m_toolTip = new ToolTip();
             }
 
         protected override void UnlinkEventHandlerForControlEventPair(object controlInstance, AbstractEvents eventType)
@@ -827,16 +827,16 @@ namespace Calbelia.CommandManagement.Executors
 			control.ImageIndex = imageIndex;
 		}
 
-		private ToolTip m_tp =null;
+		private ToolTip m_toolTip =null;
 		public override void SetToolTip(object controlInstance, string toolTip)
 		{
 			Check.Require.IsTrue(controlInstance is Button);
 			Button control = (Button) controlInstance;
 
-			if (m_tp.GetToolTip(control) == toolTip)
+			if (m_toolTip.GetToolTip(control) == toolTip)
 				return;
 
-			m_tp.SetToolTip(control, toolTip);
+			m_toolTip.SetToolTip(control, toolTip);
 		}
 				#endregion CommandExecutor management API
 				#endregion ButtonCommandExecutor
