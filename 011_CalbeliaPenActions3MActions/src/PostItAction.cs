@@ -251,7 +251,7 @@ namespace Calbelia.Pen.Actions._3MActions
                 // ProductPrivatePart is the fourth field of the file version. Builds 1066 to 1999
                 // and 2066 and above use metafile export. Other builds use JPEG. If the server
                 // file is missing, the flag keeps its previous value.
-                int version = System.Convert.ToInt32(fileVersionInfo.ProductPrivatePart);
+                int version = fileVersionInfo.ProductPrivatePart;
 
                 if ((version >= 1066 && version < 2000) ||
                     (version >= 2066))
