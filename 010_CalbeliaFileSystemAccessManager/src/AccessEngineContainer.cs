@@ -17,7 +17,7 @@ namespace Calbelia.FileSystem.AccessManager
 		#region Constructors & Destructor
 		static AccessEngineContainer()
 		{
-			Calbelia.CommandManagement.CommandManager.Instance.RegisterCommandExecutor( typeof( AccessEngineContainer ), ( Calbelia.CommandManagement.Executors.AbstractCommandExecutor )new AccessEngineCommandExecutor() );
+			Calbelia.CommandManagement.CommandManager.Instance.RegisterCommandExecutor( typeof( AccessEngineContainer ), new AccessEngineCommandExecutor() );
 		}
 		private AccessEngineContainer() { ; }
 		#endregion //Constructors & Destructor
