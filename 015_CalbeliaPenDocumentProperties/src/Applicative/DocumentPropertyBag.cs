@@ -14,7 +14,7 @@ namespace Calbelia.Pen.DocumentProperties.Applicative
         PagePropertyBag,
         ICloneable
     {
-        private readonly string m_fileName;
+        protected readonly string m_fileName;
         private readonly string m_version;
         private readonly int m_numberOfPages;
         private LockedStateType m_locked;

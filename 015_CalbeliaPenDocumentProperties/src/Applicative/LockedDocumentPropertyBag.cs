@@ -23,7 +23,7 @@ namespace Calbelia.Pen.DocumentProperties.Applicative
         object ICloneable.Clone()
         {
             // Clones are always rebuilt with the lock set to True.
-            return new LockedDocumentPropertyBag(FileName, Version, NumberOfPages, Info, CreatedTime, LastModifiedTime, LastDownloadedTime);
+            return new LockedDocumentPropertyBag(m_fileName, Version, NumberOfPages, Info, CreatedTime, LastModifiedTime, LastDownloadedTime);
         }
 
         public new LockedDocumentPropertyBag Clone()
