@@ -275,7 +275,7 @@ namespace Calbelia.Pen.DocumentProperties.Presentation
                     EditableDocumentInformation infoCopy = oldBag.Info.Clone();
 
                     // Switch to the locked bag
-					m_propertyGrid.SelectedObject = new LockedDocumentPropertyBag(oldBag.FileName,
+					m_propertyGrid.SelectedObject = new LockedDocumentPropertyBag(m_fileName,
 																				  oldBag.Version,
 																				  oldBag.NumberOfPages,
 																				  infoCopy,
