@@ -20,7 +20,7 @@ namespace Calbelia.Pen.HandwrittenData.Persistence
                 {
                     // Uses the whole last segment as the base name, since folders carry no
                     // extension.
-                    path = Path.GetDirectoryName(fullName) + @"\" + string.Format(Resources.Manager.GetString("NewFileNameFormat"), Path.GetFileName(fullName), num);
+                    path = Path.Combine(Path.GetDirectoryName(fullName), string.Format(Resources.Manager.GetString("NewFileNameFormat"), Path.GetFileName(fullName), num));
                     num++;
                 }
                 while (Directory.Exists(path));
