@@ -43,6 +43,7 @@ namespace Calbelia.Pen.HandwrittenData.Persistence
 			if( m_reader.MoveToAttribute(XmlTags.AreaNode.NameAttribute.Name) )
 			{
 				m_areaName = m_reader.Value;
+				m_reader.MoveToElement();
 
 				bool lookForMoreNodes = true;
 				if( !m_reader.IsEmptyElement )
