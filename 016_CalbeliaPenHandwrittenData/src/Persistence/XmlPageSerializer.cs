@@ -61,11 +61,12 @@ namespace Calbelia.Pen.HandwrittenData.Persistence
 				if (m_reader.MoveToAttribute(XmlTags.DocNode.PadFileProvidedAttribute.Name))
 				{
 					page.PadFileProvided = Convert.ToBoolean(m_reader.Value, m_formatProvider);
+					m_reader.MoveToElement();
 
                     // Assume the element is not empty
                     bool nonEmpty = true;
-					// IsEmptyElement still reflects the Doc element while positioned on one of its
-					// attributes; an empty Doc leaves only the attributes read.
+					// Back on the Doc element, IsEmptyElement tells an empty Doc, which leaves only the
+					// attributes read.
 					if(!m_reader.IsEmptyElement)
 					{
                         // Iterate looking for matching element content
@@ -290,6 +291,7 @@ namespace Calbelia.Pen.HandwrittenData.Persistence
 				if (m_reader.MoveToAttribute(XmlTags.PageNode.PadFileProvidedAttribute.Name))
 				{
 					page.PadFileProvided = Convert.ToBoolean(m_reader.Value, m_formatProvider);
+					m_reader.MoveToElement();
 
                     // Assume the element is not empty
                     bool nonEmpty = true;
