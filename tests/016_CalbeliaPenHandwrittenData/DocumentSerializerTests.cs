@@ -177,6 +177,23 @@ namespace Calbelia.Tests
         }
 
         [Fact]
+        public void AnAreaWithEmptyStrokesLeavesTheNextAreasStrokes()
+        {
+            string path = Path.Combine(m_dir, "empty.pen");
+            File.WriteAllText(path, "<Doc version=\"2.0\"><Pages count=\"1\"><Page synchronizable=\"True\" padFileProvided=\"False\">"
+                + "<Paper top=\"0\" left=\"0\" width=\"100\" height=\"100\"><AreasInfo><AreaInfo top=\"0\" left=\"0\" name=\"drawing\" width=\"100\" height=\"50\" type=\"drawing\" />"
+                + "<AreaInfo top=\"50\" left=\"0\" name=\"subject\" width=\"100\" height=\"50\" type=\"text\" /></AreasInfo></Paper>"
+                + "<Layers compressed=\"False\" length=\"0\"><Layer><Area name=\"drawing\"><Strokes /></Area>"
+                + "<Area name=\"subject\"><Strokes><Stroke width=\"1\" color=\"-16776961\" start=\"7.5\" duration=\"3\"><F>4</F><X>3</X><Y>60</Y></Stroke></Strokes></Area>"
+                + "</Layer></Layers></Page></Pages></Doc>");
+
+            Page page = DocumentSerializerFactory.Create().Load(path).Pages[0];
+
+            Assert.Single(page.Strokes);
+            Assert.Single(page.GetAreaStrokes("subject"));
+        }
+
+        [Fact]
         public void ClonedDocumentDoesNotShareStrokesOrComments()
         {
             Document doc = MakeDocument(1);
