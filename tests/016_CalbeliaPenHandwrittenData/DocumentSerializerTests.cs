@@ -194,6 +194,27 @@ namespace Calbelia.Tests
         }
 
         [Fact]
+        public void TwelveWrittenWithPmIsNoon()
+        {
+            Page page = new Page();
+            page.Bounds = new Rectangle(0, 0, 700, 990);
+            Area hour = new Area("starthour", Area.AREA_TYPE_TEXT, new Rectangle(0, 0, 100, 50));
+            Area minute = new Area("startminute", Area.AREA_TYPE_TEXT, new Rectangle(100, 0, 100, 50));
+            Area pm = new Area(Area.CHECKBOX_AREA_NAME_START_PM, Area.AREA_TYPE_CHECKBOX, new Rectangle(200, 0, 50, 50));
+            page.Areas.Add(hour);
+            page.Areas.Add(minute);
+            page.Areas.Add(pm);
+            hour.CustomAttributes[Area.CUSTOM_ATTRIBUTE_NAME_RECOGNITION_RESULT] = "12";
+            minute.CustomAttributes[Area.CUSTOM_ATTRIBUTE_NAME_RECOGNITION_RESULT] = "30";
+            page.InsertStrokes(new ArrayList { MakeStroke(200, Color.Blue.ToArgb(), 1) }, pm, 0);
+            EditableDocumentInformation info = new EditableDocumentInformation();
+
+            info.UpdateWithICRResults(page);
+
+            Assert.Equal(new TimeSpan(12, 30, 0), info.CalendarStartTime);
+        }
+
+        [Fact]
         public void ClonedDocumentDoesNotShareStrokesOrComments()
         {
             Document doc = MakeDocument(1);
