@@ -67,7 +67,7 @@ namespace Calbelia.Pen.HandwrittenData.Persistence
         /// </summary>
         public static string BuildDownloadFileNameExample(FileNamingMode mode)
         {
-            return BuildDownloadFileName("", 0x2c, DateTime.Now, Resources.Manager.GetString("DownloadSubjectExample"), mode);
+            return BuildDownloadFileName("", DownloadPageNbExample, DateTime.Now, Resources.Manager.GetString("DownloadSubjectExample"), mode);
         }
 
         public static string GetDownloadFileNamePattern(FileNamingMode mode)
@@ -167,7 +167,7 @@ namespace Calbelia.Pen.HandwrittenData.Persistence
         public static string BuildUngroupedFileNameExample(Calbelia.Pen.Organizer.FileNamingMode mode)
         {
             Document doc = new Document(Resources.Manager.GetString("UngroupFileNameExample") + ".pen");
-            for (int i = 0; i < 3; i++)
+            for (int i = 0; i < UngroupPageCountExample; i++)
             {
                 doc.AddPage(new Page());
             }
@@ -212,7 +212,7 @@ namespace Calbelia.Pen.HandwrittenData.Persistence
         public static string BuildNewFileFullName(string fullName)
         {
             string path = fullName;
-            int num = 2;
+            int num = FirstNewIndex;
             if (File.Exists(fullName))
             {
                 do

@@ -13,7 +13,7 @@ namespace Calbelia.Pen.HandwrittenData.Persistence
         public static string BuildNewFolderFullName(string fullName)
         {
             string path = fullName;
-            int num = 2;
+            int num = FirstNewIndex;
             if (Directory.Exists(fullName))
             {
                 do
