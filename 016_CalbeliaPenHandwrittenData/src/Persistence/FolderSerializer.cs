@@ -17,21 +17,21 @@ namespace Calbelia.Pen.HandwrittenData.Persistence
             Folder folder = new Folder(path);
             if (Directory.Exists(path))
             {
-                foreach (string str in Directory.GetFiles(path, "*.pen"))
+                foreach (string fileName in Directory.GetFiles(path, "*.pen"))
                 {
                     DocumentSerializer serializer = DocumentSerializerFactory.Create();
-                    Document doc = serializer.Load(str, Document.ModelType.All);
+                    Document doc = serializer.Load(fileName, Document.ModelType.All);
                     // Names are set to the full path so a later Save writes each document back to
                     // where it came from.
-                    doc.Name = str;
+                    doc.Name = fileName;
                     folder.AddDocument(doc);
                 }
-                foreach (string str2 in Directory.GetDirectories(path))
+                foreach (string directory in Directory.GetDirectories(path))
                 {
-                    FolderSerializer serializer2 = new FolderSerializer();
-                    Folder folder2 = serializer2.Load(str2);
-                    folder2.Name = str2;
-                    folder.AddFolder(folder2);
+                    FolderSerializer folderSerializer = new FolderSerializer();
+                    Folder subfolder = folderSerializer.Load(directory);
+                    subfolder.Name = directory;
+                    folder.AddFolder(subfolder);
                 }
             }
             return folder;
@@ -45,12 +45,12 @@ namespace Calbelia.Pen.HandwrittenData.Persistence
             Folder folder = new Folder(path);
             if (Directory.Exists(path))
             {
-                foreach (string str in Directory.GetDirectories(path))
+                foreach (string directory in Directory.GetDirectories(path))
                 {
                     FolderSerializer serializer = new FolderSerializer();
-                    Folder folder2 = serializer.LoadFolders(str);
-                    folder2.Name = str;
-                    folder.AddFolder(folder2);
+                    Folder subfolder = serializer.LoadFolders(directory);
+                    subfolder.Name = directory;
+                    folder.AddFolder(subfolder);
                 }
             }
             return folder;

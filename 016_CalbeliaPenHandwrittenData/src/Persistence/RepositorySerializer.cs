@@ -37,20 +37,20 @@ namespace Calbelia.Pen.HandwrittenData.Persistence
                 // Refreshes desktop.ini before reading so the folder keeps its icon even if the
                 // file was lost.
                 ManageDesktopIniFile(new DirectoryInfo(path));
-                foreach (string str in Directory.GetFiles(path, "*.pen"))
+                foreach (string fileName in Directory.GetFiles(path, "*.pen"))
                 {
                     DocumentSerializer serializer = DocumentSerializerFactory.Create();
-                    Document doc = serializer.Load(str, Document.ModelType.AllExceptStrokes);
-                    doc.Name = str;
+                    Document doc = serializer.Load(fileName, Document.ModelType.AllExceptStrokes);
+                    doc.Name = fileName;
                     repo.AddDocument(doc);
                 }
-                foreach (string str2 in Directory.GetDirectories(path))
+                foreach (string directory in Directory.GetDirectories(path))
                 {
-                    DirectoryInfo info2 = new DirectoryInfo(str2);
-                    if (!Folder.PredefinedFolders.Contains(info2.Name))
+                    DirectoryInfo directoryInfo = new DirectoryInfo(directory);
+                    if (!Folder.PredefinedFolders.Contains(directoryInfo.Name))
                     {
-                        FolderSerializer serializer2 = new FolderSerializer();
-                        Folder folder = serializer2.Load(str2);
+                        FolderSerializer folderSerializer = new FolderSerializer();
+                        Folder folder = folderSerializer.Load(directory);
                         repo.AddFolder(folder);
                     }
                 }
@@ -64,13 +64,13 @@ namespace Calbelia.Pen.HandwrittenData.Persistence
             repo.Name = path;
             if (Directory.Exists(path))
             {
-                foreach (string str in Directory.GetDirectories(path))
+                foreach (string directory in Directory.GetDirectories(path))
                 {
-                    DirectoryInfo info = new DirectoryInfo(str);
+                    DirectoryInfo info = new DirectoryInfo(directory);
                     if (!Folder.PredefinedFolders.Contains(info.Name))
                     {
                         FolderSerializer serializer = new FolderSerializer();
-                        Folder folder = serializer.LoadFolders(str);
+                        Folder folder = serializer.LoadFolders(directory);
                         repo.AddFolder(folder);
                     }
                 }
@@ -101,82 +101,82 @@ namespace Calbelia.Pen.HandwrittenData.Persistence
         [Obsolete("Bad coupling with Pen.Utilities, fix for Candide 2.1")]
         public static bool ManageDesktopIniFile(DirectoryInfo repositoryRootDirectory)
         {
-            bool flag = true;
+            bool succeeded = true;
             try
             {
                 string sourceFileName = Path.Combine(Configuration.ProductDir, "desktopIni.dat");
-                string str2 = Path.Combine(repositoryRootDirectory.FullName, "desktop.ini");
+                string desktopIniPath = Path.Combine(repositoryRootDirectory.FullName, "desktop.ini");
                 string section = "{8D65A268-1226-4da6-B0BA-8FD966B52E7F}";
-                string str4 = "ExtShellFolderViews";
-                string str5 = "{5984FFE0-28D4-11CF-AE66-08002B2E1262}";
+                string webViewSection = "ExtShellFolderViews";
+                string webViewContainerSection = "{5984FFE0-28D4-11CF-AE66-08002B2E1262}";
                 string key = "Version";
                 string defaultValue = "NotFound";
-                string str8 = "LPIconRes.dll";
-                string str9 = ".ShellClassInfo";
-                string str10 = "IconFile";
+                string iconDllName = "LPIconRes.dll";
+                string shellClassInfoSection = ".ShellClassInfo";
+                string iconFileKey = "IconFile";
                 // A first-time copy is only hidden; the version check below then brings it up to
                 // date.
-                if (!File.Exists(str2))
+                if (!File.Exists(desktopIniPath))
                 {
-                    File.Copy(sourceFileName, str2);
-                    FileInfo info = new FileInfo(str2);
+                    File.Copy(sourceFileName, desktopIniPath);
+                    FileInfo info = new FileInfo(desktopIniPath);
                     info.Attributes |= FileAttributes.Hidden;
                 }
                 StringBuilder lpReturnedString = new StringBuilder(0xff);
                 // A file without the version key reads as "NotFound", which never equals a real
                 // version and forces a rewrite.
-                Kernel32.GetPrivateProfileString(section, key, defaultValue, lpReturnedString, lpReturnedString.Capacity, str2);
+                Kernel32.GetPrivateProfileString(section, key, defaultValue, lpReturnedString, lpReturnedString.Capacity, desktopIniPath);
                 if (lpReturnedString.ToString().CompareTo(Configuration.Version) != 0)
                 {
                     // Clears ReadOnly (bit 1) and System (bit 4) before overwriting; XOR is only
                     // reached when the bit is set, so it clears it.
-                    if ((((int) File.GetAttributes(str2)) & 1) == 1)
+                    if ((((int) File.GetAttributes(desktopIniPath)) & 1) == 1)
                     {
-                        File.SetAttributes(str2, File.GetAttributes(str2) ^ FileAttributes.ReadOnly);
+                        File.SetAttributes(desktopIniPath, File.GetAttributes(desktopIniPath) ^ FileAttributes.ReadOnly);
                     }
-                    if ((((int) File.GetAttributes(str2)) & 4) == 4)
+                    if ((((int) File.GetAttributes(desktopIniPath)) & 4) == 4)
                     {
-                        File.SetAttributes(str2, File.GetAttributes(str2) ^ FileAttributes.System);
+                        File.SetAttributes(desktopIniPath, File.GetAttributes(desktopIniPath) ^ FileAttributes.System);
                     }
-                    FileInfo info2 = new FileInfo(str2);
-                    info2.Attributes |= FileAttributes.Hidden;
+                    FileInfo desktopIniInfo = new FileInfo(desktopIniPath);
+                    desktopIniInfo.Attributes |= FileAttributes.Hidden;
                     TRACE.Info("DesktopINI file attributes changed", new object[0]);
-                    bool flag2 = false;
+                    bool copyFailed = false;
                     try
                     {
                         // If the copy fails, the existing file is edited in place and the leftover
                         // web view sections are removed below.
-                        File.Copy(sourceFileName, str2, true);
+                        File.Copy(sourceFileName, desktopIniPath, true);
                     }
                     catch
                     {
                         TRACE.Error("Unable to copy desktop.ini, do modofication instead", new object[0]);
-                        flag2 = true;
+                        copyFailed = true;
                     }
                     // Points IconFile at the resource DLL in the Windows directory.
-                    if (!Kernel32.WritePrivateProfileString(str9, str10, Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Windows), str8), str2))
+                    if (!Kernel32.WritePrivateProfileString(shellClassInfoSection, iconFileKey, Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Windows), iconDllName), desktopIniPath))
                     {
                         throw new Exception("Can't Write path for ressource dll in desktop.ini file");
                     }
                     TRACE.Info("Write path for ressource dll", new object[0]);
                     // Writing the version last means a failure above leaves the old version, so
                     // the next call tries again.
-                    if (!Kernel32.WritePrivateProfileString(section, key, Configuration.Version, str2))
+                    if (!Kernel32.WritePrivateProfileString(section, key, Configuration.Version, desktopIniPath))
                     {
                         throw new Exception("Can't Write version in desktop.ini file");
                     }
                     TRACE.Info("Write version", new object[0]);
-                    if (flag2)
+                    if (copyFailed)
                     {
-                        Kernel32.GetPrivateProfileString(str4, "Default", defaultValue, lpReturnedString, lpReturnedString.Capacity, str2);
+                        Kernel32.GetPrivateProfileString(webViewSection, "Default", defaultValue, lpReturnedString, lpReturnedString.Capacity, desktopIniPath);
                         if (lpReturnedString.ToString().CompareTo(defaultValue) != 0)
                         {
                             // Writing an empty section clears it.
-                            if (!Kernel32.WritePrivateProfileSection(str5, "", str2))
+                            if (!Kernel32.WritePrivateProfileSection(webViewContainerSection, "", desktopIniPath))
                             {
                                 throw new Exception("Can't remove webview container section in desktop.ini file");
                             }
-                            if (!Kernel32.WritePrivateProfileSection(str4, "", str2))
+                            if (!Kernel32.WritePrivateProfileSection(webViewSection, "", desktopIniPath))
                             {
                                 throw new Exception("Can't remove webview section in desktop.ini file");
                             }
@@ -188,9 +188,9 @@ namespace Calbelia.Pen.HandwrittenData.Persistence
             catch (Exception exception)
             {
                 TRACE.Error("Unable to create desktop.ini: {0}", new object[] { exception.Message });
-                flag = false;
+                succeeded = false;
             }
-            return flag;
+            return succeeded;
         }
     }
 }
