@@ -130,11 +130,11 @@ namespace Calbelia.Pen.HandwrittenData.Persistence
                 {
                     // Clears ReadOnly (bit 1) and System (bit 4) before overwriting; XOR is only
                     // reached when the bit is set, so it clears it.
-                    if ((((int) File.GetAttributes(desktopIniPath)) & 1) == 1)
+                    if ((File.GetAttributes(desktopIniPath) & FileAttributes.ReadOnly) == FileAttributes.ReadOnly)
                     {
                         File.SetAttributes(desktopIniPath, File.GetAttributes(desktopIniPath) ^ FileAttributes.ReadOnly);
                     }
-                    if ((((int) File.GetAttributes(desktopIniPath)) & 4) == 4)
+                    if ((File.GetAttributes(desktopIniPath) & FileAttributes.System) == FileAttributes.System)
                     {
                         File.SetAttributes(desktopIniPath, File.GetAttributes(desktopIniPath) ^ FileAttributes.System);
                     }
