@@ -29,28 +29,28 @@ namespace Calbelia.Pen.HandwrittenData.Persistence
             string path = string.Empty;
             // The directory is created here when missing, so the returned path can be written to
             // at once.
-            string str2 = (dirPath != string.Empty) ? PathServices.ForceDirectory(dirPath) : string.Empty;
+            string directory = (dirPath != string.Empty) ? PathServices.ForceDirectory(dirPath) : string.Empty;
             PathServices.ForceDirectory("");
             switch (mode)
             {
                 case FileNamingMode.PageAndDate:
-                    path = str2 + PathServices.MakeValidFileName(string.Format(Resources.Manager.GetString("DownloadFileNameFormatPageAndDate"), pageNb, date), '-') + ".pen";
+                    path = directory + PathServices.MakeValidFileName(string.Format(Resources.Manager.GetString("DownloadFileNameFormatPageAndDate"), pageNb, date), '-') + ".pen";
                     break;
 
                 case FileNamingMode.Subject:
-                    path = str2 + PathServices.MakeValidFileName(string.Format(Resources.Manager.GetString("DownloadFileNameFormatSubject"), subject), '-') + ".pen";
+                    path = directory + PathServices.MakeValidFileName(string.Format(Resources.Manager.GetString("DownloadFileNameFormatSubject"), subject), '-') + ".pen";
                     break;
 
                 case FileNamingMode.SubjectAndDate:
-                    path = str2 + PathServices.MakeValidFileName(string.Format(Resources.Manager.GetString("DownloadFileNameFormatSubjectAndDate"), subject, date), '-') + ".pen";
+                    path = directory + PathServices.MakeValidFileName(string.Format(Resources.Manager.GetString("DownloadFileNameFormatSubjectAndDate"), subject, date), '-') + ".pen";
                     break;
 
                 case FileNamingMode.SubjectAndPage:
-                    path = str2 + PathServices.MakeValidFileName(string.Format(Resources.Manager.GetString("DownloadFileNameFormatSubjectAndPage"), subject, pageNb), '-') + ".pen";
+                    path = directory + PathServices.MakeValidFileName(string.Format(Resources.Manager.GetString("DownloadFileNameFormatSubjectAndPage"), subject, pageNb), '-') + ".pen";
                     break;
 
                 case FileNamingMode.UntitledAndDate:
-                    path = str2 + PathServices.MakeValidFileName(string.Format(Resources.Manager.GetString("DownloadFileNameFormatUntitledAndDate"), date), '-') + ".pen";
+                    path = directory + PathServices.MakeValidFileName(string.Format(Resources.Manager.GetString("DownloadFileNameFormatUntitledAndDate"), date), '-') + ".pen";
                     break;
 
                 default:
@@ -72,33 +72,33 @@ namespace Calbelia.Pen.HandwrittenData.Persistence
 
         public static string GetDownloadFileNamePattern(FileNamingMode mode)
         {
-            string str = string.Empty;
+            string pattern = string.Empty;
             switch (mode)
             {
                 case FileNamingMode.PageAndDate:
-                    str = Resources.Manager.GetString("DownloadFileNamePatternPageAndDate");
+                    pattern = Resources.Manager.GetString("DownloadFileNamePatternPageAndDate");
                     break;
 
                 case FileNamingMode.Subject:
-                    str = Resources.Manager.GetString("DownloadFileNamePatternSubject");
+                    pattern = Resources.Manager.GetString("DownloadFileNamePatternSubject");
                     break;
 
                 case FileNamingMode.SubjectAndDate:
-                    str = Resources.Manager.GetString("DownloadFileNamePatternSubjectAndDate");
+                    pattern = Resources.Manager.GetString("DownloadFileNamePatternSubjectAndDate");
                     break;
 
                 case FileNamingMode.SubjectAndPage:
-                    str = Resources.Manager.GetString("DownloadFileNamePatternSubjectAndPage");
+                    pattern = Resources.Manager.GetString("DownloadFileNamePatternSubjectAndPage");
                     break;
 
                 case FileNamingMode.UntitledAndDate:
-                    str = Resources.Manager.GetString("DownloadFileNamePatternUntitledAndDate");
+                    pattern = Resources.Manager.GetString("DownloadFileNamePatternUntitledAndDate");
                     break;
 
                 default:
                     break;
             }
-            return str;
+            return pattern;
         }
 
         /// <summary>
@@ -106,17 +106,17 @@ namespace Calbelia.Pen.HandwrittenData.Persistence
         /// </summary>
         public static string[] BuildUngroupedFilesNames(Document doc, Calbelia.Pen.Organizer.FileNamingMode mode)
         {
-            string[] strArray = new string[doc.Pages.Length];
+            string[] fileNames = new string[doc.Pages.Length];
             DateTime now = DateTime.Now;
             for (int i = 0; i < doc.Pages.Length; i++)
             {
-                strArray[i] = BuildUngroupedFileName(doc, i, mode, now);
+                fileNames[i] = BuildUngroupedFileName(doc, i, mode, now);
                 // Each name is checked against disk only, not against names already produced in
                 // this array, so two pages that format to the same text get the same suffixed
                 // name.
-                strArray[i] = BuildNewFileFullName(strArray[i]);
+                fileNames[i] = BuildNewFileFullName(fileNames[i]);
             }
-            return strArray;
+            return fileNames;
         }
 
         public static string BuildUngroupedFileName(Document doc, int pageIndex, Calbelia.Pen.Organizer.FileNamingMode mode)
@@ -132,27 +132,27 @@ namespace Calbelia.Pen.HandwrittenData.Persistence
             string path = string.Empty;
             // Keeps the split files in the same folder as the source document when its name
             // carries a directory.
-            string str2 = ExtractDirectoryPath(doc.Name);
+            string directory = ExtractDirectoryPath(doc.Name);
             switch (mode)
             {
                 case Calbelia.Pen.Organizer.FileNamingMode.DocNameAndUngroupDateAndPage:
-                    path = str2 + PathServices.MakeValidFileName(string.Format(Resources.Manager.GetString("UngroupFileNameFormatDocNameAndDateAndPage"), Path.GetFileNameWithoutExtension(doc.Name), ungroupDate, 1 + pageIndex), '-') + ".pen";
+                    path = directory + PathServices.MakeValidFileName(string.Format(Resources.Manager.GetString("UngroupFileNameFormatDocNameAndDateAndPage"), Path.GetFileNameWithoutExtension(doc.Name), ungroupDate, 1 + pageIndex), '-') + ".pen";
                     break;
 
                 case Calbelia.Pen.Organizer.FileNamingMode.DocNameAndPage:
-                    path = str2 + PathServices.MakeValidFileName(string.Format(Resources.Manager.GetString("UngroupFileNameFormatDocNameAndPage"), Path.GetFileNameWithoutExtension(doc.Name), 1 + pageIndex), '-') + ".pen";
+                    path = directory + PathServices.MakeValidFileName(string.Format(Resources.Manager.GetString("UngroupFileNameFormatDocNameAndPage"), Path.GetFileNameWithoutExtension(doc.Name), 1 + pageIndex), '-') + ".pen";
                     break;
 
                 case Calbelia.Pen.Organizer.FileNamingMode.DocNameAndPageAndUngroupDate:
-                    path = str2 + PathServices.MakeValidFileName(string.Format(Resources.Manager.GetString("UngroupFileNameFormatDocNameAndPageAndDate"), Path.GetFileNameWithoutExtension(doc.Name), 1 + pageIndex, ungroupDate), '-') + ".pen";
+                    path = directory + PathServices.MakeValidFileName(string.Format(Resources.Manager.GetString("UngroupFileNameFormatDocNameAndPageAndDate"), Path.GetFileNameWithoutExtension(doc.Name), 1 + pageIndex, ungroupDate), '-') + ".pen";
                     break;
 
                 case Calbelia.Pen.Organizer.FileNamingMode.PageAndDocName:
-                    path = str2 + PathServices.MakeValidFileName(string.Format(Resources.Manager.GetString("UngroupFileNameFormatPageAndDocName"), 1 + pageIndex, Path.GetFileNameWithoutExtension(doc.Name)), '-') + ".pen";
+                    path = directory + PathServices.MakeValidFileName(string.Format(Resources.Manager.GetString("UngroupFileNameFormatPageAndDocName"), 1 + pageIndex, Path.GetFileNameWithoutExtension(doc.Name)), '-') + ".pen";
                     break;
 
                 case Calbelia.Pen.Organizer.FileNamingMode.PageAndDocNameAndUngroupDate:
-                    path = str2 + PathServices.MakeValidFileName(string.Format(Resources.Manager.GetString("UngroupFileNameFormatPageAndDocNameAndDate"), 1 + pageIndex, Path.GetFileNameWithoutExtension(doc.Name), ungroupDate), '-') + ".pen";
+                    path = directory + PathServices.MakeValidFileName(string.Format(Resources.Manager.GetString("UngroupFileNameFormatPageAndDocNameAndDate"), 1 + pageIndex, Path.GetFileNameWithoutExtension(doc.Name), ungroupDate), '-') + ".pen";
                     break;
 
                 default:
@@ -176,33 +176,33 @@ namespace Calbelia.Pen.HandwrittenData.Persistence
 
         public static string GetUngroupFileNamePattern(Calbelia.Pen.Organizer.FileNamingMode mode)
         {
-            string str = string.Empty;
+            string pattern = string.Empty;
             switch (mode)
             {
                 case Calbelia.Pen.Organizer.FileNamingMode.DocNameAndUngroupDateAndPage:
-                    str = Resources.Manager.GetString("UngroupFileNamePatternDocNameAndDateAndPage");
+                    pattern = Resources.Manager.GetString("UngroupFileNamePatternDocNameAndDateAndPage");
                     break;
 
                 case Calbelia.Pen.Organizer.FileNamingMode.DocNameAndPage:
-                    str = Resources.Manager.GetString("UngroupFileNamePatternDocNameAndPage");
+                    pattern = Resources.Manager.GetString("UngroupFileNamePatternDocNameAndPage");
                     break;
 
                 case Calbelia.Pen.Organizer.FileNamingMode.DocNameAndPageAndUngroupDate:
-                    str = Resources.Manager.GetString("UngroupFileNamePatternDocNameAndPageAndDate");
+                    pattern = Resources.Manager.GetString("UngroupFileNamePatternDocNameAndPageAndDate");
                     break;
 
                 case Calbelia.Pen.Organizer.FileNamingMode.PageAndDocName:
-                    str = Resources.Manager.GetString("UngroupFileNamePatternPageAndDocName");
+                    pattern = Resources.Manager.GetString("UngroupFileNamePatternPageAndDocName");
                     break;
 
                 case Calbelia.Pen.Organizer.FileNamingMode.PageAndDocNameAndUngroupDate:
-                    str = Resources.Manager.GetString("UngroupFileNamePatternPageAndDocNameAndDate");
+                    pattern = Resources.Manager.GetString("UngroupFileNamePatternPageAndDocNameAndDate");
                     break;
 
                 default:
                     break;
             }
-            return str;
+            return pattern;
         }
 
         /// <summary>
@@ -212,13 +212,13 @@ namespace Calbelia.Pen.HandwrittenData.Persistence
         public static string BuildNewFileFullName(string fullName)
         {
             string path = fullName;
-            int num = FirstNewIndex;
+            int suffix = FirstNewIndex;
             if (File.Exists(fullName))
             {
                 do
                 {
-                    path = Path.Combine(Path.GetDirectoryName(fullName), string.Format(Resources.Manager.GetString("NewFileNameFormat"), Path.GetFileNameWithoutExtension(fullName), num) + Path.GetExtension(fullName));
-                    num++;
+                    path = Path.Combine(Path.GetDirectoryName(fullName), string.Format(Resources.Manager.GetString("NewFileNameFormat"), Path.GetFileNameWithoutExtension(fullName), suffix) + Path.GetExtension(fullName));
+                    suffix++;
                 }
                 while (File.Exists(path));
             }

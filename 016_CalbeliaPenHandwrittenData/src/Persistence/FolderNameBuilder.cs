@@ -13,15 +13,15 @@ namespace Calbelia.Pen.HandwrittenData.Persistence
         public static string BuildNewFolderFullName(string fullName)
         {
             string path = fullName;
-            int num = FirstNewIndex;
+            int suffix = FirstNewIndex;
             if (Directory.Exists(fullName))
             {
                 do
                 {
                     // Uses the whole last segment as the base name, since folders carry no
                     // extension.
-                    path = Path.Combine(Path.GetDirectoryName(fullName), string.Format(Resources.Manager.GetString("NewFileNameFormat"), Path.GetFileName(fullName), num));
-                    num++;
+                    path = Path.Combine(Path.GetDirectoryName(fullName), string.Format(Resources.Manager.GetString("NewFileNameFormat"), Path.GetFileName(fullName), suffix));
+                    suffix++;
                 }
                 while (Directory.Exists(path));
             }
