@@ -99,7 +99,7 @@ namespace Calbelia.Pen.DocumentPreview.Presentation
 		public override void Execute(object sender, EventArgs e)
 		{
 			// Synchronizability is read before the edit, since the edit itself can change it.
-			bool m_pageWasSynchronizable = m_controller.GetPage(m_currentIndex).Synchronizable;
+			bool pageWasSynchronizable = m_controller.GetPage(m_currentIndex).Synchronizable;
 			// The sub-command starts out reversible and may clear the flag itself. This wrapper
 			// then copies the result, so the wrapper is reversible only if the edit is.
 			m_subCommand.Reversible = true;
@@ -127,7 +127,7 @@ namespace Calbelia.Pen.DocumentPreview.Presentation
 						// An edit to a synchronizable page flags only that pages changed. An edit
 						// to a page that was already unsynchronizable marks the whole document as
 						// modified.
-						if (m_pageWasSynchronizable)
+						if (pageWasSynchronizable)
 						{
 							m_controller.SomePagesAreModified = true;
 						}
@@ -231,7 +231,7 @@ namespace Calbelia.Pen.DocumentPreview.Presentation
 			m_controller.SelectPage(m_currentIndex, m_selectedPageControlIndex, true);
 			// Synchronizability is read again before the redo, because the undo may have changed
 			// it.
-			bool m_pageWasSynchronizable = m_controller.GetPage(m_currentIndex).Synchronizable;
+			bool pageWasSynchronizable = m_controller.GetPage(m_currentIndex).Synchronizable;
 			
 			m_subCommand.Redo();
 
@@ -251,7 +251,7 @@ namespace Calbelia.Pen.DocumentPreview.Presentation
 				
 				case Effect.PageIsUnsynchronizable:
 				{
-					if (m_pageWasSynchronizable)
+					if (pageWasSynchronizable)
 					{
 						m_controller.SomePagesAreModified = true;
 					}
