@@ -38,10 +38,10 @@ namespace Calbelia.Pen.DocumentPreview.Presentation
 			get
 			{
 				// Convert from our display to the real document index
-				bool atRightSide;
-				// Uses the film strip hit test; atRightSide is ignored, so a drop on either half
-				// of a page returns the same index.
-				int index = m_controller.FilmStrip.GetPageIndexAt(Control.MousePosition, out atRightSide);
+				bool insideItem;
+				// Uses the film strip hit test; insideItem is ignored, so a point on a page
+				// returns that page's index and the page goes before it.
+				int index = m_controller.FilmStrip.GetPageIndexAt(Control.MousePosition, out insideItem);
 				return index; 
 			}
 		}

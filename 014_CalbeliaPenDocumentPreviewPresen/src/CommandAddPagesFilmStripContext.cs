@@ -35,9 +35,9 @@ namespace Calbelia.Pen.DocumentPreview.Presentation
 			get
 			{
 				// Convert from our display to the real document index
-				bool atRightSide;
-				// The hit-tested index becomes the insert position; atRightSide is ignored.
-				int index = m_controller.FilmStrip.GetPageIndexAt(Control.MousePosition, out atRightSide);
+				bool insideItem;
+				// The hit-tested index becomes the insert position; insideItem is ignored, so a point on a page inserts before it.
+				int index = m_controller.FilmStrip.GetPageIndexAt(Control.MousePosition, out insideItem);
 				return index; 
 			}
 		}

@@ -94,12 +94,12 @@ namespace Calbelia.Pen.DocumentPreview.Presentation
 		{
 			get
 			{
-				bool atRightSide;
+				bool insideItem;
 				DropPageArgs args	= new DropPageArgs();
 				args.pages			= m_pages.Pages;
-				// atRightSide is ignored, so dropping on either half of a page gives the same
-				// insert index.
-				args.insertAt		= m_documentPreview.FilmStrip.GetPageIndexAt(m_screenPoint, out atRightSide);
+				// insideItem is ignored, so dropping anywhere on a page inserts the pages before
+				// it.
+				args.insertAt		= m_documentPreview.FilmStrip.GetPageIndexAt(m_screenPoint, out insideItem);
 				return args;
 			}
 		}
