@@ -26,6 +26,7 @@ namespace Calbelia.Tests
         private const string ImageActionClass = "Calbelia.Pen.Actions.ImageActions.ImageAction";
         private const string MissingClass = "Calbelia.Tests.MissingAction";
         private const string NotesActionClass = "Calbelia.Pen.Actions.IBMActions.IBMAction";
+        private const string MicrosoftActionClass = "Calbelia.Pen.Actions.MicrosoftActions.MicrosoftAction";
 
         private readonly string m_imageActionLocation;
         private readonly object m_previousImageAction;
@@ -66,6 +67,7 @@ namespace Calbelia.Tests
                     key.DeleteValue(ImageActionClass, false);
                 key.DeleteValue(MissingClass, false);
                 key.DeleteValue(NotesActionClass, false);
+                key.DeleteValue(MicrosoftActionClass, false);
             }
             Calbelia.Pen.Configuration.ImageFormat = m_previousImageFormat;
             Directory.Delete(m_folder, true);
@@ -155,6 +157,30 @@ namespace Calbelia.Tests
             ArrayList items = factory.GetActionsTypes();
             Assert.Contains(items.ToArray(), item => ((PluginItem)item).PluginClass == ImageActionClass);
             Assert.DoesNotContain(items.ToArray(), item => ((PluginItem)item).PluginClass == MissingClass);
+        }
+
+        [Fact]
+        public void SavingAsWordWithoutWordEndsQuietly()
+        {
+            // Word counts as installed when its CurVer is registered; its COM class can't start here.
+            bool wordRegistered = Registry.ClassesRoot.OpenSubKey(@"Word.Application\CurVer") != null;
+            using (RegistryKey key = Registry.LocalMachine.CreateSubKey(ActionsKey))
+                key.SetValue(MicrosoftActionClass, Path.Combine(Path.GetDirectoryName(m_imageActionLocation), "Calbelia.Pen.Actions.MicrosoftActions.dll"));
+            using (RegistryKey key = Registry.ClassesRoot.CreateSubKey(@"Word.Application\CurVer"))
+                key.SetValue(string.Empty, "Word.Application.11");
+            try
+            {
+                PluginFactory factory = new PluginFactory(TwoPageHost());
+                factory.LoadAllPlugins();
+
+                Assert.Equal(ExecutionStatus.PluginFound, factory.ExecutePlugin("Word Document", new object[] { m_folder }));
+                Assert.Empty(Directory.GetFiles(m_folder));
+            }
+            finally
+            {
+                if (!wordRegistered)
+                    Registry.ClassesRoot.DeleteSubKeyTree("Word.Application", false);
+            }
         }
     
         [Fact]
