@@ -182,6 +182,20 @@ namespace Calbelia.Tests
                     Registry.ClassesRoot.DeleteSubKeyTree("Word.Application", false);
             }
         }
+
+        [Fact]
+        public void APageWalkGoesPastADocumentWithNoPages()
+        {
+            Document first = TwoPageHost().Document;
+            Document last = TwoPageHost().Document;
+            PluginsData data = new PluginsData(new Document[] { first, new Document("Empty.pen"), last });
+
+            int count = 0;
+            for (Page page = data.GetNextPage(true); page != null; page = data.GetNextPage())
+                count++;
+
+            Assert.Equal(4, count);
+        }
     
         [Fact]
         public void EachLotusNotesActionGetsTheIdOfItsOwnType()
