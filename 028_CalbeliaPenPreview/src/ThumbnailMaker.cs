@@ -45,7 +45,7 @@ namespace Calbelia.Pen.Preview
     /// <summary>
     /// Height used when generating a page image of a composite thumbnail
     /// </summary>
-    protected static readonly int COMPOSITE_THUMBNAIL_GENERATION_HEIGHT = 350 / 2;
+    protected static readonly int COMPOSITE_THUMBNAIL_GENERATION_HEIGHT = THUMBNAIL_GENERATION_HEIGHT / 2;
     /// <summary>
     /// Width used when generating a page image of a composite thumbnail
     /// </summary>
@@ -53,7 +53,7 @@ namespace Calbelia.Pen.Preview
     /// <summary>
     /// Effective height of a page image in a composite thumbnail
     /// </summary>
-    protected static readonly int COMPOSITE_THUMBNAIL_EFFECTIVE_HEIGTH = 140 / 2;
+    protected static readonly int COMPOSITE_THUMBNAIL_EFFECTIVE_HEIGTH = THUMBNAIL_EFFECTIVE_HEIGHT / 2;
     /// <summary>
     /// Effective width of a page image in a composite thumbnail
     /// </summary>
