@@ -29,16 +29,16 @@ namespace Calbelia.Pen.ImageSerializer
 			try
 			{
 				fs	= new FileStream(saveFile,FileMode.OpenOrCreate);
-				Metafile wmfFile = new Metafile(fs, hdc,new Rectangle(0, 0, metaFileImage.Width, metaFileImage.Height), MetafileFrameUnit.Pixel, EmfType.EmfPlusDual);
+				Metafile emfFile = new Metafile(fs, hdc,new Rectangle(0, 0, metaFileImage.Width, metaFileImage.Height), MetafileFrameUnit.Pixel, EmfType.EmfPlusDual);
 				// The control's device context is only the reference for creating the metafile, so
 				// it is released before drawing into it.
 				tempGraphic.ReleaseHdc(hdc);
 				hdc = IntPtr.Zero;
 				tempGraphic.Dispose();
-				tempGraphic = Graphics.FromImage(wmfFile);
+				tempGraphic = Graphics.FromImage(emfFile);
 				tempGraphic.DrawImage(metaFileImage, 0, 0);
 				tempGraphic.Dispose();
-				wmfFile.Dispose();
+				emfFile.Dispose();
 				fs.Close();
 			}
 			catch(Exception ex)
@@ -107,41 +107,41 @@ namespace Calbelia.Pen.ImageSerializer
 
 		private static void SaveBitmapImage(Bitmap bitmapImage, string saveFileName, ImageFormat imageFormat)
 		{
-			ImageCodecInfo imagedecoder;
-			EncoderParameters imagedecoderParameters;
-			GetImageEncoder(out imagedecoderParameters);
+			ImageCodecInfo imageEncoder;
+			EncoderParameters encoderParameters;
+			GetEncoderParameters(out encoderParameters);
 
 			// Formats are matched by Guid; anything unlisted is saved with its default encoder and
 			// no parameters.
 			if(imageFormat.Guid == ImageFormat.Jpeg.Guid)
 			{
-				imagedecoder = GetImageCodecInfo(JPEG_MIMETYPE);
-				bitmapImage.Save(saveFileName, imagedecoder, imagedecoderParameters);
+				imageEncoder = GetImageCodecInfo(JPEG_MIMETYPE);
+				bitmapImage.Save(saveFileName, imageEncoder, encoderParameters);
 				return;
 			}
 			if(imageFormat.Guid == ImageFormat.Png.Guid)
 			{
-				imagedecoder = GetImageCodecInfo(PNG_MIMETYPE);
-				bitmapImage.Save(saveFileName, imagedecoder, imagedecoderParameters);
+				imageEncoder = GetImageCodecInfo(PNG_MIMETYPE);
+				bitmapImage.Save(saveFileName, imageEncoder, encoderParameters);
 				return;
 			}
 			if(imageFormat.Guid == ImageFormat.Tiff.Guid)
 			{
-				imagedecoder = GetImageCodecInfo(TIF_MIMETYPE);
-				bitmapImage.Save(saveFileName, imagedecoder, imagedecoderParameters);
+				imageEncoder = GetImageCodecInfo(TIF_MIMETYPE);
+				bitmapImage.Save(saveFileName, imageEncoder, encoderParameters);
 				return;
 			}
 			if(imageFormat.Guid == ImageFormat.Gif.Guid)
 			{
-				imagedecoder = GetImageCodecInfo(GIF_MIMETYPE);
-				bitmapImage.Save(saveFileName, imagedecoder, imagedecoderParameters);
+				imageEncoder = GetImageCodecInfo(GIF_MIMETYPE);
+				bitmapImage.Save(saveFileName, imageEncoder, encoderParameters);
 				return;
 			}
 			bitmapImage.Save(saveFileName, imageFormat);
 		}
 
 
-		private static void GetImageEncoder(out EncoderParameters encoderParameters)
+		private static void GetEncoderParameters(out EncoderParameters encoderParameters)
 		{
 			// One parameter set is passed to every codec: quality targets JPEG, LZW compression
 			// targets TIFF, and colour depth is fixed at 24 bits.
@@ -153,14 +153,14 @@ namespace Calbelia.Pen.ImageSerializer
 
 		private static ImageCodecInfo GetImageCodecInfo(string mimeType)
 		{
-			ImageCodecInfo[] decoders;
-			decoders = ImageCodecInfo.GetImageEncoders();
+			ImageCodecInfo[] encoders;
+			encoders = ImageCodecInfo.GetImageEncoders();
 
-			for(int j = 0; j < decoders.Length; j++)
+			for(int j = 0; j < encoders.Length; j++)
 			{
-				if(decoders[j].MimeType == mimeType) 
+				if(encoders[j].MimeType == mimeType) 
 				{ 
-					return decoders[j];
+					return encoders[j];
 				}
 			}
 			// Null when no installed encoder has this MIME type.
