@@ -21,9 +21,7 @@ namespace Calbelia.Pen.Lpls
 			// The cast assumes the engine's synchronizer is the server Synchronizer type and
 			// throws InvalidCastException otherwise.
 			Synchronizer synchronizer = (Synchronizer)Engine.Instance.Synchronizer;
-			Synchronization synchro = synchronizer.GetSynchronization(id);
-
-			return synchro;
+			return synchronizer.GetSynchronization(id);
 		}
 
         public void NotifyApplicationStarted(string penId)

@@ -26,9 +26,7 @@ namespace Calbelia.Pen.Lpls
 			// synchronization.
 			UInt64 id = LplsServices.IdStringToNum(penId);
 			Synchronizer synchronizer = (Synchronizer)Engine.Instance.Synchronizer;
-			Synchronization synchro = synchronizer.GetSynchronization(id);
-
-			return synchro;
+			return synchronizer.GetSynchronization(id);
 		}
 
 		public void Error(string penId, LplsLib.ErrorCodes errorCode)

@@ -17,9 +17,7 @@ namespace Calbelia.Pen.Lpls
 			// NullReferenceException.
 			UInt64 id = LplsServices.IdStringToNum(penId);
 			Synchronizer synchronizer = (Synchronizer)Engine.Instance.Synchronizer;
-			Synchronization synchro = synchronizer.GetSynchronization(id);
-
-			return synchro;
+			return synchronizer.GetSynchronization(id);
 		}
 
 		#region ILocalApplication Members
