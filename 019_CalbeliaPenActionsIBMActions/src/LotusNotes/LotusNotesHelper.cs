@@ -433,7 +433,7 @@ namespace Calbelia.Pen.Actions.IBMActions.LotusNotes
 				// drawn at full page size without a background image.
 				if (page.DrawingArea.Layers.Count > 0)
 				{
-					drawing.GraphicsPage.Settings = new GraphicsPageSettings(1);
+					drawing.GraphicsPage.Settings = new GraphicsPageSettings((int)Area.AreaType.Drawing);
 					drawing.DrawingContext.Bounds = DrawingContext.BoundsType.AreasBounds;
 					drawing.CalculateBounds();
 				}

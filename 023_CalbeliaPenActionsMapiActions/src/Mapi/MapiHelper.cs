@@ -284,7 +284,7 @@ namespace Calbelia.Pen.Actions.MapiActions.Mapi
                 // and is rendered at full page bounds.
                 if (page.DrawingArea.Layers.Count > 0)
                 {
-                    drawingManager.GraphicsPage.Settings = new Calbelia.Pen.PageEditor.GraphicsPageSettings(1);
+                    drawingManager.GraphicsPage.Settings = new Calbelia.Pen.PageEditor.GraphicsPageSettings((int)Area.AreaType.Drawing);
                     drawingManager.DrawingContext.Bounds = Calbelia.Pen.PageEditor.DrawingContext.BoundsType.AreasBounds;
                     drawingManager.CalculateBounds();
                 }

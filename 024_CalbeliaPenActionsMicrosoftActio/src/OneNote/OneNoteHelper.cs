@@ -64,7 +64,7 @@ namespace Calbelia.Pen.Actions.MicrosoftActions.OneNote
 				if(page.DrawingArea.Layers.Count > 0)
 				{
 					dm.BackgroundBrush = new SolidBrush(Color.Transparent);
-					dm.GraphicsPage.Settings = new GraphicsPageSettings(1);
+					dm.GraphicsPage.Settings = new GraphicsPageSettings((int)Area.AreaType.Drawing);
 					dm.DrawingContext.Bounds = DrawingContext.BoundsType.AreasBounds;
 					dm.CalculateBounds();
 				}

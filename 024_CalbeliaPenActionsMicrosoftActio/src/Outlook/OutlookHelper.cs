@@ -413,7 +413,7 @@ namespace Calbelia.Pen.Actions.MicrosoftActions.Outlook
 			// use default bounds without a background image.
 			if (page.DrawingArea.Layers.Count > 0)
 			{
-				drawingManager.GraphicsPage.Settings = new GraphicsPageSettings(1);
+				drawingManager.GraphicsPage.Settings = new GraphicsPageSettings((int)Area.AreaType.Drawing);
 				drawingManager.DrawingContext.Bounds = DrawingContext.BoundsType.AreasBounds;
                 drawingManager.CalculateBounds();
 			}

@@ -140,7 +140,7 @@ namespace Calbelia.Pen.Actions.MicrosoftActions.Word
                         // the full pen area so it still gives a picture of normal size.
                         if (page.DrawingArea.Layers.Count > 0)
                         {
-                            dmgr.GraphicsPage.Settings = new GraphicsPageSettings(1);
+                            dmgr.GraphicsPage.Settings = new GraphicsPageSettings((int)Area.AreaType.Drawing);
                             dmgr.DrawingContext.Bounds = DrawingContext.BoundsType.AreasBounds;
                             dmgr.CalculateBounds();
                         }
