@@ -24,7 +24,7 @@ namespace Calbelia.Pen.Actions.ImageActions
 	public class ImageAction : IPenActions, IPenActionsModel, IPenActionsView, IPenActionsController
 	{
 		#region Declarations
-		protected static LogTrace t = new LogTrace(System.Diagnostics.TraceLevel.Error);
+		protected static LogTrace trace = new LogTrace(System.Diagnostics.TraceLevel.Error);
 		// actions enabled for the PlugIn
 		private readonly IO_ACTIONTYPE[] m_supportedActions = { IO_ACTIONTYPE.IO_EXPORT_AS_IMAGE };
 
@@ -160,7 +160,7 @@ namespace Calbelia.Pen.Actions.ImageActions
                 }
                 catch (Exception e)
                 {
-                    t.Error("Parameters error, not possible to determine if save as image use silent mode. Cause: {0}", e.Message);
+                    trace.Error("Parameters error, not possible to determine if save as image use silent mode. Cause: {0}", e.Message);
                 }
             }
            
