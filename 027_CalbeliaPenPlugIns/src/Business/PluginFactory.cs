@@ -94,7 +94,7 @@ namespace Calbelia.Pen.PlugIns.Business
 		/// </summary>
 		protected PluginFactory(SerializationInfo info, StreamingContext context)
 		{
-			Serialize(info, context);
+			Deserialize(info, context);
 		}
 		~PluginFactory()
 		{
@@ -330,11 +330,11 @@ namespace Calbelia.Pen.PlugIns.Business
 
 		#region Serialization implementation
 		/// <summary>
-		/// Serialize the plugins [Sync Engine]
+		/// Deserialize the plugins [Sync Engine]
 		/// </summary>
 		/// <param name="info">SerializationInfo object that we will use to get the Factory hashtable</param>
 		/// <param name="context">StreamingContext specifying the source of the serializaton stream</param>
-		public void Serialize(SerializationInfo info, StreamingContext context) 
+		public void Deserialize(SerializationInfo info, StreamingContext context) 
 		{
 			// Replaces the action table with the one held in the serialization stream under the
 			// same key that GetObjectData writes.
