@@ -917,21 +917,15 @@ namespace Calbelia.Pen.PlugIns.Business
 
 		public void ActionEmail(object sender)
 		{
-			string appText = string.Empty;
-			appText = Parse(Configuration.ForEmailUse);
-			RunAction(appText, sender, null);
+			RunAction(Parse(Configuration.ForEmailUse), sender, null);
 		}
 		public void ActionTodo(object sender)
 		{
-			string appText = string.Empty;
-			appText = Parse(Configuration.ForToDoUse);
-			RunAction(appText, sender, null);
+			RunAction(Parse(Configuration.ForToDoUse), sender, null);
 		}
 		public void ActionCalendar(object sender)
 		{
-			string appText = string.Empty;
-			appText        = Parse(Configuration.ForCalendarEntriesUse);
-			RunAction(appText, sender, null);
+			RunAction(Parse(Configuration.ForCalendarEntriesUse), sender, null);
 		}
 		public void ActionOther(string action, object sender)
 		{
