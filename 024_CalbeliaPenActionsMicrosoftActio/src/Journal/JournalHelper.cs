@@ -73,7 +73,7 @@ namespace Calbelia.Pen.Actions.MicrosoftActions.Journal
 		public static bool IsJournalInstalled()
 		{
 			IConfiguration config = new RegistryManager();
-			JournalApp = (string) config.GetString(JournalRegistry,"");
+			JournalApp = config.GetString(JournalRegistry,"");
 			if(JournalApp.Length == 0)
 				return false;
 			else

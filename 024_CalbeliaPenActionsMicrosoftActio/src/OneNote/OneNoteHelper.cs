@@ -120,7 +120,7 @@ namespace Calbelia.Pen.Actions.MicrosoftActions.OneNote
 		public static bool IsOneNoteInstalled()
 		{
 			IConfiguration config = new RegistryManager();
-			OneNoteApplication = (string) config.GetString(OneNoteRegistry,"");
+			OneNoteApplication = config.GetString(OneNoteRegistry,"");
 			if(OneNoteApplication.Length == 0)
 				return false;
 			else
