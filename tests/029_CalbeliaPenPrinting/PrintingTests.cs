@@ -97,5 +97,62 @@ namespace Calbelia.Tests
             File.Delete(pdf);
             Assert.Single(Regex.Matches(content, @"/Type\s*/Page[^s]"));
         }
+
+        [Fact]
+        public void ADocumentSetAgainWithNewPagesPrintsItsNewPages()
+        {
+            string pdfDir = null;
+            foreach (string line in File.ReadAllLines("/etc/passwd"))
+            {
+                string[] fields = line.Split(':');
+                pdfDir = fields[0] == Environment.UserName ? Path.Combine(fields[5], "PDF") : pdfDir;
+            }
+            Directory.CreateDirectory(pdfDir);
+            ArrayList before = new ArrayList(Directory.GetFiles(pdfDir, "*.pdf"));
+            IPrint print = new PrintComponent();
+            Document first = MakeDocument(1);
+            print.Documents = new Document[] { first };
+            print.CurrentPageIndex = 0;
+
+            // The document is loaded again after two pages were added to its file, then printed.
+            Document reloaded = MakeDocument(3);
+            reloaded.Name = first.Name;
+            print.Documents = new Document[] { reloaded };
+            print.CurrentPageIndex = 0;
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
+            timer.Interval = 200;
+            timer.Tick += delegate
+            {
+                foreach (Form form in Application.OpenForms)
+                {
+                    if (form is Calbelia.Pen.Printing.Presentation.DefaultPrintDialog && form.Visible)
+                    {
+                        timer.Stop();
+                        ((Button) form.AcceptButton).PerformClick();
+                        break;
+                    }
+                }
+            };
+            timer.Start();
+            print.Print();
+
+            string pdf = null;
+            for (DateTime end = DateTime.Now.AddMinutes(1); DateTime.Now < end && pdf == null; )
+            {
+                Thread.Sleep(1);
+                Application.DoEvents();
+                foreach (string file in Directory.GetFiles(pdfDir, "*.pdf"))
+                {
+                    if (!before.Contains(file) && File.ReadAllText(file).Contains("%%EOF"))
+                    {
+                        pdf = file;
+                    }
+                }
+            }
+            Assert.NotNull(pdf);
+            string content = File.ReadAllText(pdf);
+            File.Delete(pdf);
+            Assert.Equal(3, Regex.Matches(content, @"/Type\s*/Page[^s]").Count);
+        }
     }
 }
