@@ -94,6 +94,19 @@ namespace Calbelia.Tests
         }
 
         [Fact]
+        public void ASearchStartedAgainFindsEachDocumentOnce()
+        {
+            Save("Minutes.pen", "Budget meeting", DateTime.Now, "hello", 0.9f);
+            SearchController search = new SearchController(m_dir);
+            search.Configuration.Add(new ContainingTextCriterion("budget"));
+
+            search.Execution.Start();
+            search.Execution.Start();
+
+            Assert.Single(search.Results);
+        }
+
+        [Fact]
         public void ADateRangeOfTwoWeeksExcludesAnOlderDocument()
         {
             DateTime now = DateTime.Now;
