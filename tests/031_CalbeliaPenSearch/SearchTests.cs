@@ -107,6 +107,25 @@ namespace Calbelia.Tests
         }
 
         [Fact]
+        public void AKeywordChosenInTheListFindsOnlyDocumentsWithThatWholeKeyword()
+        {
+            DateTime now = DateTime.Now;
+            Save("Gallery.pen", "Gallery", now);
+            Save("Evening.pen", "Evening", now);
+            DocumentSerializer serializer = DocumentSerializerFactory.Create();
+            foreach (string[] keyword in new string[][] { new string[] { "Gallery.pen", "Art" }, new string[] { "Evening.pen", "Party" } })
+            {
+                Document doc = serializer.Load(Path.Combine(m_dir, keyword[0]));
+                doc.EditableDocumentInformation.Keywords.Add(keyword[1]);
+                serializer.Save(Path.Combine(m_dir, keyword[0]), doc);
+            }
+
+            Hashtable found = Search(new ContainingKeywordCriterion("Art"));
+
+            Assert.Equal(new object[] { "Gallery.pen" }, new ArrayList(found.Keys).ToArray());
+        }
+
+        [Fact]
         public void ADateRangeOfTwoWeeksExcludesAnOlderDocument()
         {
             DateTime now = DateTime.Now;
