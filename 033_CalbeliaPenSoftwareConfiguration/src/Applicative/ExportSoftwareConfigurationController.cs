@@ -84,18 +84,18 @@ namespace Calbelia.Pen.SoftwareConfiguration.Applicative
 		#endregion
 
 		#region Implementation of IConfigurationSoftwareModuleController interface
-		private EventHandler h;		
+		private EventHandler m_settingsChanged;		
 		public event EventHandler SettingsChanged
 		{
 			add
 			{
 				// Handlers are combined by hand into the private field so that OnSettingsChanged
 				// can invoke them directly.
-				h = (EventHandler)Delegate.Combine(h, value);
+				m_settingsChanged = (EventHandler)Delegate.Combine(m_settingsChanged, value);
 			}
 			remove
 			{
-				h = (EventHandler)Delegate.Remove(h, value);
+				m_settingsChanged = (EventHandler)Delegate.Remove(m_settingsChanged, value);
 			}
 		}
 
@@ -104,7 +104,7 @@ namespace Calbelia.Pen.SoftwareConfiguration.Applicative
 			m_mustBeSaved = true;
 			// Throws if no handler was subscribed to SettingsChanged, since the field is then
 			// null.
-			h(sender,e);
+			m_settingsChanged(sender,e);
 		}
 		
 		#endregion
