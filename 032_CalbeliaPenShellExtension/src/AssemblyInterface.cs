@@ -29,7 +29,7 @@ namespace Calbelia.Pen.ShellExtension
    
 		[PreserveSig]
 		unsafe int GetItemData(
-			__MIDL___MIDL_itf_shobjidl_0197_0002* pscid/*__in*/,
+			SHCOLUMNID* pscid/*__in*/,
 			SHCOLUMNDATA*  pscd/*__in*/,
 			tagVARIANT* pvarData /*__out*/
 			);

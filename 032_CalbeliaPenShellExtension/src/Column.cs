@@ -73,7 +73,7 @@ namespace Calbelia.Pen.ShellExtension
 			return hr;
 		}
 
-		public virtual unsafe int GetItemData(__MIDL___MIDL_itf_shobjidl_0197_0002* pscid, SHCOLUMNDATA* pscd, tagVARIANT* pvarData)
+		public virtual unsafe int GetItemData(SHCOLUMNID* pscid, SHCOLUMNDATA* pscd, tagVARIANT* pvarData)
 		{
 			int hr;
 			try

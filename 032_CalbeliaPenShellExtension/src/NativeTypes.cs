@@ -29,7 +29,7 @@ namespace Calbelia.Pen.ShellExtension
 	public struct tagVARIANT { public ushort vt; public ushort wReserved1, wReserved2, wReserved3; public IntPtr data1; public IntPtr data2; }
 
 	/// <summary>SHCOLUMNID.</summary>
-	public struct __MIDL___MIDL_itf_shobjidl_0197_0002 { public Guid fmtid; public uint pid; }
+	public struct SHCOLUMNID { public Guid fmtid; public uint pid; }
 
 	/// <summary>SHCOLUMNINIT.</summary>
 	public unsafe struct SHCOLUMNINIT { public uint dwFlags; public uint dwReserved; public fixed char wszFolder[260]; }
@@ -38,7 +38,7 @@ namespace Calbelia.Pen.ShellExtension
 	[StructLayout(LayoutKind.Sequential, Pack = 1)]
 	public unsafe struct SHCOLUMNINFO
 	{
-		public __MIDL___MIDL_itf_shobjidl_0197_0002 scid;
+		public SHCOLUMNID scid;
 		public ushort vt;
 		public uint fmt;
 		public uint cChars;
