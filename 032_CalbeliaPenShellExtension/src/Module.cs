@@ -137,7 +137,7 @@ namespace Calbelia.Pen.ShellExtension
             return (RegistryKey)handle.Target;
         }
 
-        public static void FreeHandle(a* slot)
+        public static void FreeHandle(HandleSlot* slot)
         {
             // The same zero rule applies here, so a second FreeHandle on one slot throws.
             GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(int*)slot));

@@ -119,5 +119,5 @@ namespace Calbelia.Pen.ShellExtension
 	public struct PRegistryKey { public int handle; }
 
 	/// <summary>The same slot, as Module.FreeHandle takes it.</summary>
-	public struct a { public int handle; }
+	public struct HandleSlot { public int handle; }
 }
