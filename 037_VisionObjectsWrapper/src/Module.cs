@@ -43,7 +43,7 @@ internal class Module {
 	[DllImport("VoHRCore.dll", CallingConvention = CallingConvention.Cdecl), System.Security.SuppressUnmanagedCodeSecurityAttribute]public static extern unsafe byte voAddStroke(void* p0, void* p1, uint p2, void* p3, ushort p4, void* p5, ushort p6, ushort p7);
 	[DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl), System.Security.SuppressUnmanagedCodeSecurityAttribute]public static extern unsafe uint strlen(sbyte* p0);
 	[DllImport("msvcrt.dll", EntryPoint = "free", CallingConvention = CallingConvention.Cdecl), System.Security.SuppressUnmanagedCodeSecurityAttribute]public static extern unsafe void delete(void* p0);
-	[DllImport("msvcrt.dll", EntryPoint = "malloc", CallingConvention = CallingConvention.Cdecl), System.Security.SuppressUnmanagedCodeSecurityAttribute]public static extern unsafe void* ij(uint p0);
+	[DllImport("msvcrt.dll", EntryPoint = "malloc", CallingConvention = CallingConvention.Cdecl), System.Security.SuppressUnmanagedCodeSecurityAttribute]public static extern unsafe void* malloc(uint p0);
 	[DllImport("VoHRCore.dll", CallingConvention = CallingConvention.Cdecl), System.Security.SuppressUnmanagedCodeSecurityAttribute]public static extern unsafe byte voClearInk(void* p0, void* p1, byte p2, byte p3);
 	[DllImport("VoHRCore.dll", CallingConvention = CallingConvention.Cdecl), System.Security.SuppressUnmanagedCodeSecurityAttribute]public static extern unsafe int voGetResultEx(void* p0, void* p1, void* p2, uint p3, void* p4);
 	/// <summary>
@@ -92,7 +92,7 @@ internal class Module {
 	/// <summary>
 	/// Returns a fixed value of 3 and reads no state.
 	/// </summary>
-	public static uint ih() {
+	public static uint GetInitialValue() {
 		return 3;
 	}
 
