@@ -353,21 +353,21 @@ namespace Calbelia.Pen.HandwritingRecognition.VisionObjectsWrapper
 
 		private ushort ToClassId(ushort c)
 		{
-			int num = 0;
+			int index = 0;
 			ushort result = 0;
 			// The table ends with the all-zero entry. That entry stops the loop, so a character
 			// with no entry, and the character 0 itself, both give 0.
-			while (VoRecognizer.LABEL_CLASS_ID_EQUIVALENCES[num].Char != 0)
+			while (VoRecognizer.LABEL_CLASS_ID_EQUIVALENCES[index].Char != 0)
 			{
 				// This is a linear scan where the first match wins. Character 92 appears twice
 				// (8712 and 8193), and so does 126 (8203 and 24595). This lookup only ever returns
 				// the earlier entry, so moving entries around changes the result.
-				if (c == VoRecognizer.LABEL_CLASS_ID_EQUIVALENCES[num].Char)
+				if (c == VoRecognizer.LABEL_CLASS_ID_EQUIVALENCES[index].Char)
 				{
-					result = VoRecognizer.LABEL_CLASS_ID_EQUIVALENCES[num].ClassId;
+					result = VoRecognizer.LABEL_CLASS_ID_EQUIVALENCES[index].ClassId;
 					break;
 				}
-				num++;
+				index++;
 			}
 			return result;
 		}
