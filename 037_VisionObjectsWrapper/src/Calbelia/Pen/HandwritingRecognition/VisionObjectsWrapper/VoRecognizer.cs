@@ -345,7 +345,7 @@ namespace Calbelia.Pen.HandwritingRecognition.VisionObjectsWrapper
 					// text of every label entry together. When length is zero or negative nothing
 					// is written, not even a terminator, so the buffer keeps whatever it held
 					// before.
-					@string = (sbyte*)((int)Module.strlen(@string) + @string);
+					@string = (int)Module.strlen(@string) + @string;
 				}
 				while (++i < length);
 			}
