@@ -686,18 +686,18 @@ namespace Calbelia.Pen.SoftwareConfiguration.Presentation
                 // This is a linear search by ARGB value. The first match wins, so a value equal to
                 // a preset selects that preset and never creates a custom entry.
                 int i = 0;
-                bool m = false;
+                bool found = false;
                 foreach (CustomColor cC in m_lineColorComboBox.Items)
                 {
                     if (cC.ColorARGB == value)
                     {
-                        m = true;
+                        found = true;
                         break;
                     }
                     i++;
                 }
 
-                if (!m)
+                if (!found)
                 {
                     // There is at most one custom line colour. If the slot after the sixteen
                     // presets still holds the "more colours" entry, the custom colour is inserted
