@@ -703,9 +703,9 @@ namespace Calbelia.Pen.SoftwareConfiguration.Presentation
                     // presets still holds the "more colours" entry, the custom colour is inserted
                     // before it and the list grows from 17 to 18 items. Otherwise the existing
                     // custom entry is overwritten.
-                    if (((CustomColor)m_colors[16]).Name.CompareTo(Utilities.Resources.StringMoreColor) == 0)
+                    if (((CustomColor)m_colors[Colors.NbAnotoColor]).Name.CompareTo(Utilities.Resources.StringMoreColor) == 0)
                     {
-                        m_colors.Insert(16, new CustomColor(value, "Custom"));
+                        m_colors.Insert(Colors.NbAnotoColor, new CustomColor(value, "Custom"));
                     }
                     else
                     {
