@@ -302,10 +302,10 @@ namespace Calbelia.Pen.Rules
                             di.Create();
 
                         // builds the filename
-                        string s = Path.Combine(((string)this.Parameters[0]), Path.GetFileName(aDoc.Name));
+                        string fileName = Path.Combine(((string)this.Parameters[0]), Path.GetFileName(aDoc.Name));
 
                         DocumentSerializer serializer = DocumentSerializerFactory.Create();
-                        serializer.Save(s, aDoc);
+                        serializer.Save(fileName, aDoc);
                     }
                     catch (Exception e)
                     {
@@ -329,12 +329,12 @@ namespace Calbelia.Pen.Rules
         /// </summary>
         public override bool Equals(object rule)
         {
-            bool b = false;
+            bool equal = false;
             if (rule.GetType() != typeof(Rule))
-                b = false;
+                equal = false;
             else if( (((Rule)rule).Activity == m_activity) && (((Rule)rule).Action == m_action))
-                b = true;
-            return b;
+                equal = true;
+            return equal;
         }
 
         public override int GetHashCode()

@@ -118,8 +118,8 @@ namespace Calbelia.Pen.Rules
             TextWriter tw = null;
             try
             {
-                string s = Path.GetDirectoryName(m_rulesFileName);
-                DirectoryInfo di = new DirectoryInfo(s);
+                string directoryName = Path.GetDirectoryName(m_rulesFileName);
+                DirectoryInfo di = new DirectoryInfo(directoryName);
                 if (!di.Exists)
                     di.Create();
 
