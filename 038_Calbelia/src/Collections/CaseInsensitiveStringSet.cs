@@ -37,19 +37,28 @@ namespace Calbelia.Collections
 		// Equals (Object override)
 		//
 		/// <summary>
-		/// This method should never be used with CaseInsensitiveStringSets that 
-		/// contain formatting elements (, spaces, etc...). A better implementation
-		/// should be used in that case
+		/// Compares the elements, in their spelling, with those of another CaseInsensitiveStringSet
 		/// </summary>
 		/// <param name="otherSet"></param>
 		/// <returns></returns>
 		//-------------------------------------------------------------------------
 		public override bool Equals(object otherSet)
 		{
-			// Equality goes through the hash of the joined text, so two sets count as equal
-			// whenever their rendered strings hash alike. The cast throws when the argument is of
-			// another type.
-			return this.GetHashCode() == ((CaseInsensitiveStringSet) otherSet).GetHashCode();
+			// Equal when both sets hold the same elements in the same spelling; an argument that
+			// is not a CaseInsensitiveStringSet is never equal.
+			CaseInsensitiveStringSet other = otherSet as CaseInsensitiveStringSet;
+			if ( object.ReferenceEquals(other, null) || other.Count != this.Count )
+			{
+				return false;
+			}
+			foreach (string element in this)
+			{
+				if ( (string) other.m_elements[element.ToLower()] != element )
+				{
+					return false;
+				}
+			}
+			return true;
 		}
 		
 		//-------------------------------------------------------------------------
