@@ -17,5 +17,18 @@ namespace Calbelia.Tests
                 Assert.Same(DialogBoxResult.YesToAll, result);
             }
         }
+
+        [Fact]
+        public void ClosingTheDialogWithoutAButtonGivesCancel()
+        {
+            using (DialogBox box = new DialogBox())
+            {
+                box.Shown += delegate { box.Close(); };
+
+                DialogBoxResult result = box.Show("Replace 'a.pen'?", "Organizer", DialogBoxButtons.YesYesToAllNoCancel);
+
+                Assert.Same(DialogBoxResult.Cancel, result);
+            }
+        }
     }
 }
