@@ -7,7 +7,7 @@ using Calbelia.Pen.Utilities.UI.ArtWork.Utilities;
 
 namespace Calbelia.Pen.Utilities.UI.ArtWork
 {
-	[DesignerAttribute(typeof(MyControlDesigner))]
+	[DesignerAttribute(typeof(FramedControlDesigner))]
 	public partial class FramedControl : System.Windows.Forms.UserControl
 	{
 		#region "private fields"

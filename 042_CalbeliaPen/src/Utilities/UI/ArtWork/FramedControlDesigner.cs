@@ -15,7 +15,7 @@ namespace Calbelia.Pen.Utilities.UI.ArtWork
     /// Designer for a container control: lets it host child controls at design time, sizes and
     /// moves freely, and refuses to sit inside a Panel.
     /// </summary>
-    internal class MyControlDesigner : ParentControlDesigner
+    internal class FramedControlDesigner : ParentControlDesigner
     {
         public override System.Windows.Forms.Design.SelectionRules SelectionRules
         {
