@@ -51,12 +51,12 @@ namespace Calbelia.Pen.Utilities.UI.ArtWork
                 // A new collection is built on every read, so the verb list always holds exactly
                 // this one entry.
                 verbs.Add(new DesignerVerb("Suggestion",
-                    new EventHandler(this.SampleVerbHandler)));
+                    new EventHandler(this.SuggestionVerbHandler)));
                 return verbs;
             }
         }
 
-        private void SampleVerbHandler(object sender, EventArgs e)
+        private void SuggestionVerbHandler(object sender, EventArgs e)
         {
             // The hint advises docking a Fill panel inside the control first.
             MessageBox.Show("First add a Panel and set its Dock property to 'Fill'");
