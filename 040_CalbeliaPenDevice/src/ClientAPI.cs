@@ -8,7 +8,7 @@ using Microsoft.Win32;
 namespace Calbelia.Pen.Device
 {
 
-	#region IEng
+	#region IEngine
 	public interface IEngine: Calbelia.Runtime.Remoting.IEventSender, Calbelia.Runtime.Remoting.IRemoteObject {
 
 		IPenManager Manager { get; }
@@ -44,7 +44,7 @@ namespace Calbelia.Pen.Device
 		void Clear();
 	}
 	#endregion
-	#region IOutbo
+	#region IOutboxItem
 	public interface IOutboxItem: Calbelia.Runtime.Remoting.IRemoteObject {
 		IOutbox Outbox { get; }
 		long Id { get; }
