@@ -323,7 +323,6 @@ namespace Calbelia.Scripting.Persistence
 		{
 			XmlNode nameAttribute = node.Attributes.GetNamedItem(XmlCommandNames.FunctionNode.NameAttribute.NAME);
 			string name = nameAttribute.InnerText;
-			XmlNode typeAttribute = node.Attributes.GetNamedItem(XmlCommandNames.FunctionNode.TypeAttribute.NAME);
 			object[] arguments;
 			ParameterTable parameters = ReadParameterNodes(node.ChildNodes, out arguments, script);
 			string key = Function.BuildKey("Boolean", name, parameters);
