@@ -200,7 +200,7 @@ namespace Calbelia.Scripting.Persistence
 		}
 		private IVerifiable ReadNotNode(XmlNode node, Script script)
 		{
-			LogicalOperator not = (LogicalOperator) new NotLogicalOperator();
+			NotLogicalOperator not = new NotLogicalOperator();
 			XmlNode child = node.FirstChild;
 				switch(child.Name)
 				{
@@ -217,7 +217,7 @@ namespace Calbelia.Scripting.Persistence
 						not.AddSubCondition(ReadBooleanVariableInsideConditionNode(child, script));
 						break;
 				}
-			return (IVerifiable) not;
+			return not;
 		}
 		private IVerifiable ReadBooleanVariableInsideConditionNode(XmlNode node, Script script)
 		{
