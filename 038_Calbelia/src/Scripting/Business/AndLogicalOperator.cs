@@ -23,9 +23,9 @@ namespace Calbelia.Scripting.Business
 		{
 			// The clone deep-copies the children through CopyTo, so changing the clone's tree does
 			// not affect this one.
-			LogicalOperator condAndVariable = new AndLogicalOperator();
-			CopyTo(condAndVariable);
-			return condAndVariable;
+			LogicalOperator clone = new AndLogicalOperator();
+			CopyTo(clone);
+			return clone;
 		}
 		#endregion
 

@@ -21,9 +21,9 @@ namespace Calbelia.Scripting.Business
 		/// <returns>A clone of the current object.</returns>
 		object ICloneable.Clone()
 		{
-			LogicalOperator condAndVariable = new NotLogicalOperator();
-			CopyTo(condAndVariable);
-			return condAndVariable;
+			LogicalOperator clone = new NotLogicalOperator();
+			CopyTo(clone);
+			return clone;
 		}
 		#endregion
 

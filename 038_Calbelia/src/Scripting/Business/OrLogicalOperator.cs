@@ -21,9 +21,9 @@ namespace Calbelia.Scripting.Business
 		/// <returns>A clone of the current object.</returns>
 		object ICloneable.Clone()
 		{
-			LogicalOperator condAndVariable = new OrLogicalOperator();
-			CopyTo(condAndVariable);
-			return condAndVariable;
+			LogicalOperator clone = new OrLogicalOperator();
+			CopyTo(clone);
+			return clone;
 		}
 		#endregion
 
