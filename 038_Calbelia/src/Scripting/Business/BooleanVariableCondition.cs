@@ -48,8 +48,7 @@ namespace Calbelia.Scripting.Business
 		{
 			// The clone shares the same Variable instance, so both conditions see the same value
 			// changes.
-			BooleanVariableCondition condAndVariable = new BooleanVariableCondition(m_booleanVariable);
-			return condAndVariable;
+			return new BooleanVariableCondition(m_booleanVariable);
 		}
 		#endregion
 
