@@ -104,7 +104,7 @@ namespace Calbelia.Pen.PageEditor
 		
 		public override void Undo()
 		{
-			m_pageControl.DrawingManager = m_originalDrawingManager;
+			m_pageControl.DrawingManager = m_originalDrawingManager.Clone();
 			m_pageControl.UpdateSize();
 			m_pageControl.Invalidate();
 			return;
