@@ -188,6 +188,22 @@ namespace Calbelia.Tests
         }
 
         [Fact]
+        public void UndoRedoUndoOfACutPutsTheStrokeBack()
+        {
+            PageControl pageControl = NewPageControl(NewPage(new Rectangle(100, 100, 50, 50), new Rectangle(600, 600, 50, 50)), PageControl.SelectionToolEnum.Point);
+            Mouse(pageControl, "OnMouseDown", 125, 125);
+            Mouse(pageControl, "OnMouseUp", 125, 125);
+
+            Run(pageControl, PageEditorCommands.CutSelection, null);
+            Run(pageControl, PredefinedCommands.Undo, null);
+            Run(pageControl, PredefinedCommands.Redo, null);
+            Assert.Equal(1, pageControl.DrawingManager.GraphicsPage.Page.Strokes.Count);
+
+            Run(pageControl, PredefinedCommands.Undo, null);
+            Assert.Equal(2, pageControl.DrawingManager.GraphicsPage.Page.Strokes.Count);
+        }
+
+        [Fact]
         public void AnArrowKeyMovesTheSelectionByOnePixelUntilUndone()
         {
             PageControl pageControl = NewPageControl(NewPage(new Rectangle(100, 100, 50, 50)), PageControl.SelectionToolEnum.Point);
