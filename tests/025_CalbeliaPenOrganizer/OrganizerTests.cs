@@ -124,6 +124,28 @@ namespace Calbelia.Tests
         }
 
         [Fact]
+        public void GroupOrdersThePagesOfANotebookByPageNumber()
+        {
+            using (OrganizerRepository repository = new OrganizerRepository())
+            {
+                string tenth = repository.Write("tenth.pen", 1, new DateTime(2007, 3, 1));
+                string ninth = repository.Write("ninth.pen", 1, new DateTime(2007, 3, 2));
+                foreach (string path in new string[] { tenth, ninth })
+                {
+                    Document document = DocumentSerializerFactory.Create().Load(path, Document.ModelType.All);
+                    document.Pages[0].Address = path == tenth ? "21.0.0.10" : "21.0.0.9";
+                    DocumentSerializerFactory.Create().Save(path, document);
+                }
+
+                Assert.Equal(0, RunLauncher("/group", tenth, ninth));
+
+                Document grouped = DocumentSerializerFactory.Create().Load(ninth, Document.ModelType.All);
+                Assert.Equal(new string[] { "21.0.0.9", "21.0.0.10" }, new string[] { grouped.Pages[0].Address, grouped.Pages[1].Address });
+                Assert.False(File.Exists(tenth));
+            }
+        }
+
+        [Fact]
         public void UngroupOfAOnePageDocumentFailsAndKeepsIt()
         {
             using (OrganizerRepository repository = new OrganizerRepository())
