@@ -78,11 +78,11 @@ namespace Calbelia.Pen.PageEditor
 
 		public override Object Clone()
 		{
-			CommandModifyComment CommandModifyComment = new CommandModifyComment( CommandName, m_pageControl );
-			CommandModifyComment.m_originalDrawingManager = m_originalDrawingManager.Clone();
-			CommandModifyComment.m_comment = m_comment.Clone();
-			this.CopyTo( CommandModifyComment );
-			return CommandModifyComment;
+			CommandModifyComment command = new CommandModifyComment( CommandName, m_pageControl );
+			command.m_originalDrawingManager = m_originalDrawingManager.Clone();
+			command.m_comment = m_comment.Clone();
+			this.CopyTo( command );
+			return command;
 		}
 
 		private PageControl m_pageControl;
