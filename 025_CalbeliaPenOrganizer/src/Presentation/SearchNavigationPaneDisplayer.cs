@@ -29,7 +29,7 @@ namespace Calbelia.Pen.Organizer.Presentation
             FileInfo l_fileInfo = new FileInfo(document.Name);
             // The tag also keeps the search score along with the file date, so both stay available
             // with the row.
-            l_item.Tag = new DocumentTag(document, ((FileSystemInfo)l_fileInfo).LastWriteTime, document.SearchScore);
+            l_item.Tag = new DocumentTag(document, l_fileInfo.LastWriteTime, document.SearchScore);
             l_item.ImageIndex = 0;
 
             l_item.SubItems.Add(Calbelia.Pen.HandwrittenData.Utilities.Resources.GetString(document.EditableDocumentInformation.Activity));
@@ -37,7 +37,7 @@ namespace Calbelia.Pen.Organizer.Presentation
             // under en-US.
             l_item.SubItems.Add(document.SearchScore.ToString("P"));
             l_item.SubItems.Add(System.Convert.ToString(document.Pages.Length));
-            l_item.SubItems.Add("" + ((FileSystemInfo)l_fileInfo).LastWriteTime);
+            l_item.SubItems.Add("" + l_fileInfo.LastWriteTime);
             // Results can come from several folders, so the containing directory gets its own
             // column.
             l_item.SubItems.Add(Path.GetDirectoryName(document.Name));

@@ -27,13 +27,13 @@ namespace Calbelia.Pen.Organizer.Presentation
             ListViewItem l_item = new ListViewItem(l_documentName);
             FileInfo l_fileInfo = new FileInfo(document.Name);
             // Row tag pairs the document with its file's last write time, read once here.
-            l_item.Tag = new DocumentTag(document, ((FileSystemInfo)l_fileInfo).LastWriteTime);
+            l_item.Tag = new DocumentTag(document, l_fileInfo.LastWriteTime);
             l_item.ImageIndex = 0;
 
             l_item.SubItems.Add(Calbelia.Pen.HandwrittenData.Utilities.Resources.GetString(document.EditableDocumentInformation.Activity));
             l_item.SubItems.Add(System.Convert.ToString(document.Pages.Length));
             // The date column shows the timestamp as text formatted in the current culture.
-            l_item.SubItems.Add("" + ((FileSystemInfo)l_fileInfo).LastWriteTime);
+            l_item.SubItems.Add("" + l_fileInfo.LastWriteTime);
             l_item.SubItems.Add(document.EditableDocumentInformation.Subject);
             l_item.SubItems.Add(document.EditableDocumentInformation.To);
       
