@@ -56,7 +56,7 @@ namespace Calbelia.Pen.Organizer.Presentation
         {
             get
             {
-                return string.Format(FolderViewBDO.SearchFolderName + String.Format(" ({0})", m_documentContainer == null ? 0 : m_documentContainer.Documents.Length));
+                return FolderViewBDO.SearchFolderName + String.Format(" ({0})", m_documentContainer == null ? 0 : m_documentContainer.Documents.Length);
             }
         }
 

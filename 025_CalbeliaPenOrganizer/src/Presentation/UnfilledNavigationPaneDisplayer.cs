@@ -49,7 +49,7 @@ namespace Calbelia.Pen.Organizer.Presentation
 			get
 			{
                 string l_name = m_documentContainer == null ? string.Empty : Path.GetFileName(m_documentContainer.Name);
-                return string.Format(l_name + String.Format(" ({0})", m_documentContainer == null ? 0 : m_documentContainer.Documents.Length));
+                return l_name + String.Format(" ({0})", m_documentContainer == null ? 0 : m_documentContainer.Documents.Length);
 			}
 		}
         
