@@ -106,15 +106,15 @@ namespace Calbelia.Pen.PageEditor
 			if (this.m_backgroundImage == null)
 			{
 				// Without a background image the drawing is framed on the area bounds, and the
-				// graphics page settings include only area type 1.
+				// graphics page settings include only drawing areas.
 				this.m_drawingContext.Bounds = DrawingContext.BoundsType.AreasBounds;
-				graphicsPageSetting = new GraphicsPageSettings(1);
+				graphicsPageSetting = new GraphicsPageSettings((int)Area.AreaType.Drawing);
 			}
 			else
 			{
 				// With a background image every area type bit is included, so all areas are kept
 				// in the graphics page.
-				graphicsPageSetting = new GraphicsPageSettings(65535);
+				graphicsPageSetting = new GraphicsPageSettings((int)Area.AreaType.AllAreas);
 			}
 
 			// Create the graphics page
@@ -610,26 +610,26 @@ namespace Calbelia.Pen.PageEditor
 			
 			switch(strokesFilter)
 			{
-				// Deleting one group means extracting the complementary group; 65535 keeps every
+				// Deleting one group means extracting the complementary group; AllAreas keeps every
 				// area type.
 				case Extractor.StrokesFilterType.NotSelectedStrokes:
-					this.m_graphicsPage = extractor.ExtractGraphicsPage(65535, Extractor.StrokesFilterType.SelectedStrokes);
+					this.m_graphicsPage = extractor.ExtractGraphicsPage((int)Area.AreaType.AllAreas, Extractor.StrokesFilterType.SelectedStrokes);
 					break;
 
 				case Extractor.StrokesFilterType.SelectedStrokes:
-					this.m_graphicsPage = extractor.ExtractGraphicsPage(65535, Extractor.StrokesFilterType.NotSelectedStrokes);
+					this.m_graphicsPage = extractor.ExtractGraphicsPage((int)Area.AreaType.AllAreas, Extractor.StrokesFilterType.NotSelectedStrokes);
 					break;
 
 				case Extractor.StrokesFilterType.StrokesFromLastSynchro:
-					this.m_graphicsPage = extractor.ExtractGraphicsPage(65535, Extractor.StrokesFilterType.StrokesNotFromLastSynchro);
+					this.m_graphicsPage = extractor.ExtractGraphicsPage((int)Area.AreaType.AllAreas, Extractor.StrokesFilterType.StrokesNotFromLastSynchro);
 					break;
 
 				case Extractor.StrokesFilterType.StrokesNotFromLastSynchro:
-					this.m_graphicsPage = extractor.ExtractGraphicsPage(65535, Extractor.StrokesFilterType.StrokesFromLastSynchro);
+					this.m_graphicsPage = extractor.ExtractGraphicsPage((int)Area.AreaType.AllAreas, Extractor.StrokesFilterType.StrokesFromLastSynchro);
 					break;
 
 				case Extractor.StrokesFilterType.AllStrokes:
-					this.m_graphicsPage = extractor.ExtractGraphicsPage(65535, Extractor.StrokesFilterType.NoStroke);
+					this.m_graphicsPage = extractor.ExtractGraphicsPage((int)Area.AreaType.AllAreas, Extractor.StrokesFilterType.NoStroke);
 					break;
 			}
 			

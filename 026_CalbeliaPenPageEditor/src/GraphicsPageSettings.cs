@@ -18,7 +18,7 @@ namespace Calbelia.Pen.PageEditor
         public GraphicsPageSettings()
         {
             // Includes every type whose bits lie within the low 16.
-            m_areasFilter = 0xFFFF;
+            m_areasFilter = (int)Area.AreaType.AllAreas;
         }
         public GraphicsPageSettings(int areaFilter)
         {
