@@ -1989,7 +1989,7 @@ namespace Calbelia.Pen.Organizer.Presentation
 		private void GetStrokesSelection(Calbelia.Pen.PlugIns.Business.PluginsData data)
 		{			
 			Calbelia.Pen.PageEditor.Extractor extractor = new Calbelia.Pen.PageEditor.Extractor(this.DocumentPreview.SelectedPageControl.DrawingManager);
-			data.AddPage(extractor.ExtractPage(65535, Calbelia.Pen.PageEditor.Extractor.StrokesFilterType.SelectedStrokes));
+			data.AddPage(extractor.ExtractPage((int)Calbelia.Pen.HandwrittenData.Business.Area.AreaType.AllAreas, Calbelia.Pen.PageEditor.Extractor.StrokesFilterType.SelectedStrokes));
 			data.DocumentName = this.DocumentPreview.Document.Name;
 			data.DocInfo = this.DocumentPreview.Document.EditableDocumentInformation;
 		}
