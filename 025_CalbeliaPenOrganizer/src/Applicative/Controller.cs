@@ -212,12 +212,12 @@ namespace Calbelia.Pen.Organizer.Applicative {
 		public void Print() {
 			Check.Require.IsTrue(View.ActiveDocument != null);
 
-			DocumentSerializer loadDocument = DocumentSerializerFactory.Create();
+			DocumentSerializer serializer = DocumentSerializerFactory.Create();
 			ArrayList selectedDocuments = new ArrayList();
 			// The documents to print are the selected names, loaded from disk, rather than the
 			// active document, which is only checked to exist.
 			foreach (string path in View.SelectedDocumentNames) {
-				selectedDocuments.Add(loadDocument.Load(path));
+				selectedDocuments.Add(serializer.Load(path));
 			}
 			Document[] documents = (Document[])selectedDocuments.ToArray(typeof (Document));
 
@@ -1260,8 +1260,8 @@ namespace Calbelia.Pen.Organizer.Applicative {
 		/// <param name="recipientFileName">Recipient file name.</param>
 		// -------------------------------------------------------------------------
 		public void AddPagesToFile(Page[] pages, string recipientFileName) {
-			DocumentSerializer loadDocument = DocumentSerializerFactory.Create();
-			Document recipientDocument = loadDocument.Load(recipientFileName);
+			DocumentSerializer serializer = DocumentSerializerFactory.Create();
+			Document recipientDocument = serializer.Load(recipientFileName);
 
 			foreach (Page page in pages) {
 				recipientDocument.AddPage(page);
@@ -1596,10 +1596,10 @@ namespace Calbelia.Pen.Organizer.Applicative {
 			if (result == DialogResultWrapper.Cancel)
 				return;
 			
-			DocumentSerializer loadDocument = DocumentSerializerFactory.Create();
+			DocumentSerializer serializer = DocumentSerializerFactory.Create();
 
 			// The History model is used to match documents loaded by LoadDocuments.
-			Document selectedDocument = loadDocument.Load (fileDialog.FileName, Document.ModelType.All);
+			Document selectedDocument = serializer.Load (fileDialog.FileName, Document.ModelType.All);
 
 			DocumentGroupingView.AddDocument(selectedDocument);
 		}
@@ -1747,11 +1747,11 @@ namespace Calbelia.Pen.Organizer.Applicative {
 			Document document = GroupDocuments(loadedDocuments);
 			
 			// Save and select the result
-			DocumentSerializer loadDocument = DocumentSerializerFactory.Create();
+			DocumentSerializer serializer = DocumentSerializerFactory.Create();
 
 			// A failed save is traced, and the sources are then left in place.
 			try {
-				loadDocument.Save(document.Name, document);
+				serializer.Save(document.Name, document);
 			} catch (Exception e) {
 				string errorMessage = string.Format("Failed to save document {0}, reason {1}", document.Name, e.Message);
 				TRACE.Error(errorMessage);
@@ -2457,7 +2457,7 @@ namespace Calbelia.Pen.Organizer.Applicative {
 			// updated ones, and paths whose file no longer exists are left out.
 			Repository.GetFolderView(FolderView.InboxFolderName).ClearDocuments();
 
-			DocumentSerializer loadDocument = DocumentSerializerFactory.Create();
+			DocumentSerializer serializer = DocumentSerializerFactory.Create();
 			Document document;
 
 			// add new documents
@@ -2465,7 +2465,7 @@ namespace Calbelia.Pen.Organizer.Applicative {
 				
 				if (File.Exists(documentPath)) {
 
-					document = loadDocument.Load(documentPath, Document.ModelType.ShortInfoOnly);
+					document = serializer.Load(documentPath, Document.ModelType.ShortInfoOnly);
 					document.DownloadStatus = Document.DownloadStatusType.New;
 					Repository.GetFolderView(FolderView.InboxFolderName).AddDocument(document);
 				}
@@ -2475,7 +2475,7 @@ namespace Calbelia.Pen.Organizer.Applicative {
 			foreach (string documentPath in m_updatedDocuments) {
 
 				if (File.Exists(documentPath)) {
-					document = loadDocument.Load(documentPath, Document.ModelType.ShortInfoOnly);
+					document = serializer.Load(documentPath, Document.ModelType.ShortInfoOnly);
 					document.DownloadStatus = Document.DownloadStatusType.Updated;
 					Repository.GetFolderView(FolderView.InboxFolderName).AddDocument(document);
 				}
@@ -2686,13 +2686,13 @@ namespace Calbelia.Pen.Organizer.Applicative {
 		// -------------------------------------------------------------------------
 		protected ArrayList LoadDocuments(ArrayList documentNames) {
 			ArrayList loadedDocuments = new ArrayList();
-			DocumentSerializer loadDocument = DocumentSerializerFactory.Create();
+			DocumentSerializer serializer = DocumentSerializerFactory.Create();
 			Document document;
 			// Documents load with the History model, which carries the download times that
 			// GroupingDocumentComparer needs. The list keeps the input order.
 			foreach	(string documentName in documentNames) {
 				// Each load throws when its file cannot be read, which stops the whole list.
-				document = loadDocument.Load(documentName, Document.ModelType.All);
+				document = serializer.Load(documentName, Document.ModelType.All);
 				loadedDocuments.Add(document);
 			}
 			return loadedDocuments;
@@ -2836,8 +2836,8 @@ namespace Calbelia.Pen.Organizer.Applicative {
 			// before. That document is reloaded from disk with the Render model. With nothing
 			// active before, the preview is cleared.
 			if (lastSelectedDocument != string.Empty) {
-				DocumentSerializer loadDocument = DocumentSerializerFactory.Create();
-				Document newDocument = loadDocument.Load(lastSelectedDocument, Document.ModelType.All);
+				DocumentSerializer serializer = DocumentSerializerFactory.Create();
+				Document newDocument = serializer.Load(lastSelectedDocument, Document.ModelType.All);
 				SelectDocument(newDocument);
 			} else {
 				UnselectDocument();
@@ -2853,10 +2853,10 @@ namespace Calbelia.Pen.Organizer.Applicative {
 		/// <param name="documents"></param>
 		// -------------------------------------------------------------------------
 		protected void SaveUngroupedDocuments(Document[] documents) {
-			DocumentSerializer loadDocument = DocumentSerializerFactory.Create();
+			DocumentSerializer serializer = DocumentSerializerFactory.Create();
 
 			foreach (Document document in documents) {
-				loadDocument.Save(document.Name, document);
+				serializer.Save(document.Name, document);
 			}
 		}
 
