@@ -927,7 +927,7 @@ namespace Calbelia.Pen.Organizer.Applicative {
 		/// </summary>
 		// -------------------------------------------------------------------------
 		public void EmptyTrash() {
-			DialogBoxResult result = View.ShowSimpleQuestionMessage(string.Format(Manager.GetString("EmptyTrashMessage")), Manager.GetString("EmptyTrashWindowTitle"));
+			DialogBoxResult result = View.ShowSimpleQuestionMessage(Manager.GetString("EmptyTrashMessage"), Manager.GetString("EmptyTrashWindowTitle"));
 			if (DialogBoxResult.Cancel == result)
 				return;
 
