@@ -52,7 +52,7 @@ namespace Calbelia.Pen.Organizer.Presentation
 			// Move its default effect.
 			m_controller.FilmStrip.DropOccured = false;
 			m_controller.FilmStrip.DragDropInitiated = true;
-			DragDropEffects dragdropeffects = (DragDropEffects)(DragDropEffects.Scroll|DragDropEffects.Copy|DragDropEffects.Move);
+			DragDropEffects dragdropeffects = DragDropEffects.Scroll|DragDropEffects.Copy|DragDropEffects.Move;
 			// When every page is dragged only Copy is offered, so a move can never empty the
 			// strip.
 			if(m_draggedPages.Pages.Length >= m_controller.FilmStrip.AllPages.Length)
