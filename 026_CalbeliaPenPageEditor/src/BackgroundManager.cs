@@ -28,7 +28,7 @@ namespace Calbelia.Pen.PageEditor
         #region Private Fields
 
         private BackgroundReferences m_backgroundRef = null;
-        private static BackgroundManager m_bm = null;
+        private static BackgroundManager m_instance = null;
         private static object m_mutex = new object();
         private static System.Collections.ArrayList g_imageFileNameList;
         private static System.Collections.ArrayList g_imageList;
@@ -57,12 +57,12 @@ namespace Calbelia.Pen.PageEditor
         {
             lock (m_mutex)
             {
-                if (m_bm == null)
+                if (m_instance == null)
                 {
-                    m_bm = new BackgroundManager();
+                    m_instance = new BackgroundManager();
                 }
             }
-            return m_bm;
+            return m_instance;
         }
 
         /// <summary>
@@ -71,26 +71,26 @@ namespace Calbelia.Pen.PageEditor
         /// </summary>
         public static System.Drawing.Image GetBackGroundImage(Calbelia.Pen.HandwrittenData.Business.Page page)
         {
-            System.Drawing.Image Image = null;
+            System.Drawing.Image image = null;
             string imageFileName = string.Empty;
             int index;
 
             // search the book matching the page address
             string address = page.Address;
-            string[] elm;
+            string[] addressFields;
             string bookAdress;
             int pageNum;
-            char[] sepr = { '.' };
+            char[] separators = { '.' };
             // The address must have exactly four dot-separated parts: three that name the book and
             // a final page number.
-            elm = address.Split(sepr);
-            if (elm.Length != 4)
+            addressFields = address.Split(separators);
+            if (addressFields.Length != 4)
             {   // unexpected address format
                 return null;
             }
-            bookAdress = elm[0] + "." + elm[1] + "." + elm[2];
+            bookAdress = addressFields[0] + "." + addressFields[1] + "." + addressFields[2];
             // A non-numeric last part throws FormatException, which is not caught here.
-            pageNum = System.Convert.ToInt32(elm[3]);
+            pageNum = System.Convert.ToInt32(addressFields[3]);
             foreach (Book book in BackgroundManager.GetBackgroundManager().m_backgroundRef.Books)
             {
                 // Match is an exact, culture-sensitive comparison; the search continues past a
@@ -127,9 +127,9 @@ namespace Calbelia.Pen.PageEditor
                     try
                     {
                         // Image.FromFile keeps the file locked while the image is alive.
-                        Image = System.Drawing.Image.FromFile(imageFileName);
+                        image = System.Drawing.Image.FromFile(imageFileName);
                         g_imageFileNameList.Add(imageFileName);
-                        g_imageList.Add(Image);
+                        g_imageList.Add(image);
                     }
                     catch
                     {
@@ -138,7 +138,7 @@ namespace Calbelia.Pen.PageEditor
                 }
             }
 
-            return Image;
+            return image;
         }
         #endregion
     }
