@@ -1,6 +1,6 @@
 // Stand-in for the native PAL layer (the C++ pen abstraction layer and MSVC runtime that were
 // linked into Calbelia.Pen.Pal.dll): it is compiled into that assembly by
-// 007_CalbeliaPenPal/Calbelia.Pen.Pal.csproj. It reports one pen on USB in pen mode, described by
+// Calbelia.Pen.Pal/Calbelia.Pen.Pal.csproj. It reports one pen on USB in pen mode, described by
 // the stand-in pen file whose path is in the environment variable CALBELIA_STANDIN_PEN (the
 // same file the LplsLib stand-in reads):
 //   id <pen id>            e.g. 000-0C8-A2B-001 (Pen.IdStringToNum form)
