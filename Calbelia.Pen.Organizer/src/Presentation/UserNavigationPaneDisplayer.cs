@@ -1,0 +1,61 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Windows.Forms;
+using Calbelia.Pen.HandwrittenData;
+using Calbelia.Pen.HandwrittenData.Business;
+using Calbelia.Pen.HandwrittenData.Utilities;
+using Calbelia.IO;
+
+namespace Calbelia.Pen.Organizer.Presentation
+{
+	/// <summary>
+	/// Shows the documents of a user folder, with the same columns as the unfiled view.
+	/// </summary>
+	public class UserNavigationPaneDisplayer : AbstractNavigationPaneDisplayer
+	{
+		public UserNavigationPaneDisplayer(ListView navigationPane) : base(navigationPane)
+		{			
+		}
+
+        /// <summary>
+        /// Subitem order must match the pane columns: activity, pages, date, subject, recipient.
+        /// </summary>
+        public override void AddDocument(Document document)
+        {
+            string l_documentName = Path.GetFileName(document.Name);
+            ListViewItem l_item = new ListViewItem(l_documentName);
+            FileInfo l_fileInfo = new FileInfo(document.Name);
+            // Row tag pairs the document with its file's last write time, read once here.
+            l_item.Tag = new DocumentTag(document, l_fileInfo.LastWriteTime);
+            l_item.ImageIndex = 0;
+
+            l_item.SubItems.Add(Calbelia.Pen.HandwrittenData.Utilities.Resources.GetString(document.EditableDocumentInformation.Activity));
+            l_item.SubItems.Add(System.Convert.ToString(document.Pages.Length));
+            // The date column shows the timestamp as text formatted in the current culture.
+            l_item.SubItems.Add("" + l_fileInfo.LastWriteTime);
+            l_item.SubItems.Add(document.EditableDocumentInformation.Subject);
+            l_item.SubItems.Add(document.EditableDocumentInformation.To);
+      
+            base.m_navigationPane.Items.Add(l_item);
+        }
+		
+		/// <summary>
+		/// The folder path is passed through PathServices first, then its last segment is shown
+		/// with the count, e.g. "&lt;folder&gt; (7)".
+		/// </summary>
+		public override string Title
+		{
+			get
+			{
+                string l_name = m_documentContainer == null ? String.Empty : Path.GetFileName(PathServices.MakeNiceDirectoryName(m_documentContainer.Name));
+                return l_name + String.Format(" ({0})", m_documentContainer == null ? 0 : m_documentContainer.Documents.Length);
+			}
+		}
+
+        public override Icon Icon
+        {
+            get { return Pen.Resources.PenFolderIcon; }
+        }
+	}
+}
