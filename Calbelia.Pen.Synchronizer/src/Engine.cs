@@ -55,7 +55,7 @@ namespace Calbelia.Pen.Synchronizer
 		}
 
 		/// <summary>
-		/// The file access engine (010), through which the downloaded documents are locked and saved.
+		/// The file access engine (Calbelia.FileSystem.AccessManager), through which the downloaded documents are locked and saved.
 		/// </summary>
 		public FileSystem.AccessManager.IEngine FileEngine
 		{

@@ -6,7 +6,7 @@ using Xunit;
 namespace Calbelia.Tests
 {
     /// <summary>
-    /// The control panel's window (039) over the device chain of tests/Calbelia.Pen.Device: it lists the docked
+    /// The control panel's window (Calbelia.Pen.ControlPanel) over the device chain of tests/Calbelia.Pen.Device: it lists the docked
     /// stand-in pen, authenticates with the remembered password and applies its pages to the pen.
     /// </summary>
     public class ControlPanelTests : IClassFixture<DeviceChainFixture>

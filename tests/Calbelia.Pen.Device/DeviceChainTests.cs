@@ -10,7 +10,7 @@ using Xunit;
 namespace Calbelia.Tests
 {
     /// <summary>
-    /// Starts the device host's Application (022) over the stand-in pen of tests/data/Calbelia.Pen.Device/pen.txt,
+    /// Starts the device host's Application (Calbelia.Pen.Lpls) over the stand-in pen of tests/data/Calbelia.Pen.Device/pen.txt,
     /// as Calbelia.Pen.LplsHost.exe does.
     /// </summary>
     public class DeviceChainFixture : IDisposable

@@ -17,7 +17,7 @@ namespace Calbelia.Tests
     /// <summary>
     /// One document preview for the whole class, as a program has one: its commands are registered
     /// once in the shared CommandManager. The file access server is registered as setup does. The documents
-    /// folder is a repository of its own (set as the Options dialog does, built by 016's Startup as the Organizer's
+    /// folder is a repository of its own (set as the Options dialog does, built by Calbelia.Pen.HandwrittenData's Startup as the Organizer's
     /// start does); the former folder is put back.
     /// </summary>
     public class DocumentPreviewFixture : IDisposable

@@ -11,7 +11,7 @@ namespace Calbelia.Tests
 {
     /// <summary>
     /// A repository of its own as the documents folder (set in the settings as the Options dialog does,
-    /// built by 016's Startup as the Organizer's first start does); the former folder is put back.
+    /// built by Calbelia.Pen.HandwrittenData's Startup as the Organizer's first start does); the former folder is put back.
     /// </summary>
     public class OrganizerRepository : IDisposable
     {

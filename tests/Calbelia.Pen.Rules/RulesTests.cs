@@ -12,7 +12,7 @@ namespace Calbelia.Tests
 {
     /// <summary>
     /// The rules and the To-field shortcuts as the synchronizer applies them to each new document
-    /// (034 PageNotification). The e-mail application is the Lotus Notes plug-in (019), whose host
+    /// (Calbelia.Pen.Synchronizer PageNotification). The e-mail application is the Lotus Notes plug-in (Calbelia.Pen.Actions.IBMActions), whose host
     /// program is absent here: it runs up to its COM call and returns.
     /// </summary>
     public class RulesTests : IDisposable

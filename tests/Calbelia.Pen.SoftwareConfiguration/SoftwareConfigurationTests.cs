@@ -26,7 +26,7 @@ namespace Calbelia.Tests
         }
 
         /// <summary>
-        /// Opens the Options dialog as 013/025 do, shows the tab and lets it load its settings.
+        /// Opens the Options dialog as Calbelia.Pen.DocumentEditor/Calbelia.Pen.Organizer do, shows the tab and lets it load its settings.
         /// </summary>
         private static ConfigurationSoftwareView OpenOptions(ConfigurationSoftwareController.TabsEnum tab)
         {
@@ -130,7 +130,7 @@ namespace Calbelia.Tests
         [Fact]
         public void TheWizardSavesTheChosenLanguageEmailApplicationAndOrganizerLaunch()
         {
-            // Two e-mail applications: Outlook (024) and Lotus Notes (019), installed as their setups
+            // Two e-mail applications: Outlook (Calbelia.Pen.Actions.MicrosoftActions) and Lotus Notes (Calbelia.Pen.Actions.IBMActions), installed as their setups
             // mark them; the first one listed becomes the default when none is stored.
             const string actionsKey = @"Software\Calbelia\ioSoftware\2.0\Actions";
             string bin = AppDomain.CurrentDomain.BaseDirectory;

@@ -15,7 +15,7 @@ using Xunit;
 namespace Calbelia.Tests
 {
     /// <summary>
-    /// The tray program's synchronizer (034) over the device host's Application (022) and the stand-in pen of
+    /// The tray program's synchronizer (Calbelia.Pen.Synchronizer) over the device host's Application (Calbelia.Pen.Lpls) and the stand-in pen of
     /// tests/data/Calbelia.Pen.Synchronizer/pen.txt.
     /// </summary>
     public class SynchronizerFixture : IDisposable

@@ -15,7 +15,7 @@ using Xunit;
 namespace Calbelia.Tests
 {
     /// <summary>
-    /// The tray program, started as its Main does, with the device host (022) in this process and the stand-in pen of
+    /// The tray program, started as its Main does, with the device host (Calbelia.Pen.Lpls) in this process and the stand-in pen of
     /// tests/data/Calbelia.Pen.Synchronizer/pen.txt docked: the user presses Start in the download dialog, then writes
     /// a stroke more on the pen and uses the tray's Synchronize.
     /// </summary>

@@ -10,7 +10,7 @@ using Xunit;
 namespace Calbelia.Tests
 {
     /// <summary>
-    /// 038's remoting rendezvous across two processes, which stands on the named events of the
+    /// Calbelia's remoting rendezvous across two processes, which stands on the named events of the
     /// Win32 stand-in (stubs/win32): a server program publishes an object, this process waits
     /// for it through Client.CreateObject and calls it.
     /// </summary>

@@ -1,5 +1,5 @@
 // Stands in for Calbelia.Interop.Cdo, the interop assembly of the CDO 1.21 COM library (MAPI.Session),
-// with the members that 024's CdoHelper calls. CDO's COM server is not here: creating a session fails
+// with the members that Calbelia.Pen.Actions.MicrosoftActions's CdoHelper calls. CDO's COM server is not here: creating a session fails
 // as COM activation of an unregistered class does.
 using System;
 using System.Runtime.InteropServices;

@@ -1,4 +1,4 @@
-// Stands in for Microsoft.Ink.InkCollector of the Tablet PC SDK (Microsoft.Ink.dll). 024's JournalHelper
+// Stands in for Microsoft.Ink.InkCollector of the Tablet PC SDK (Microsoft.Ink.dll). Calbelia.Pen.Actions.MicrosoftActions's JournalHelper
 // creates one and collects nothing with it; there is no tablet input here.
 namespace Microsoft.Ink
 {

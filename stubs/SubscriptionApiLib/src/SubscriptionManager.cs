@@ -1,6 +1,6 @@
 // Stands in for the COM interop library SubscriptionApiLib of the pen platform (the subscription
 // manager that routes a pen service to the ProgID of the program handling it). Written from its
-// only caller, 016 Business/Installer.cs. Subscriptions are kept in the current user's registry
+// only caller, Calbelia.Pen.HandwrittenData/src/Business/Installer.cs. Subscriptions are kept in the current user's registry
 // under Software\SubscriptionApiLib\Subscriptions\<service>, one value per ProgID.
 using System;
 using Microsoft.Win32;

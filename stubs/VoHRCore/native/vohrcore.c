@@ -1,6 +1,6 @@
 /*
  * Stand-in for VoHRCore.dll, the native Vision Objects handwriting-recognition engine that
- * 037 VisionObjectsWrapper drives (VisionObjectsWrapper/src/Module.cs). The engine is not on
+ * VisionObjectsWrapper drives (VisionObjectsWrapper/src/Module.cs). The engine is not on
  * this machine. This library answers the calls as the wrapper makes them: it keeps the API,
  * handwriting contexts, resources (read whole through the wrapper's read callback), recognition
  * units, ink and text-lines extractors, and it recognizes no text: a result has no labels and a

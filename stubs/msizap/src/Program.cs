@@ -1,4 +1,4 @@
-// Stands in for msizap.exe (Windows Installer clean-up tool), which Cleaner (001) runs as "msizap.exe T {ProductCode}"
+// Stands in for msizap.exe (Windows Installer clean-up tool), which the Cleaner runs as "msizap.exe T {ProductCode}"
 // and whose output it logs. There is no Windows Installer here: for each product code given after "T" it removes
 // the product's Add/Remove Programs entry (HKLM ...\CurrentVersion\Uninstall\{ProductCode}) if there is one.
 using System;

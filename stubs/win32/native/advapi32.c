@@ -1,4 +1,4 @@
-/* Stands in for advapi32.dll's security-descriptor calls of the named mutex (006 Module): the
+/* Stands in for advapi32.dll's security-descriptor calls of the named mutex (Calbelia Module): the
    structures are filled as Windows lays them out; this machine applies no DACL to the mutex. */
 #include "common.h"
 

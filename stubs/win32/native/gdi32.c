@@ -1,4 +1,4 @@
-/* Stands in for gdi32.dll's enhanced-metafile handles used by the clipboard (038 OS.Clipboard):
+/* Stands in for gdi32.dll's enhanced-metafile handles used by the clipboard (Calbelia OS.Clipboard):
    a copy is a handle of its own naming the same picture; deleting a copy frees it. */
 #include "common.h"
 

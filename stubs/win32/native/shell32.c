@@ -1,4 +1,4 @@
-/* Stands in for shell32.dll's notification-area call (006 UI.NotifyIcon balloons): there is no
+/* Stands in for shell32.dll's notification-area call (Calbelia UI.NotifyIcon balloons): there is no
    Windows taskbar here; the call is accepted and nothing is drawn (the tray program's icon is
    Windows Forms' own NotifyIcon). DragQueryFileA reads the files of a drop handle (the shell
    extension's selection) as Windows does. */

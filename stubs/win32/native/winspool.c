@@ -1,4 +1,4 @@
-/* Stands in for winspool.drv's printer information (006 Printing): the printers are the CUPS
+/* Stands in for winspool.drv's printer information (Calbelia Printing): the printers are the CUPS
    queues of this machine, read through libcups at run time. PRINTER_INFO_2A is laid out as
    Windows does for this process's pointer size. */
 #include "common.h"
