@@ -10,7 +10,7 @@ namespace Calbelia.OS
         /// Each size is the capacity in chars of the StringBuilder before it.
         /// </summary>
         [DllImport("uxtheme.dll", CharSet = CharSet.Unicode)]
-        public static extern bool GetCurrentThemeName(System.Text.StringBuilder ThemeFileName, 
+        public static extern int GetCurrentThemeName(System.Text.StringBuilder ThemeFileName, 
             Int32 SizeThemeFileName, 
             System.Text.StringBuilder ColorScheme, 
             Int32 SizeColorScheme, 
