@@ -705,18 +705,26 @@ namespace Cleaner
                 startInfo.RedirectStandardOutput = true;
                 Process compProcess=new Process();
                 compProcess.StartInfo = startInfo;
-                // Start returning true only means the tool launched. ReadToEnd below blocks until
-                // the tool closes its output.
-                if(compProcess.Start())
+                // A tool that can't be started, e.g. one missing from the working directory, is
+                // logged as a failure. Success only means the tool launched. ReadToEnd below blocks
+                // until the tool closes its output.
+                bool Started=false;
+                try
+                {
+                    Started=compProcess.Start();
+                }
+                catch (Win32Exception)
+                {
+                }
+                if(Started)
                 {
                     ReturnString+=guid+" unregistred."+Environment.NewLine;
-                    
+                    ReturnString+=compProcess.StandardOutput.ReadToEnd()+Environment.NewLine;
                 }
                 else
                 {
                     ReturnString+="Can't unregister MSI product: "+guid+Environment.NewLine;
                 }
-                ReturnString+=compProcess.StandardOutput.ReadToEnd()+Environment.NewLine;
             }
             return ReturnString;
         }
