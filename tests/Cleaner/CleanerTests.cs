@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Reflection;
 using Xunit;
 
 namespace Calbelia.Tests
@@ -47,6 +48,31 @@ namespace Calbelia.Tests
             finally
             {
                 Directory.Delete(root, true);
+            }
+        }
+
+        // The Clean button unregisters first, with msizap from the working directory; where it is not, each product
+        // is logged as not unregistered, and the button goes on to kill and delete.
+        [Fact]
+        public void UnregisterLogsAMissingMsizapAsAFailure()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "cleaner-" + Guid.NewGuid().ToString("N"));
+            string previous = Environment.CurrentDirectory;
+            Directory.CreateDirectory(dir);
+            Type type = Assembly.LoadFrom(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Cleaner.exe")).GetType("Cleaner.CleanerForm");
+            IDisposable cleaner = (IDisposable)Activator.CreateInstance(type);
+            try
+            {
+                Environment.CurrentDirectory = dir;
+                string log = (string)type.GetMethod("UnregisterProduct", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(cleaner, null);
+                Assert.Contains("Can't unregister MSI product: {D9DD40F7-6A68-49F4-97B9-EF908C484406}", log);
+                Assert.Contains("Can't unregister MSI product: {D574745C-4487-449C-8A08-5FE2F049EB2E}", log);
+            }
+            finally
+            {
+                Environment.CurrentDirectory = previous;
+                cleaner.Dispose();
+                Directory.Delete(dir);
             }
         }
     }
