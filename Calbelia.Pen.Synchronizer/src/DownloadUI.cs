@@ -986,17 +986,17 @@ namespace Calbelia.Pen.Synchronizer
 		{
 			get 
 			{ 
-				// A checked box maps to KeepLocal and an unchecked one to Clear, and the setter
-				// mirrors this.
+				// A checked box maps to Move (the pen is cleared) and an unchecked one to Copy
+				// (the pen keeps its data), and the setter mirrors this.
 				if (m_checkBoxClearPen.Checked) 
-					return PenTransferMode.Copy; 
-				else
 					return PenTransferMode.Move; 
+				else
+					return PenTransferMode.Copy; 
 			}
 
 			set 
 			{
-				m_checkBoxClearPen.Checked = (value == PenTransferMode.Copy);
+				m_checkBoxClearPen.Checked = (value == PenTransferMode.Move);
 			}
 		}
 
