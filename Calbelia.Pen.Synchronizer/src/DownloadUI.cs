@@ -101,7 +101,7 @@ namespace Calbelia.Pen.Synchronizer
 		{
 			// A synchronization is cancelled only when no download is running, so closing the
 			// dialog does not abort a transfer that has already started.
-			if (!m_downloading)
+			if (!m_downloading && m_synch != null)
 			{
 				m_synch.Cancel();
 			}
