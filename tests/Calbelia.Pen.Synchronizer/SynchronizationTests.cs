@@ -26,6 +26,9 @@ namespace Calbelia.Tests
         public readonly Calbelia.Pen.Lpls.Application Application;
         public readonly Calbelia.Pen.Device.IEngine Engine;
         public Form Form;
+        /// <summary>The download dialog last started, and what the user sets its clear-pen box to before Start.</summary>
+        public Form Dialog;
+        public bool ClearPen;
         private readonly string m_documentsDir = Calbelia.Pen.Configuration.DocumentsDir;
         private readonly byte[] m_lastDocumentSet = Calbelia.Pen.Configuration.DocumentSet;
         private readonly ManualResetEvent m_completed = new ManualResetEvent(false);
@@ -39,7 +42,7 @@ namespace Calbelia.Tests
             Calbelia.Pen.Device.Server.Configuration.DeletePenInfo(PenId);
             new Calbelia.FileSystem.AccessManager.Server.Installer().Install(new Hashtable());
 
-            // The tray program's hidden form, on a thread of its own; a timer presses Start in the download dialog as the user does.
+            // The tray program's hidden form, on a thread of its own; a timer sets the clear-pen box and presses Start in the download dialog as the user does.
             ManualResetEvent ready = new ManualResetEvent(false);
             Thread ui = new Thread(delegate()
             {
@@ -49,7 +52,11 @@ namespace Calbelia.Tests
                 timer.Tick += delegate
                 {
                     foreach (Form form in System.Windows.Forms.Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "DownloadUI" && f.Visible).ToArray())
+                    {
+                        ((CheckBox)form.Controls.Find("m_checkBoxClearPen", true)[0]).Checked = ClearPen;
+                        Dialog = form;
                         ((Button)form.Controls.Find("m_buttonStart", true)[0]).PerformClick();
+                    }
                 };
                 timer.Start();
                 ready.Set();
@@ -178,6 +185,33 @@ namespace Calbelia.Tests
             }
             // The Organizer's Inbox reads the last set through ISynchronizer.
             Assert.Equal(documentSet.NewDocuments, Calbelia.Pen.Synchronizer.Engine.Instance.LastDocumentSet.NewDocuments);
+            // The dialog closes itself at the end of the download; disposing it again does nothing.
+            for (int i = 0; i < 100 && !m_fixture.Dialog.IsDisposed; i++)
+                Thread.Sleep(100);
+            Assert.True(m_fixture.Dialog.IsDisposed);
+            m_fixture.Form.Invoke(new MethodInvoker(m_fixture.Dialog.Dispose));
+        }
+
+        [Fact]
+        public void ThePenIsClearedAfterTheDownloadOnlyWhenTheClearPenBoxIsTicked()
+        {
+            try
+            {
+                m_fixture.ClearPen = true;
+                m_fixture.Synchronize();
+                IPen pen = m_fixture.Engine.Manager.GetPen(Calbelia.Pen.Pal.Pen.IdStringToNum(SynchronizerFixture.PenId));
+                Assert.Equal(PenTransferMode.Move, pen.TransferMode);
+                Assert.Equal(pen.MemorySize, pen.FreeTemplateMemory);
+
+                m_fixture.ClearPen = false;
+                m_fixture.Synchronize();
+                Assert.Equal(PenTransferMode.Copy, pen.TransferMode);
+                Assert.True(pen.FreeTemplateMemory < pen.MemorySize, "the pen was cleared");
+            }
+            finally
+            {
+                m_fixture.ClearPen = false;
+            }
         }
 
         [Fact]
