@@ -565,9 +565,16 @@ namespace Calbelia.Pen.Printing.Presentation
 
         private void SetPrintRangeProperties()
         {
+            // These assignments raise TextChanged, which clamps each value against the current
+            // bounds, stores it in the settings and checks the page-range option; the stored range
+            // is therefore read before them and its option checked after them.
+            PrintRange printRange = m_ps.PrintDocument.PrinterSettings.PrintRange;
+            m_printRangeFromTextBox.Text = "" + m_ps.PrintDocument.PrinterSettings.FromPage;
+            m_printRangeToTextBox.Text = "" + m_ps.PrintDocument.PrinterSettings.ToPage ;
+
             // Selection is shown as the current-page option; any value other than Selection or
             // SomePages shows as all pages.
-            switch (m_ps.PrintDocument.PrinterSettings.PrintRange)
+            switch (printRange)
             {
                 case PrintRange.Selection:
                     m_printRangeCurrentPageRadioButton.Checked = true;
@@ -579,12 +586,6 @@ namespace Calbelia.Pen.Printing.Presentation
                     m_printRangeAllRadioButton.Checked = true;
                     break;
             }
-
-            // These assignments raise TextChanged, which clamps each value against the current
-            // bounds, stores it in the settings and checks the page-range option. A stored
-            // AllPages range therefore shows as SomePages after loading.
-            m_printRangeFromTextBox.Text = "" + m_ps.PrintDocument.PrinterSettings.FromPage;
-            m_printRangeToTextBox.Text = "" + m_ps.PrintDocument.PrinterSettings.ToPage ;
         }
 
         private void OnPrintRangeRadioButtonCheckedChanged(object sender, EventArgs e)
