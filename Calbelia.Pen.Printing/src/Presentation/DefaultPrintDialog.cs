@@ -679,16 +679,15 @@ namespace Calbelia.Pen.Printing.Presentation
         private void SetCopiesProperties()
         {
             m_copiesNumberOfCopiesNumericUpDown.Minimum = 1;
-            // Minimum is set before Value so that a value of 1 or more is accepted. Value is
-            // assigned before Maximum, so a Copies value above the designer maximum would throw
-            // here.
-            m_copiesNumberOfCopiesNumericUpDown.Value = m_ps.PrintDocument.PrinterSettings.Copies;
             // Mono does not read the maximum from CUPS and reports 0, which would bring the copies
             // down to 0: the designer maximum stays then.
             if (m_ps.PrintDocument.PrinterSettings.MaximumCopies > 0)
             {
                 m_copiesNumberOfCopiesNumericUpDown.Maximum = m_ps.PrintDocument.PrinterSettings.MaximumCopies;
             }
+            // Minimum and Maximum are set before Value so that any count up to the printer's
+            // maximum is accepted; a count above it shows as the maximum.
+            m_copiesNumberOfCopiesNumericUpDown.Value = Math.Min(m_ps.PrintDocument.PrinterSettings.Copies, m_copiesNumberOfCopiesNumericUpDown.Maximum);
             m_copiesCollateCheckBox.Checked = m_ps.PrintDocument.PrinterSettings.Collate;
         }
 
