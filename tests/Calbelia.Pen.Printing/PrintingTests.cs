@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Drawing;
+using System.Drawing.Printing;
 using System.IO;
 using System.Text.RegularExpressions;
 using System.Threading;
@@ -8,6 +9,8 @@ using System.Windows.Forms;
 using Xunit;
 using Calbelia.Pen.HandwrittenData.Business;
 using Calbelia.Pen.Printing;
+using Calbelia.Pen.Printing.Applicative;
+using Calbelia.Pen.Printing.Presentation;
 
 namespace Calbelia.Tests
 {
@@ -153,6 +156,34 @@ namespace Calbelia.Tests
             string content = File.ReadAllText(pdf);
             File.Delete(pdf);
             Assert.Equal(3, Regex.Matches(content, @"/Type\s*/Page[^s]").Count);
+        }
+
+        [Fact]
+        public void ThePrintDialogKeepsTheStoredAllPagesRange()
+        {
+            // Settings of a three-page document that print all its pages; the user presses OK.
+            PrintDocument printDocument = new PrintDocument();
+            printDocument.PrinterSettings.MaximumPage = printDocument.PrinterSettings.ToPage = 3;
+            printDocument.PrinterSettings.MinimumPage = printDocument.PrinterSettings.FromPage = 1;
+            printDocument.PrinterSettings.PrintRange = PrintRange.AllPages;
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
+            timer.Interval = 200;
+            timer.Tick += delegate
+            {
+                foreach (Form form in Application.OpenForms)
+                {
+                    if (form is DefaultPrintDialog && form.Visible)
+                    {
+                        timer.Stop();
+                        ((Button) form.AcceptButton).PerformClick();
+                        break;
+                    }
+                }
+            };
+            timer.Start();
+            PrintSettings settings = new DefaultPrintDialog().CustomizePrintSettings(new PrintSettings(printDocument), false);
+            Assert.Equal(PrintSettings.ActionEnum.Print, settings.Action);
+            Assert.Equal(PrintRange.AllPages, settings.PrintDocument.PrinterSettings.PrintRange);
         }
     }
 }
