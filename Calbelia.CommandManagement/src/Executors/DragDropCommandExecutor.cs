@@ -232,8 +232,10 @@ namespace Calbelia.CommandManagement.Executors
                 effect = ctxt.DragEnter(sender, e);
                 if (effect != DragDropEffects.None)
                 {
-                    // This command is the one set up and executed by OnDragDrop.
+                    // This pair is the one OnDragLeave and OnDragDrop use until a DragOver
+                    // chooses another.
                     m_candidateCommand = list[cpt].Command;
+                    m_candidateContext = list[cpt].Context;
                 }
                 e.Effect = effect;
             }
@@ -262,8 +264,9 @@ namespace Calbelia.CommandManagement.Executors
                 effect = ctxt.DragOver(sender, e);
                 if (effect!=DragDropEffects.None)
                 {
-                    // The context chosen here supplies the arguments on drop and receives
-                    // DragLeave.
+                    // The pair chosen here runs on drop, with its context's arguments, and its
+                    // context receives DragLeave.
+                    m_candidateCommand = list[cpt].Command;
                     m_candidateContext = list[cpt].Context;
                 }
                 e.Effect = effect ;
@@ -277,8 +280,8 @@ namespace Calbelia.CommandManagement.Executors
         {
             // forward to the command associated.   
             Check.Require.IsTrue(m_candidateCommand != null, "No command associated to drop event");
-            // Leave goes only to the context chosen by the latest DragOver, not to every
-            // registered context.
+            // Leave goes only to the context chosen by the latest accepting DragEnter or
+            // DragOver, not to every registered context.
             m_candidateContext.DragLeave( sender, e );
         }
 
