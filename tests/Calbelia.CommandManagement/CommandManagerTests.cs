@@ -120,6 +120,77 @@ namespace Calbelia.Tests
             }
         }
 
+        /// <summary>Accepts a drag with the effects it is given; its own instance is the drop's argument.</summary>
+        private class DropContext : DefaultCommandInvocationContext
+        {
+            public DragDropEffects OnEnter;
+            public DragDropEffects OnOver;
+            public int Leaves;
+
+            public DropContext(Control control, DragDropEffects onEnter, DragDropEffects onOver)
+                : base(control, DragDropEvents.Drop)
+            {
+                OnEnter = onEnter;
+                OnOver = onOver;
+            }
+
+            public override DragDropEffects DragEnter(object sender, DragEventArgs e)
+            {
+                return OnEnter;
+            }
+
+            public override DragDropEffects DragOver(object sender, DragEventArgs e)
+            {
+                return OnOver;
+            }
+
+            public override void DragLeave(object sender, EventArgs e)
+            {
+                Leaves++;
+            }
+
+            public override object CommandArgs
+            {
+                get { return this; }
+            }
+        }
+
+        private class DropCommand : AbstractCommand
+        {
+            public object RunWith;
+
+            public DropCommand(string name) : base(name)
+            {
+            }
+
+            public override void SetUp(object commandArgs)
+            {
+                RunWith = commandArgs;
+            }
+
+            public override void Execute(object sender, EventArgs e)
+            {
+            }
+        }
+
+        private class DropTarget : Panel
+        {
+            public void Drag(bool drop)
+            {
+                DragEventArgs e = new DragEventArgs(new DataObject("x"), 0, 1, 1, DragDropEffects.Copy, DragDropEffects.None);
+                OnDragEnter(e);
+                OnDragOver(e);
+                if (drop)
+                {
+                    OnDragDrop(e);
+                }
+                else
+                {
+                    OnDragLeave(EventArgs.Empty);
+                }
+            }
+        }
+
         private static CommandManager NewManagerWithUndoRedo(MenuItem undoItem, MenuItem redoItem)
         {
             CommandManager manager = new CommandManager();
@@ -219,6 +290,31 @@ namespace Calbelia.Tests
             manager.RefreshUserInterface();
             Assert.True(item.Visible);
             Assert.True(item.Enabled);
+        }
+
+        [Fact]
+        public void DropAndLeaveGoToThePairThatAcceptedTheDrag()
+        {
+            CommandManager manager = new CommandManager();
+            DropTarget target = new DropTarget();
+            DropCommand pages = new DropCommand("Pages");
+            DropCommand documents = new DropCommand("Documents");
+            DropContext pagesContext = new DropContext(target, DragDropEffects.Copy, DragDropEffects.None);
+            DropContext documentsContext = new DropContext(target, DragDropEffects.None, DragDropEffects.None);
+            manager.Commands.Add(pages);
+            manager.Commands.Add(documents);
+            pages.InvocationContexts.Add(pagesContext);
+            documents.InvocationContexts.Add(documentsContext);
+
+            // Accepted on enter only, then the pointer leaves.
+            target.Drag(false);
+            Assert.Equal(1, pagesContext.Leaves);
+
+            // Accepted on enter by one pair, on over by the other: the drop is the latter's.
+            documentsContext.OnOver = DragDropEffects.Copy;
+            target.Drag(true);
+            Assert.Same(documentsContext, documents.RunWith);
+            Assert.Null(pages.RunWith);
         }
 
         [Fact]
