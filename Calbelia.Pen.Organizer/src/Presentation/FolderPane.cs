@@ -325,6 +325,7 @@ namespace Calbelia.Pen.Organizer.Presentation
         public void Clear()
         {
             m_listView.Items.Clear();
+            m_previouslyHoveredListItemIndex = UNDEFINED;
             m_listView.LargeImageList = m_largeImageList;
             m_listView.View = View.LargeIcon;
 
@@ -966,7 +967,7 @@ namespace Calbelia.Pen.Organizer.Presentation
 
 		/// <summary>
 		/// Only the color is reset. The stored index stays until the next
-		/// SetListViewHoverSelection, so it must still point at an existing item.
+		/// SetListViewHoverSelection or Clear, so it always points at an existing item.
 		/// </summary>
 		protected void ClearListViewHoverSelection()
 		{
