@@ -171,6 +171,30 @@ namespace Calbelia.Tests
         }
 
         [Fact]
+        public void FolderPaneRefilledWithFewerFoldersHighlightsTheHoveredFolder()
+        {
+            using (Form form = new Form())
+            using (Calbelia.Pen.Organizer.Presentation.FolderPane pane = new Calbelia.Pen.Organizer.Presentation.FolderPane())
+            {
+                pane.Dock = DockStyle.Fill;
+                form.Controls.Add(pane);
+                form.Show();
+                ListView list = Find<ListView>(pane, "m_listView");
+                pane.AddInboxFolder();
+                pane.AddAllFolder();
+                pane.AddTrashFolder();
+                Application.DoEvents();
+                // A drag hovers the Trash, the last folder; then the pane is built again with fewer folders.
+                pane.GetHoveredFolderName(list.PointToScreen(list.GetItemRect(2).Location + new System.Drawing.Size(2, 2)));
+                pane.Clear();
+                pane.AddInboxFolder();
+                Application.DoEvents();
+                Assert.Equal("Inbox", pane.GetHoveredFolderName(list.PointToScreen(list.GetItemRect(0).Location + new System.Drawing.Size(2, 2))));
+                Assert.Equal(System.Drawing.Color.Gray, list.Items[0].BackColor);
+            }
+        }
+
+        [Fact]
         public void WindowOpensOnTheRepositoryAndListsTheDocumentsOfAFolder()
         {
             using (OrganizerRepository repository = new OrganizerRepository())
