@@ -882,12 +882,12 @@ namespace Calbelia.Pen.DocumentPreview.Presentation
 
 		private void m_Cursor1_LocationChanged(object sender, EventArgs e)
 		{
-			Invalidate(new Region(m_Cursor1.ClientRectangle));
+			Invalidate(m_Cursor1.ClientRectangle);
 		}
 
 		private void m_Cursor2_LocationChanged(object sender, EventArgs e)
 		{
-			Invalidate(new Region(m_Cursor2.ClientRectangle));
+			Invalidate(m_Cursor2.ClientRectangle);
 		}
 
 
