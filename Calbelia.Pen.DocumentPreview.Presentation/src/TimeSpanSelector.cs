@@ -714,12 +714,12 @@ namespace Calbelia.Pen.DocumentPreview.Presentation
 			temp.Add(Maximum);
 			for(int i=0;i<temp.Count;i++)
 			{
-				// With Back, temp[i-1] is read without checking i, so a position below the first
-				// layer start reaches index -1.
+				// With Back, a position below the first layer start has no earlier start, so it
+				// stays where it is.
 				if ((int)temp[i]>currentPosition)
 				{
 					if (nle==NearLayerEnum.Back)
-						deplace=(int)temp[i-1];
+						deplace=i>0 ? (int)temp[i-1] : currentPosition;
 					else
 						deplace=(int)temp[i];
 
