@@ -101,6 +101,16 @@ namespace Calbelia.Tests
             }
         }
 
+        /// <summary>Hands a key to the selector as its window's key press does.</summary>
+        private class KeyedSelector : TimeSpanSelector
+        {
+            public void Press(Keys keys)
+            {
+                Message message = Message.Create(IntPtr.Zero, 0x100, IntPtr.Zero, IntPtr.Zero);
+                ProcessCmdKey(ref message, keys);
+            }
+        }
+
         private readonly DocumentPreviewFixture m_fixture;
         private readonly DocumentPreview m_preview;
 
@@ -185,6 +195,19 @@ namespace Calbelia.Tests
 
             m_fixture.Click(toolBar => toolBar.ToolBarButtonLasso);
             Assert.False(m_preview.TimeLineVisible);
+        }
+
+        [Fact]
+        public void CtrlLeftBeforeTheFirstLayerStartLeavesTheStartCursor()
+        {
+            KeyedSelector selector = new KeyedSelector();
+            selector.UpdateData(40, new int[] { 10, 25 });
+            selector.ValueC2 = 40;
+
+            selector.Press(Keys.Control | Keys.Left);
+            Assert.Equal(0, selector.ValueC1);
+            selector.Press(Keys.Control | Keys.Right);
+            Assert.Equal(10, selector.ValueC1);
         }
 
         [Fact]
