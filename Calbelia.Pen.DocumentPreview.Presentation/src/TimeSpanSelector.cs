@@ -704,13 +704,13 @@ namespace Calbelia.Pen.DocumentPreview.Presentation
 		/// Returns the layer start just before or just after currentPosition, using Maximum as a
 		/// final boundary. Example: layer starts {0, 10, 25}, Maximum 40: Forward from 12 gives 25,
 		/// Back from 12 gives 10, Forward from 25 gives 40. If nothing qualifies, currentPosition
-		/// is returned unchanged. The array must be sorted ascending and must not be null, because
-		/// ArrayList rejects a null collection.
+		/// is returned unchanged. The array must be sorted ascending; before the layer starts are
+		/// set (null), Maximum is the only boundary.
 		/// </summary>
 		private int GetFirstStrokeIdNearLayer(NearLayerEnum nle, int currentPosition)
                     {
 			int deplace=currentPosition;
-			ArrayList temp = new ArrayList(m_FirstStrokeIdOfEachLayer);
+			ArrayList temp = new ArrayList(m_FirstStrokeIdOfEachLayer != null ? m_FirstStrokeIdOfEachLayer : new int[0]);
 			temp.Add(Maximum);
 			for(int i=0;i<temp.Count;i++)
 			{
