@@ -211,6 +211,20 @@ namespace Calbelia.Tests
         }
 
         [Fact]
+        public void CtrlArrowsBeforeTheLayerStartsAreSetJumpOnlyToTheEnd()
+        {
+            // As the time line makes it, before a page's layers are given to it.
+            KeyedSelector selector = new KeyedSelector();
+            selector.Maximum = 100;
+            selector.ValueC2 = 50;
+
+            selector.Press(Keys.Control | Keys.Left);
+            Assert.Equal(0, selector.ValueC1);
+            selector.Press(Keys.Control | Keys.Up);
+            Assert.Equal(100, selector.ValueC2);
+        }
+
+        [Fact]
         public void TheFilmStripButtonHidesAndShowsTheFilmStrip()
         {
             m_fixture.Open("filmstrip.pen", 3);
