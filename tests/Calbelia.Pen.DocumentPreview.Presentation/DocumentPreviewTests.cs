@@ -198,30 +198,24 @@ namespace Calbelia.Tests
         }
 
         [Fact]
-        public void CtrlLeftBeforeTheFirstLayerStartLeavesTheStartCursor()
+        public void CtrlArrowsBelowTheFirstLayerStartStayAndJumpOnlyForward()
         {
-            KeyedSelector selector = new KeyedSelector();
-            selector.UpdateData(40, new int[] { 10, 25 });
-            selector.ValueC2 = 40;
-
-            selector.Press(Keys.Control | Keys.Left);
-            Assert.Equal(0, selector.ValueC1);
-            selector.Press(Keys.Control | Keys.Right);
-            Assert.Equal(10, selector.ValueC1);
-        }
-
-        [Fact]
-        public void CtrlArrowsBeforeTheLayerStartsAreSetJumpOnlyToTheEnd()
-        {
-            // As the time line makes it, before a page's layers are given to it.
+            // As the time line makes it, before a page's layers are given to it: only the end is a boundary.
             KeyedSelector selector = new KeyedSelector();
             selector.Maximum = 100;
             selector.ValueC2 = 50;
-
             selector.Press(Keys.Control | Keys.Left);
             Assert.Equal(0, selector.ValueC1);
             selector.Press(Keys.Control | Keys.Up);
             Assert.Equal(100, selector.ValueC2);
+
+            // Layers that start after the cursor: back stays, forward goes to the first start.
+            selector.UpdateData(40, new int[] { 10, 25 });
+            selector.ValueC2 = 40;
+            selector.Press(Keys.Control | Keys.Left);
+            Assert.Equal(0, selector.ValueC1);
+            selector.Press(Keys.Control | Keys.Right);
+            Assert.Equal(10, selector.ValueC1);
         }
 
         [Fact]
